@@ -1,0 +1,12 @@
+namespace AccountingContestManagementSystem.DataBaseLayer
+{
+    /// <summary>
+    /// Has no members and holds no connection data.
+    /// </summary>
+    class ConnectionString
+    {
+        public ConnectionString()
+        {
+        }
+    }
+}
