@@ -10,7 +10,7 @@ using Android.Support.V7.Widget;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using AccountingContestManagementSystem.DataBaseLayer.ModelViews;
+using static AccountingContestManagementSystem.DataBaseLayer.ModelViews;
 using AccountingContestManagementSystem.DataBaseLayer;
 using ES.DMoral.ToastyLib;
 using System;

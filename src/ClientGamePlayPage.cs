@@ -2,7 +2,7 @@ using Android.App;
 using Android.Content;
 using Android.Views;
 using AccountingContestManagementSystem.DataBaseLayer;
-using AccountingContestManagementSystem.DataBaseLayer.ModelViews;
+using static AccountingContestManagementSystem.DataBaseLayer.ModelViews;
 using Android.Widget;
 using Android.Support.V4.App;
 using System.Data;

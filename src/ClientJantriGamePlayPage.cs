@@ -5,7 +5,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using AccountingContestManagementSystem.DataBaseLayer;
-using AccountingContestManagementSystem.DataBaseLayer.ModelViews;
+using static AccountingContestManagementSystem.DataBaseLayer.ModelViews;
 using ES.DMoral.ToastyLib;
 using Java.IO;
 using Java.Util;

@@ -9,7 +9,6 @@ using Android.Views;
 using Android.Widget;
 using AccountingContestManagementSystem;
 using AccountingContestManagementSystem.DataBaseLayer;
-using AccountingContestManagementSystem.DataBaseLayer.PersistentClasses;
 using ES.DMoral.ToastyLib;
 using System;
 using System.Data;

@@ -7,7 +7,7 @@ using Android.Views;
 using Android.Widget;
 using ES.DMoral.ToastyLib;
 using AccountingContestManagementSystem.DataBaseLayer;
-using AccountingContestManagementSystem.DataBaseLayer.ModelViews;
+using static AccountingContestManagementSystem.DataBaseLayer.ModelViews;
 using Fragment = Android.Support.V4.App.Fragment;
 
 namespace AccountingContestManagementSystem

@@ -14,7 +14,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using AccountingContestManagementSystem.DataBaseLayer;
-using AccountingContestManagementSystem.Resources;
 
 namespace AccountingContestManagementSystem
 {

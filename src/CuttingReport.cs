@@ -11,7 +11,7 @@ using Android.Net;
 using Android.Util;
 using Android.Widget;
 using AccountingContestManagementSystem.DataBaseLayer;
-using AccountingContestManagementSystem.DataBaseLayer.ModelViews;
+using static AccountingContestManagementSystem.DataBaseLayer.ModelViews;
 using ES.DMoral.ToastyLib;
 using iTextSharp.text;
 using iTextSharp.text.pdf;

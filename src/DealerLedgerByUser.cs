@@ -5,7 +5,7 @@ using Android.Support.V7.App;
 using Android.Views;
 using Android.Widget;
 using AccountingContestManagementSystem.DataBaseLayer;
-using AccountingContestManagementSystem.DataBaseLayer.ModelViews;
+using static AccountingContestManagementSystem.DataBaseLayer.ModelViews;
 using ES.DMoral.ToastyLib;
 using Newtonsoft.Json;
 using System;

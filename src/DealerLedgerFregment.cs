@@ -2,15 +2,13 @@ using Android.App;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using AccountingContestManagementSystem.DataBaseLayer.ModelViews;
-using AccountingContestManagementSystem.ModelView;
+using static AccountingContestManagementSystem.DataBaseLayer.ModelViews;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using AccountingContestManagementSystem.DataBaseLayer;
-using AccountingContestManagementSystem.DataBaseLayer.ApModels;
 using ES.DMoral.ToastyLib;
 using Android.Graphics;
 

@@ -12,7 +12,7 @@ using Android.Widget;
 using AccountingContestManagementSystem.DataBaseLayer;
 using static AccountingContestManagementSystem.DataBaseLayer.sqlDatabaseClass;
 using Android.Support.V4.App;
-using AccountingContestManagementSystem.DataBaseLayer.ModelViews;
+using static AccountingContestManagementSystem.DataBaseLayer.ModelViews;
 using Android.Graphics;
 using ES.DMoral.ToastyLib;
 using Android.Text;

@@ -7,7 +7,7 @@ using Android.Widget;
 using System;
 using AccountingContestManagementSystem.DataBaseLayer;
 using ES.DMoral.ToastyLib;
-using AccountingContestManagementSystem.DataBaseLayer.ModelViews;
+using static AccountingContestManagementSystem.DataBaseLayer.ModelViews;
 
 namespace AccountingContestManagementSystem
 {

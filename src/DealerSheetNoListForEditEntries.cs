@@ -7,7 +7,7 @@ using Android.Support.V7.App;
 using Android.Views;
 using Android.Widget;
 using AccountingContestManagementSystem.DataBaseLayer;
-using AccountingContestManagementSystem.DataBaseLayer.ModelViews;
+using static AccountingContestManagementSystem.DataBaseLayer.ModelViews;
 using ES.DMoral.ToastyLib;
 using static AccountingContestManagementSystem.DataBaseLayer.sqlDatabaseClass;
 using Android.Support.V4.App;

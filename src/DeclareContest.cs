@@ -17,7 +17,6 @@ using Android.Widget;
 using ES.DMoral.ToastyLib;
 using static AccountingContestManagementSystem.DeclareContest;
 
-using DlrLedgerTuple = System.Tuple<int, string, string, string, string, double, double, string, string, string>;
 using AccountingContestManagementSystem.DataBaseLayer;
 
 namespace AccountingContestManagementSystem

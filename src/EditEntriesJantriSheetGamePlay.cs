@@ -13,7 +13,7 @@ using Android.Text;
 using Android.Views;
 using Android.Widget;
 using AccountingContestManagementSystem.DataBaseLayer;
-using AccountingContestManagementSystem.DataBaseLayer.ModelViews;
+using static AccountingContestManagementSystem.DataBaseLayer.ModelViews;
 using ES.DMoral.ToastyLib;
 using Java.Util;
 using Timer = System.Timers.Timer;

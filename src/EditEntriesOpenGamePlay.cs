@@ -14,7 +14,7 @@ using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
 using AccountingContestManagementSystem.DataBaseLayer;
-using AccountingContestManagementSystem.DataBaseLayer.ModelViews;
+using static AccountingContestManagementSystem.DataBaseLayer.ModelViews;
 using ES.DMoral.ToastyLib;
 using Java.IO;
 using Java.Util;

@@ -7,8 +7,6 @@ using Android.Support.V4.App;
 using Android.Widget;
 using System.Data;
 using AccountingContestManagementSystem.DataBaseLayer;
-using AccountingContestManagementSystem.Common;
-using AccountingContestManagementSystem.Fragments;
 using Android.Content;
 using Android.Views;
 using Android.Provider;

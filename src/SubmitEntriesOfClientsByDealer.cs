@@ -10,7 +10,7 @@ using Android.Support.V7.App;
 using Android.Text;
 using Android.Views;
 using Android.Widget;
-using AccountingContestManagementSystem.DataBaseLayer.ModelViews;
+using static AccountingContestManagementSystem.DataBaseLayer.ModelViews;
 
 using AccountingContestManagementSystem.DataBaseLayer;
 using static AccountingContestManagementSystem.DataBaseLayer.sqlDatabaseClass;

@@ -10,7 +10,7 @@ using Android.Support.V7.App;
 using System.Data;
 using System.Collections.Generic;
 using AccountingContestManagementSystem.DataBaseLayer;
-using AccountingContestManagementSystem.DataBaseLayer.ModelViews;
+using static AccountingContestManagementSystem.DataBaseLayer.ModelViews;
 using System.Linq;
 using System.Threading.Tasks;
 using System;

@@ -116,6 +116,7 @@ namespace AccountingContestManagementSystem
                 showMenuItems();
                 DataBaseLayer.ModelViews.UserInformation ui = new DataBaseLayer.ModelViews.UserInformation();
                 ui.UserId = txtUserId.Text;
+                MainActivity.UserId = txtUserId.Text;
                 ui.Password = txtPassword.Text;
                 ui.UserName = uV.UserName;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using ModelViews;
+using static AccountingContestManagementSystem.DataBaseLayer.ModelViews;
 using Newtonsoft.Json;
 
 namespace AccountingContestManagementSystem.DataBaseLayer

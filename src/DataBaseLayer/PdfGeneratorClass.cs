@@ -14,11 +14,9 @@ using iTextSharp.text.pdf;
 using AccountingContestManagementSystem.DataBaseLayer;
 using Java.Sql;
 using Android.Views;
-using AccountingContestManagementSystem.DataClassByEDMX;
 using static AccountingContestManagementSystem.DataBaseLayer.ModelViews;
 using Android.Content.Res;
 using Android.Print;
-using AccountingContestManagementSystem.PdfGenerator;
 
 
 namespace AccountingContestManagementSystem.DataBaseLayer

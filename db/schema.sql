@@ -1,0 +1,462 @@
+-- The app's database (MariaDB in place of SQL Server): tables, one procedure for each
+-- sqlDatabaseClass method that reaches the database, and the first admin account.
+-- Procedure parameters are named p<Name> so that they never shadow a column.
+
+CREATE TABLE BMS_UserMaster (
+    PK_UserId INT AUTO_INCREMENT PRIMARY KEY,
+    UserName VARCHAR(100) NOT NULL,
+    Password VARCHAR(50) NOT NULL,
+    IsActive BOOLEAN NOT NULL DEFAULT 1,
+    IsBetAllowed BOOLEAN NOT NULL DEFAULT 0,
+    IsBasisAllowed BOOLEAN NOT NULL DEFAULT 0,
+    IsAdminRights BOOLEAN NOT NULL DEFAULT 0
+);
+
+CREATE TABLE BMS_DealerMaster (
+    PK_DealerId INT AUTO_INCREMENT PRIMARY KEY,
+    DealerName VARCHAR(100) NOT NULL,
+    UserId VARCHAR(50) NOT NULL,
+    Password VARCHAR(50) NOT NULL,
+    PhoneNumber VARCHAR(20),
+    commission TINYINT UNSIGNED NOT NULL DEFAULT 0,
+    status BOOLEAN NOT NULL DEFAULT 1,
+    PhoneNumberSMS VARCHAR(20),
+    WalletUnlimitedStatus BOOLEAN NOT NULL DEFAULT 1,
+    IsDenaWork BOOLEAN NOT NULL DEFAULT 0,
+    IsVIP BOOLEAN NOT NULL DEFAULT 0,
+    CreditPoints DECIMAL(18,2) NOT NULL DEFAULT 0
+);
+
+-- A dealer's running balance: one row per change, the latest (max sno) is the balance.
+CREATE TABLE lt_dealer_balance (
+    sno INT AUTO_INCREMENT PRIMARY KEY INVISIBLE,
+    dealer_sno INT NOT NULL,
+    date_time DATETIME NOT NULL,
+    total_amt DECIMAL(18,2) NOT NULL DEFAULT 0,
+    amt_received DECIMAL(18,2) NOT NULL DEFAULT 0,
+    balance_amt DECIMAL(18,2) NOT NULL DEFAULT 0,
+    remark VARCHAR(200) NOT NULL DEFAULT '',
+    balance_wb DECIMAL(18,2) NOT NULL DEFAULT 0,
+    balance_status VARCHAR(10),
+    drawdate VARCHAR(10),
+    IsActive BOOLEAN NOT NULL DEFAULT 1,
+    FK_DrawId INT
+);
+
+-- One row a contest a day: name is "<DrawName>_<dd/MM/yyyy>"; declaring a result closes the
+-- row (status 0) and opens the next day's. Open rows are the active contests.
+CREATE TABLE lt_drawmaster (
+    PK_DrawId INT AUTO_INCREMENT PRIMARY KEY INVISIBLE,
+    name VARCHAR(80) NOT NULL,
+    drawdate VARCHAR(10) NOT NULL,
+    number VARCHAR(2) NULL,
+    status INT NOT NULL DEFAULT 1,
+    password VARCHAR(10),
+    IsDeleted BOOLEAN NOT NULL DEFAULT 0,
+    block VARCHAR(10) NOT NULL DEFAULT 'Unblocked',
+    DrawName VARCHAR(68) AS (LEFT(name, CHAR_LENGTH(name) - 11)) VIRTUAL INVISIBLE
+);
+
+-- When entries for a contest close: for the desktop clients and for the app's (Client).
+CREATE TABLE BMS_DrawBlocking (
+    DrawName VARCHAR(68) PRIMARY KEY,
+    IsEndToTomorrow BOOLEAN NOT NULL DEFAULT 0,
+    endtime TIME NOT NULL DEFAULT '00:00:00',
+    BlockStatus VARCHAR(10) NOT NULL DEFAULT 'Unblock',
+    IsBlockingActive BOOLEAN NOT NULL DEFAULT 0,
+    IsEndToTomorrowClient BOOLEAN NOT NULL DEFAULT 0,
+    endtimeClient TIME NOT NULL DEFAULT '00:00:00',
+    IsBlockingActiveClient BOOLEAN NOT NULL DEFAULT 0
+);
+
+CREATE TABLE BMS_MinimumAmountConfiguration (
+    Amount INT NOT NULL
+);
+
+-- The dealers whose ledgers and entries a job user may see.
+CREATE TABLE BMS_DealerUserMapping (
+    FK_UserId INT NOT NULL,
+    FK_DealerId INT NOT NULL,
+    PRIMARY KEY (FK_UserId, FK_DealerId)
+);
+
+-- A dealer's rates for a contest, by the contest's name (the same every day).
+CREATE TABLE BMS_DealerMultiplier (
+    PK_SetMultipleId INT AUTO_INCREMENT PRIMARY KEY,
+    FK_DealerId INT NOT NULL,
+    DrawName VARCHAR(68) NOT NULL,
+    multiple TINYINT UNSIGNED NOT NULL DEFAULT 0,
+    basis TINYINT UNSIGNED NOT NULL DEFAULT 0,
+    MultipleHaruf INT NOT NULL DEFAULT 0,
+    status BOOLEAN NOT NULL DEFAULT 1,
+    UNIQUE (FK_DealerId, DrawName)
+);
+
+CREATE TABLE BMSD_ClientMaster (
+    PK_ClientId INT AUTO_INCREMENT PRIMARY KEY,
+    FK_DealerId INT NOT NULL,
+    ClientName VARCHAR(100) NOT NULL,
+    UserId VARCHAR(100) NOT NULL,
+    Password VARCHAR(50) NOT NULL,
+    PhoneNumbers VARCHAR(20),
+    Commission TINYINT UNSIGNED NOT NULL DEFAULT 0,
+    IsActive BOOLEAN NOT NULL DEFAULT 1,
+    AvailableCreditPoints INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE BMSD_ClientMultiplier (
+    PK_SetMultiplierId INT AUTO_INCREMENT PRIMARY KEY,
+    FK_ClientId INT NOT NULL,
+    DrawName VARCHAR(68) NOT NULL,
+    Multiplier TINYINT UNSIGNED NOT NULL DEFAULT 0,
+    Basis TINYINT UNSIGNED NOT NULL DEFAULT 0,
+    MultiplierHaruf INT NOT NULL DEFAULT 0,
+    IsActive BOOLEAN NOT NULL DEFAULT 1,
+    UNIQUE (FK_ClientId, DrawName)
+);
+
+INSERT INTO BMS_UserMaster (UserName, Password, IsActive, IsBetAllowed, IsBasisAllowed, IsAdminRights)
+VALUES ('admin', 'admin', 1, 1, 1, 1);
+
+DELIMITER $$
+
+-- Admins and job users log in with their user name, dealers with their user id.
+-- No row: the login is wrong. Flags go through BOOLEAN variables to come back as bit.
+CREATE PROCEDURE VarifyDealerOrAminUser(IN pUserId VARCHAR(100), IN pPassword VARCHAR(50))
+BEGIN
+    DECLARE vName VARCHAR(100);
+    DECLARE vId INT;
+    DECLARE vIsAdmin, vIsJobUser, vIsDealerUser BOOLEAN DEFAULT FALSE;
+    SELECT UserName, IsAdminRights, PK_UserId INTO vName, vIsAdmin, vId
+    FROM BMS_UserMaster WHERE UserName = pUserId AND Password = pPassword AND IsActive LIMIT 1;
+    IF vId IS NULL THEN
+        SELECT DealerName, PK_DealerId INTO vName, vId
+        FROM BMS_DealerMaster WHERE UserId = pUserId AND Password = pPassword AND status LIMIT 1;
+        SET vIsDealerUser = vId IS NOT NULL;
+    ELSE
+        SET vIsJobUser = NOT vIsAdmin;
+    END IF;
+    IF vId IS NOT NULL THEN
+        SELECT vName AS UserName, vIsAdmin AS IsAdmin, vIsJobUser AS IsJobUser,
+               vIsDealerUser AS IsDealerUser, vId AS FK_Uid;
+    ELSE
+        SELECT vName AS UserName LIMIT 0;
+    END IF;
+END$$
+
+CREATE PROCEDURE UpdatePasswordUserAdminAndDealer(IN pIsDealerUser BOOLEAN, IN pFK_Uid INT,
+    IN pCurrentPassword VARCHAR(50), IN pNewPassword VARCHAR(50))
+BEGIN
+    DECLARE vDone BOOLEAN DEFAULT FALSE;
+    IF pIsDealerUser THEN
+        SET vDone = EXISTS (SELECT 1 FROM BMS_DealerMaster WHERE PK_DealerId = pFK_Uid AND Password = pCurrentPassword);
+        UPDATE BMS_DealerMaster SET Password = pNewPassword WHERE vDone AND PK_DealerId = pFK_Uid;
+    ELSE
+        SET vDone = EXISTS (SELECT 1 FROM BMS_UserMaster WHERE PK_UserId = pFK_Uid AND Password = pCurrentPassword);
+        UPDATE BMS_UserMaster SET Password = pNewPassword WHERE vDone AND PK_UserId = pFK_Uid;
+    END IF;
+    SELECT vDone AS SuccessfullStatus,
+           IF(vDone, 'Password changed successfully.', 'Current password is wrong.') AS msg;
+END$$
+
+CREATE PROCEDURE GetDealersBalanceDetailsDateWiseAnd(IN pStartDateTime VARCHAR(30), IN pEndDateTime VARCHAR(30))
+BEGIN
+    SELECT b.sno, d.DealerName, b.date_time, b.total_amt, b.amt_received, b.balance_amt
+    FROM lt_dealer_balance b
+    JOIN BMS_DealerMaster d ON d.PK_DealerId = b.dealer_sno
+    WHERE b.date_time BETWEEN CAST(pStartDateTime AS DATETIME) AND CAST(pEndDateTime AS DATETIME)
+    ORDER BY b.sno;
+END$$
+
+CREATE PROCEDURE GetAllActiveDraw()
+BEGIN
+    SELECT PK_DrawId, DrawName, drawdate AS DateOfDraw
+    FROM lt_drawmaster WHERE status = 1 AND NOT IsDeleted ORDER BY PK_DrawId;
+END$$
+
+CREATE PROCEDURE InsertUpdateDrawAnd(IN pPK_DrawId INT, IN pDrawName VARCHAR(68), IN pDateOfDraw VARCHAR(10),
+    IN pOldDrawName VARCHAR(68))
+BEGIN
+    DECLARE vIsSuccess BOOLEAN DEFAULT FALSE;
+    DECLARE vMsg VARCHAR(100);
+    SET pDrawName = TRIM(pDrawName);
+    IF pDrawName = '' THEN
+        SET vMsg = 'Please enter contest name.';
+    ELSEIF EXISTS (SELECT 1 FROM lt_drawmaster WHERE status = 1 AND NOT IsDeleted
+                   AND DrawName = pDrawName AND PK_DrawId <> pPK_DrawId) THEN
+        SET vMsg = 'Contest already exists.';
+    ELSEIF pPK_DrawId = 0 THEN
+        INSERT INTO lt_drawmaster (name, drawdate, status, password)
+        VALUES (CONCAT(pDrawName, '_', pDateOfDraw), pDateOfDraw, 1, LPAD(FLOOR(RAND() * 10000), 4, '0'));
+        SET vIsSuccess = TRUE, vMsg = 'Contest saved successfully.';
+    ELSE
+        UPDATE lt_drawmaster SET name = CONCAT(pDrawName, '_', pDateOfDraw), drawdate = pDateOfDraw
+        WHERE PK_DrawId = pPK_DrawId;
+        UPDATE BMS_DrawBlocking SET DrawName = pDrawName WHERE DrawName = pOldDrawName;
+        UPDATE BMS_DealerMultiplier SET DrawName = pDrawName WHERE DrawName = pOldDrawName;
+        UPDATE BMSD_ClientMultiplier SET DrawName = pDrawName WHERE DrawName = pOldDrawName;
+        SET vIsSuccess = TRUE, vMsg = 'Contest updated successfully.';
+    END IF;
+    SELECT vIsSuccess AS IsSuccess, vMsg AS Msg;
+END$$
+
+-- Deletes the open contest and what belongs to its name.
+CREATE PROCEDURE DeleteDrawAnd(IN pPK_DrawId INT, IN pDrawName VARCHAR(68))
+BEGIN
+    DECLARE vIsSuccess BOOLEAN DEFAULT FALSE;
+    DELETE FROM lt_drawmaster WHERE PK_DrawId = pPK_DrawId AND status = 1;
+    SET vIsSuccess = ROW_COUNT() > 0;
+    IF vIsSuccess THEN
+        DELETE FROM BMS_DrawBlocking WHERE DrawName = pDrawName;
+        DELETE FROM BMS_DealerMultiplier WHERE DrawName = pDrawName;
+        DELETE FROM BMSD_ClientMultiplier WHERE DrawName = pDrawName;
+    END IF;
+    SELECT vIsSuccess AS IsSuccess, IF(vIsSuccess, 'Contest deleted successfully.', 'Contest not found.') AS Msg;
+END$$
+
+CREATE PROCEDURE GetCurrentContestWithBlockingDetailsAndroid()
+BEGIN
+    SELECT d.DrawName,
+           COALESCE(b.IsBlockingActive, FALSE) AS IsBlockingActive,
+           COALESCE(b.IsBlockingActiveClient, FALSE) AS IsBlockingActiveClient,
+           COALESCE(b.IsEndToTomorrow, FALSE) AS IsEndToTomorrow,
+           COALESCE(b.IsEndToTomorrowClient, FALSE) AS IsEndToTomorrowClient,
+           TIME_FORMAT(COALESCE(b.endtime, '00:00:00'), '%h:%i %p') AS endtime,
+           TIME_FORMAT(COALESCE(b.endtimeClient, '00:00:00'), '%h:%i %p') AS endtimeClient
+    FROM lt_drawmaster d
+    LEFT JOIN BMS_DrawBlocking b ON b.DrawName = d.DrawName
+    WHERE d.status = 1 AND NOT d.IsDeleted ORDER BY d.PK_DrawId;
+END$$
+
+CREATE PROCEDURE DrawBlockingInsertUpdateAnd(IN pDrawName VARCHAR(68), IN pIsEndToTomorrow BOOLEAN,
+    IN pEndtime VARCHAR(8), IN pBlockStatus VARCHAR(10), IN pIsBlockingActive BOOLEAN,
+    IN pIsEndToTomorrowClient BOOLEAN, IN pEndtimeClient VARCHAR(8), IN pIsBlockingActiveClient BOOLEAN)
+BEGIN
+    DECLARE vIsSuccess BOOLEAN DEFAULT FALSE;
+    IF EXISTS (SELECT 1 FROM lt_drawmaster WHERE status = 1 AND NOT IsDeleted AND DrawName = pDrawName) THEN
+        REPLACE INTO BMS_DrawBlocking VALUES (pDrawName, pIsEndToTomorrow, STR_TO_DATE(pEndtime, '%h:%i %p'),
+            pBlockStatus, pIsBlockingActive, pIsEndToTomorrowClient, STR_TO_DATE(pEndtimeClient, '%h:%i %p'),
+            pIsBlockingActiveClient);
+        SET vIsSuccess = TRUE;
+    END IF;
+    SELECT vIsSuccess AS IsSuccess, IF(vIsSuccess, 'Blocking saved successfully.', 'Contest not found.') AS msg;
+END$$
+
+CREATE PROCEDURE BMS_MinimumAmountConfigurationInsertUpdate(IN pAmount INT)
+BEGIN
+    DECLARE vIsSuccess BOOLEAN DEFAULT TRUE;
+    DELETE FROM BMS_MinimumAmountConfiguration;
+    INSERT INTO BMS_MinimumAmountConfiguration VALUES (pAmount);
+    SELECT vIsSuccess AS IsSuccess, 'Minimum amount saved successfully.' AS Msg;
+END$$
+
+CREATE PROCEDURE BMS_GetMinimumAmountConfiguration()
+BEGIN
+    SELECT Amount FROM BMS_MinimumAmountConfiguration;
+END$$
+
+-- The signed-in user's own details as name/value rows.
+CREATE PROCEDURE GetUserProfileDetailsAsync(IN pIsDealerUser BOOLEAN, IN pFK_Uid INT)
+BEGIN
+    IF pIsDealerUser THEN
+        SELECT 'DEALER NAME' AS ColumnName, DealerName AS ColumnValue FROM BMS_DealerMaster WHERE PK_DealerId = pFK_Uid
+        UNION ALL SELECT 'USER ID', UserId FROM BMS_DealerMaster WHERE PK_DealerId = pFK_Uid
+        UNION ALL SELECT 'PHONE NUMBER', PhoneNumber FROM BMS_DealerMaster WHERE PK_DealerId = pFK_Uid
+        UNION ALL SELECT 'COMMISSION', commission FROM BMS_DealerMaster WHERE PK_DealerId = pFK_Uid
+        UNION ALL SELECT 'WALLET', IF(WalletUnlimitedStatus, 'UNLIMITED', CreditPoints) FROM BMS_DealerMaster WHERE PK_DealerId = pFK_Uid;
+    ELSE
+        SELECT 'USER NAME' AS ColumnName, UserName AS ColumnValue FROM BMS_UserMaster WHERE PK_UserId = pFK_Uid
+        UNION ALL SELECT 'ROLE', IF(IsAdminRights, 'ADMIN', 'JOB USER') FROM BMS_UserMaster WHERE PK_UserId = pFK_Uid
+        UNION ALL SELECT 'BETS ALLOWED', IF(IsBetAllowed, 'YES', 'NO') FROM BMS_UserMaster WHERE PK_UserId = pFK_Uid
+        UNION ALL SELECT 'BASIS ALLOWED', IF(IsBasisAllowed, 'YES', 'NO') FROM BMS_UserMaster WHERE PK_UserId = pFK_Uid;
+    END IF;
+END$$
+
+CREATE PROCEDURE BMS_GetAllUserAnd()
+BEGIN
+    SELECT PK_UserId, UserName, Password, IsActive, IsBetAllowed, IsBasisAllowed, IsAdminRights
+    FROM BMS_UserMaster ORDER BY PK_UserId;
+END$$
+
+CREATE PROCEDURE InsertUpdateUserAnd(IN pPK_UserId INT, IN pUserName VARCHAR(100), IN pPassword VARCHAR(50),
+    IN pIsActive BOOLEAN, IN pIsBetAllowed BOOLEAN, IN pIsBasisAllowed BOOLEAN, IN pIsAdminRights BOOLEAN)
+BEGIN
+    DECLARE vIsSuccess BOOLEAN DEFAULT FALSE;
+    DECLARE vMsg VARCHAR(100);
+    IF EXISTS (SELECT 1 FROM BMS_UserMaster WHERE UserName = pUserName AND PK_UserId <> pPK_UserId)
+       OR EXISTS (SELECT 1 FROM BMS_DealerMaster WHERE UserId = pUserName) THEN
+        SET vMsg = 'User name already exists.';
+    ELSEIF pPK_UserId = 0 THEN
+        INSERT INTO BMS_UserMaster (UserName, Password, IsActive, IsBetAllowed, IsBasisAllowed, IsAdminRights)
+        VALUES (pUserName, pPassword, pIsActive, pIsBetAllowed, pIsBasisAllowed, pIsAdminRights);
+        SET vIsSuccess = TRUE, vMsg = 'User saved successfully.';
+    ELSE
+        UPDATE BMS_UserMaster SET UserName = pUserName, Password = pPassword, IsActive = pIsActive,
+            IsBetAllowed = pIsBetAllowed, IsBasisAllowed = pIsBasisAllowed, IsAdminRights = pIsAdminRights
+        WHERE PK_UserId = pPK_UserId;
+        SET vIsSuccess = TRUE, vMsg = 'User updated successfully.';
+    END IF;
+    SELECT vIsSuccess AS IsSuccess, vMsg AS Msg;
+END$$
+
+CREATE PROCEDURE BMS_DeleteUser(IN pPK_UserId INT)
+BEGIN
+    DECLARE vIsSuccess BOOLEAN DEFAULT FALSE;
+    DELETE FROM BMS_UserMaster WHERE PK_UserId = pPK_UserId;
+    SET vIsSuccess = ROW_COUNT() > 0;
+    DELETE FROM BMS_DealerUserMapping WHERE FK_UserId = pPK_UserId;
+    SELECT vIsSuccess AS IsSuccess, IF(vIsSuccess, 'User deleted successfully.', 'User not found.') AS Msg;
+END$$
+
+CREATE PROCEDURE BMS_GetAllDealerWithAssignStatus(IN pPK_UserId INT)
+BEGIN
+    SELECT d.PK_DealerId, d.DealerName, m.FK_DealerId IS NOT NULL AS IsSelected
+    FROM BMS_DealerMaster d
+    LEFT JOIN BMS_DealerUserMapping m ON m.FK_DealerId = d.PK_DealerId AND m.FK_UserId = pPK_UserId
+    ORDER BY d.PK_DealerId;
+END$$
+
+CREATE PROCEDURE BMS_InsertUpdateDealerUserDrawMapping(IN pPK_UserId INT, IN pPK_DealerIds VARCHAR(2000))
+BEGIN
+    DECLARE vIsSuccess BOOLEAN DEFAULT TRUE;
+    DELETE FROM BMS_DealerUserMapping WHERE FK_UserId = pPK_UserId;
+    INSERT INTO BMS_DealerUserMapping (FK_UserId, FK_DealerId)
+    SELECT pPK_UserId, PK_DealerId FROM BMS_DealerMaster WHERE FIND_IN_SET(PK_DealerId, pPK_DealerIds);
+    SELECT vIsSuccess AS IsSuccess, 'Dealers mapped successfully.' AS Msg;
+END$$
+
+CREATE PROCEDURE GetAllDealerAnd()
+BEGIN
+    SELECT PK_DealerId, DealerName, UserId, Password, PhoneNumber, commission, status, PhoneNumberSMS,
+           WalletUnlimitedStatus, IsDenaWork
+    FROM BMS_DealerMaster ORDER BY PK_DealerId;
+END$$
+
+CREATE PROCEDURE InsertUpdateDealerAnd(IN pPK_DealerId INT, IN pDealerName VARCHAR(100), IN pUserId VARCHAR(50),
+    IN pPassword VARCHAR(50), IN pPhoneNumber VARCHAR(20), IN pCommission VARCHAR(10), IN pStatus BOOLEAN,
+    IN pPhoneNumberSMS VARCHAR(20), IN pWalletUnlimitedStatus BOOLEAN, IN pIsDenaWork BOOLEAN, IN pIsVIP BOOLEAN)
+BEGIN
+    DECLARE vIsSuccess BOOLEAN DEFAULT FALSE;
+    DECLARE vMsg VARCHAR(100);
+    IF pCommission NOT REGEXP '^[0-9]{1,3}$' OR pCommission > 100 THEN
+        SET vMsg = 'Commission should be a number from 0 to 100.';
+    ELSEIF EXISTS (SELECT 1 FROM BMS_DealerMaster WHERE (UserId = pUserId OR DealerName = pDealerName) AND PK_DealerId <> pPK_DealerId)
+       OR EXISTS (SELECT 1 FROM BMS_UserMaster WHERE UserName = pUserId) THEN
+        SET vMsg = 'Dealer name or user id already exists.';
+    ELSEIF pPK_DealerId = 0 THEN
+        INSERT INTO BMS_DealerMaster (DealerName, UserId, Password, PhoneNumber, commission, status, PhoneNumberSMS,
+            WalletUnlimitedStatus, IsDenaWork, IsVIP)
+        VALUES (pDealerName, pUserId, pPassword, pPhoneNumber, pCommission, pStatus, pPhoneNumberSMS,
+            pWalletUnlimitedStatus, pIsDenaWork, pIsVIP);
+        SET vIsSuccess = TRUE, vMsg = 'Dealer saved successfully.';
+    ELSE
+        UPDATE BMS_DealerMaster SET DealerName = pDealerName, UserId = pUserId, Password = pPassword,
+            PhoneNumber = pPhoneNumber, commission = pCommission, status = pStatus, PhoneNumberSMS = pPhoneNumberSMS,
+            WalletUnlimitedStatus = pWalletUnlimitedStatus, IsDenaWork = pIsDenaWork, IsVIP = pIsVIP
+        WHERE PK_DealerId = pPK_DealerId;
+        SET vIsSuccess = TRUE, vMsg = 'Dealer updated successfully.';
+    END IF;
+    SELECT vIsSuccess AS IsSuccess, vMsg AS Msg;
+END$$
+
+CREATE PROCEDURE DeleteDealerAndDrawDetailsAnd(IN pPK_DealerId INT)
+BEGIN
+    DECLARE vIsSuccess BOOLEAN DEFAULT FALSE;
+    DELETE FROM BMS_DealerMaster WHERE PK_DealerId = pPK_DealerId;
+    SET vIsSuccess = ROW_COUNT() > 0;
+    DELETE FROM BMS_DealerMultiplier WHERE FK_DealerId = pPK_DealerId;
+    DELETE FROM BMS_DealerUserMapping WHERE FK_DealerId = pPK_DealerId;
+    SELECT vIsSuccess AS IsSuccess, IF(vIsSuccess, 'Dealer deleted successfully.', 'Dealer not found.') AS Msg;
+END$$
+
+CREATE PROCEDURE GetDealerMultiplierListDealerWiseAnd(IN pDealerName VARCHAR(100))
+BEGIN
+    SELECT m.PK_SetMultipleId, m.DrawName AS draw, m.multiple, m.basis, m.MultipleHaruf, m.status,
+           IF(m.status, 'ACTIVE', 'INACTIVE') AS StatusText
+    FROM BMS_DealerMultiplier m JOIN BMS_DealerMaster d ON d.PK_DealerId = m.FK_DealerId
+    WHERE d.DealerName = pDealerName ORDER BY m.PK_SetMultipleId;
+END$$
+
+CREATE PROCEDURE MultiplierBasisInsertUpdateAnd(IN pPK_SetMultipleId INT, IN pDealerName VARCHAR(100),
+    IN pDrawName VARCHAR(68), IN pMultiple VARCHAR(10), IN pBasis VARCHAR(10), IN pStatus BOOLEAN, IN pMultipleHaruf VARCHAR(10))
+BEGIN
+    DECLARE vIsSuccess BOOLEAN DEFAULT FALSE;
+    DECLARE vMsg VARCHAR(100);
+    DECLARE vDealerId INT;
+    SELECT PK_DealerId INTO vDealerId FROM BMS_DealerMaster WHERE DealerName = pDealerName LIMIT 1;
+    IF pMultiple NOT REGEXP '^[0-9]{1,3}$' OR pBasis NOT REGEXP '^[0-9]{1,3}$' OR pMultipleHaruf NOT REGEXP '^[0-9]{1,9}$'
+       OR pMultiple > 255 OR pBasis > 100 THEN
+        SET vMsg = 'Multiplier, basis and haruf multiplier should be numbers.';
+    ELSEIF vDealerId IS NULL THEN
+        SET vMsg = 'Dealer not found.';
+    ELSE
+        INSERT INTO BMS_DealerMultiplier (FK_DealerId, DrawName, multiple, basis, MultipleHaruf, status)
+        VALUES (vDealerId, pDrawName, pMultiple, pBasis, pMultipleHaruf, pStatus)
+        ON DUPLICATE KEY UPDATE multiple = pMultiple, basis = pBasis, MultipleHaruf = pMultipleHaruf, status = pStatus;
+        SET vIsSuccess = TRUE, vMsg = 'Multiplier saved successfully.';
+    END IF;
+    SELECT vIsSuccess AS IsSuccess, vMsg AS Msg;
+END$$
+
+CREATE PROCEDURE BMSD_GetAllClientAnd()
+BEGIN
+    SELECT PK_ClientId, FK_DealerId, ClientName, UserId, Password, PhoneNumbers, Commission, IsActive, AvailableCreditPoints
+    FROM BMSD_ClientMaster ORDER BY PK_ClientId;
+END$$
+
+CREATE PROCEDURE BMSD_InsertUpdateClientAnd(IN pPK_ClientId INT, IN pFK_DealerId INT, IN pClientName VARCHAR(100),
+    IN pUserId VARCHAR(100), IN pPassword VARCHAR(50), IN pPhoneNumbers VARCHAR(20), IN pCommission TINYINT UNSIGNED,
+    IN pIsActive BOOLEAN, IN pAvailableCreditPoints INT)
+BEGIN
+    DECLARE vIsSuccess BOOLEAN DEFAULT FALSE;
+    DECLARE vMsg VARCHAR(100);
+    IF EXISTS (SELECT 1 FROM BMSD_ClientMaster WHERE FK_DealerId = pFK_DealerId AND ClientName = pClientName
+               AND PK_ClientId <> pPK_ClientId) THEN
+        SET vMsg = 'Client already exists.';
+    ELSEIF pPK_ClientId = 0 THEN
+        INSERT INTO BMSD_ClientMaster (FK_DealerId, ClientName, UserId, Password, PhoneNumbers, Commission, IsActive, AvailableCreditPoints)
+        VALUES (pFK_DealerId, pClientName, pUserId, pPassword, pPhoneNumbers, pCommission, pIsActive, pAvailableCreditPoints);
+        SET vIsSuccess = TRUE, vMsg = 'Client saved successfully.';
+    ELSE
+        UPDATE BMSD_ClientMaster SET ClientName = pClientName, UserId = pUserId, PhoneNumbers = pPhoneNumbers,
+            Commission = pCommission, IsActive = pIsActive
+        WHERE PK_ClientId = pPK_ClientId;
+        SET vIsSuccess = TRUE, vMsg = 'Client updated successfully.';
+    END IF;
+    SELECT vIsSuccess AS IsSuccess, vMsg AS Msg;
+END$$
+
+CREATE PROCEDURE BMSD_DeleteClientAndDrawDetailsAnd(IN pPK_ClientId INT)
+BEGIN
+    DECLARE vIsSuccess BOOLEAN DEFAULT FALSE;
+    DELETE FROM BMSD_ClientMaster WHERE PK_ClientId = pPK_ClientId;
+    SET vIsSuccess = ROW_COUNT() > 0;
+    DELETE FROM BMSD_ClientMultiplier WHERE FK_ClientId = pPK_ClientId;
+    SELECT vIsSuccess AS IsSuccess, IF(vIsSuccess, 'Client deleted successfully.', 'Client not found.') AS Msg;
+END$$
+
+CREATE PROCEDURE GetDealerMultiplierListClientWiseAnd(IN pPK_ClientId INT)
+BEGIN
+    SELECT PK_SetMultiplierId, DrawName, Multiplier, Basis, MultiplierHaruf, IsActive,
+           IF(IsActive, 'ACTIVE', 'INACTIVE') AS StatusText
+    FROM BMSD_ClientMultiplier WHERE FK_ClientId = pPK_ClientId ORDER BY PK_SetMultiplierId;
+END$$
+
+CREATE PROCEDURE BMSD_ClientMultiplierBasisInsertUpdateAnd(IN pPK_SetMultiplierId INT, IN pPK_ClientId INT,
+    IN pDrawName VARCHAR(68), IN pMultiplier VARCHAR(10), IN pBasis VARCHAR(10), IN pMultiplierHaruf VARCHAR(10), IN pIsActive BOOLEAN)
+BEGIN
+    DECLARE vIsSuccess BOOLEAN DEFAULT FALSE;
+    DECLARE vMsg VARCHAR(100);
+    IF pMultiplier NOT REGEXP '^[0-9]{1,3}$' OR pBasis NOT REGEXP '^[0-9]{1,3}$' OR pMultiplierHaruf NOT REGEXP '^[0-9]{1,9}$'
+       OR pMultiplier > 255 OR pBasis > 100 THEN
+        SET vMsg = 'Multiplier, basis and haruf multiplier should be numbers.';
+    ELSE
+        INSERT INTO BMSD_ClientMultiplier (FK_ClientId, DrawName, Multiplier, Basis, MultiplierHaruf, IsActive)
+        VALUES (pPK_ClientId, pDrawName, pMultiplier, pBasis, pMultiplierHaruf, pIsActive)
+        ON DUPLICATE KEY UPDATE Multiplier = pMultiplier, Basis = pBasis, MultiplierHaruf = pMultiplierHaruf, IsActive = pIsActive;
+        SET vIsSuccess = TRUE, vMsg = 'Multiplier saved successfully.';
+    END IF;
+    SELECT vIsSuccess AS IsSuccess, vMsg AS Msg;
+END$$
+
+DELIMITER ;

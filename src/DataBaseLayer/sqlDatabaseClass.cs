@@ -1,0 +1,292 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Threading.Tasks;
+
+namespace AccountingContestManagementSystem.DataBaseLayer
+{
+    /// <summary>
+    /// The app's way to its database: each method runs the stored procedure of the same name.
+    /// </summary>
+    public static class sqlDatabaseClass
+    {
+        public static string connectionString = "Data Source=127.0.0.1;Initial Catalog=acms;User ID=acms;Password=acms";
+        public static SqlConnection con = new SqlConnection(connectionString);
+
+        public class CurrentContestWithBlockingDetails
+        {
+            public string DrawName { get; set; }
+            public bool IsBlockingActive { get; set; }
+            public bool IsBlockingActiveClient { get; set; }
+            public bool IsEndToTomorrow { get; set; }
+            public bool IsEndToTomorrowClient { get; set; }
+            /// <summary>hh:mm tt</summary>
+            public string endtime { get; set; }
+            public string endtimeClient { get; set; }
+        }
+
+        public class DealerListForUserMap
+        {
+            public int PK_DealerId { get; set; }
+            public string DealerName { get; set; }
+            public bool IsSelected { get; set; }
+        }
+
+        public class DealerMasterListDM
+        {
+            public int PK_DealerId { get; set; }
+            public string DealerName { get; set; }
+            public string UserId { get; set; }
+            public string Password { get; set; }
+            public string PhoneNumber { get; set; }
+            public sbyte commission { get; set; }
+            public bool status { get; set; }
+            public string PhoneNumberSMS { get; set; }
+            public bool WalletUnlimitedStatus { get; set; }
+            public bool IsDenaWork { get; set; }
+        }
+
+        public class ClientMasterListBMSD
+        {
+            public int PK_ClientId { get; set; }
+            public int FK_DealerId { get; set; }
+            public string ClientName { get; set; }
+            public string UserId { get; set; }
+            public string Password { get; set; }
+            public string PhoneNumbers { get; set; }
+            public sbyte Commission { get; set; }
+            public bool IsActive { get; set; }
+            public int AvailableCreditPoints { get; set; }
+        }
+
+        public class UserProfileDetails
+        {
+            public string ColumnName { get; set; }
+            public string ColumnValue { get; set; }
+        }
+
+        public class userVarification
+        {
+            public bool IsUserValid { get; set; }
+            public bool IsAdmin { get; set; }
+            public string UserName { get; set; }
+            public bool IsJobUser { get; set; }
+            public bool IsDealerUser { get; set; }
+            public int FK_Uid { get; set; }
+        }
+
+        /// <summary>
+        /// Runs a stored procedure on a connection of its own and returns all its result sets.
+        /// The arguments alternate: parameter name, value.
+        /// </summary>
+        static DataSet Run(string procedure, params object[] nameValues)
+        {
+            using (SqlConnection connection = new SqlConnection(connectionString))
+            using (SqlCommand command = new SqlCommand(procedure, connection))
+            {
+                command.CommandType = CommandType.StoredProcedure;
+                for (int i = 0; i < nameValues.Length; i += 2)
+                {
+                    command.Parameters.AddWithValue((string)nameValues[i], nameValues[i + 1] ?? DBNull.Value);
+                }
+                DataSet ds = new DataSet();
+                new SqlDataAdapter(command).Fill(ds);
+                return ds;
+            }
+        }
+
+        static Task<DataTable> RunTable(string procedure, params object[] nameValues)
+        {
+            return Task.Run(() => Run(procedure, nameValues).Tables[0]);
+        }
+
+        /// <summary>
+        /// Runs a stored procedure and fills one T per row of its first result set, each column
+        /// into the property of the same name.
+        /// </summary>
+        static Task<List<T>> RunList<T>(string procedure, params object[] nameValues) where T : new()
+        {
+            return Task.Run(() =>
+            {
+                List<T> list = new List<T>();
+                foreach (DataRow row in Run(procedure, nameValues).Tables[0].Rows)
+                {
+                    T item = new T();
+                    foreach (DataColumn column in row.Table.Columns)
+                    {
+                        var property = typeof(T).GetProperty(column.ColumnName);
+                        if (property != null && row[column] != DBNull.Value)
+                        {
+                            property.SetValue(item, Convert.ChangeType(row[column], property.PropertyType));
+                        }
+                    }
+                    list.Add(item);
+                }
+                return list;
+            });
+        }
+
+        public static userVarification VarifyDealerOrAminUser(string userId, string password)
+        {
+            DataTable dt = Run("VarifyDealerOrAminUser", "@pUserId", userId, "@pPassword", password).Tables[0];
+            if (dt.Rows.Count == 0)
+            {
+                return new userVarification { UserName = string.Empty };
+            }
+            DataRow row = dt.Rows[0];
+            return new userVarification
+            {
+                IsUserValid = true,
+                IsAdmin = row.Field<bool>("IsAdmin"),
+                UserName = row.Field<string>("UserName"),
+                IsJobUser = row.Field<bool>("IsJobUser"),
+                IsDealerUser = row.Field<bool>("IsDealerUser"),
+                FK_Uid = row.Field<int>("FK_Uid")
+            };
+        }
+
+        public static Task<DataTable> UpdatePasswordUserAdminAndDealer(bool isAdmin, bool isDealerUser, bool isJobUser, int FK_Uid, string currentPassword, string newPassword)
+        {
+            return RunTable("UpdatePasswordUserAdminAndDealer", "@pIsDealerUser", isDealerUser, "@pFK_Uid", FK_Uid, "@pCurrentPassword", currentPassword, "@pNewPassword", newPassword);
+        }
+
+        public static Task<DataTable> GetDealersBalanceDetailsDateWiseAnd(string StartDateTime, string EndDateTime)
+        {
+            return RunTable("GetDealersBalanceDetailsDateWiseAnd", "@pStartDateTime", StartDateTime, "@pEndDateTime", EndDateTime);
+        }
+    
+        public static Task<List<ModelViews.ContestMaster>> GetAllActiveDraw()
+        {
+            return RunList<ModelViews.ContestMaster>("GetAllActiveDraw");
+        }
+
+        /// <summary>PK_DrawId 0 adds a contest; otherwise the contest named OldDrawName is renamed and moved.</summary>
+        public static Task<DataTable> InsertUpdateDrawAnd(int PK_DrawId, string DrawName, string DateOfDraw, string OldDrawName)
+        {
+            return RunTable("InsertUpdateDrawAnd", "@pPK_DrawId", PK_DrawId, "@pDrawName", DrawName, "@pDateOfDraw", DateOfDraw.Replace('-', '/'), "@pOldDrawName", OldDrawName);
+        }
+
+        public static Task<DataTable> DeleteDrawAnd(int PK_DrawId, string DrawName)
+        {
+            return RunTable("DeleteDrawAnd", "@pPK_DrawId", PK_DrawId, "@pDrawName", DrawName);
+        }
+
+        public static Task<List<CurrentContestWithBlockingDetails>> GetCurrentContestWithBlockingDetailsAndroid()
+        {
+            return RunList<CurrentContestWithBlockingDetails>("GetCurrentContestWithBlockingDetailsAndroid");
+        }
+
+        public static Task<DataTable> DrawBlockingInsertUpdateAnd(string DrawName, bool IsEndToTomorrow, string endtime, string BlockStatus, bool IsBlockingActive, bool IsEndToTomorrowClient, string endtimeClient, bool IsBlockingActiveClient)
+        {
+            return RunTable("DrawBlockingInsertUpdateAnd", "@pDrawName", DrawName, "@pIsEndToTomorrow", IsEndToTomorrow, "@pEndtime", endtime, "@pBlockStatus", BlockStatus,
+                "@pIsBlockingActive", IsBlockingActive, "@pIsEndToTomorrowClient", IsEndToTomorrowClient, "@pEndtimeClient", endtimeClient, "@pIsBlockingActiveClient", IsBlockingActiveClient);
+        }
+
+        public static Task<DataTable> BMS_MinimumAmountConfigurationInsertUpdate(string Amount)
+        {
+            return RunTable("BMS_MinimumAmountConfigurationInsertUpdate", "@pAmount", Amount);
+        }
+
+        public static async Task<string> BMS_GetMinimumAmountConfiguration()
+        {
+            DataTable dt = await RunTable("BMS_GetMinimumAmountConfiguration");
+            return dt.Rows.Count > 0 ? dt.Rows[0][0].ToString() : string.Empty;
+        }
+    
+        public static Task<List<UserProfileDetails>> GetUserProfileDetailsAsync(bool isAdmin, bool isDealerUser, bool isJobUser, int FK_Uid)
+        {
+            return RunList<UserProfileDetails>("GetUserProfileDetailsAsync", "@pIsDealerUser", isDealerUser, "@pFK_Uid", FK_Uid);
+        }
+
+        public static Task<List<ModelViews.UserMasterModel>> BMS_GetAllUserAnd()
+        {
+            return RunList<ModelViews.UserMasterModel>("BMS_GetAllUserAnd");
+        }
+
+        /// <summary>PK_UserId 0 adds a user.</summary>
+        public static Task<DataTable> InsertUpdateUserAnd(int PK_UserId, string UserName, string Password, bool IsActive, bool IsBetAllowed, bool IsBasisAllowed, bool IsAdminRights)
+        {
+            return RunTable("InsertUpdateUserAnd", "@pPK_UserId", PK_UserId, "@pUserName", UserName, "@pPassword", Password, "@pIsActive", IsActive,
+                "@pIsBetAllowed", IsBetAllowed, "@pIsBasisAllowed", IsBasisAllowed, "@pIsAdminRights", IsAdminRights);
+        }
+
+        public static Task<DataTable> BMS_DeleteUser(int PK_UserId)
+        {
+            return RunTable("BMS_DeleteUser", "@pPK_UserId", PK_UserId);
+        }
+
+        /// <summary>Every dealer, IsSelected when it is mapped to the user.</summary>
+        public static Task<List<DealerListForUserMap>> BMS_GetAllDealerWithAssignStatus(int PK_UserId)
+        {
+            return RunList<DealerListForUserMap>("BMS_GetAllDealerWithAssignStatus", "@pPK_UserId", PK_UserId);
+        }
+
+        /// <summary>Maps the user to exactly the dealers of PK_DealerIds, a list such as ",3,5".</summary>
+        public static Task<DataTable> BMS_InsertUpdateDealerUserDrawMapping(int PK_UserId, string PK_DealerIds)
+        {
+            return RunTable("BMS_InsertUpdateDealerUserDrawMapping", "@pPK_UserId", PK_UserId, "@pPK_DealerIds", PK_DealerIds);
+        }
+
+        public static Task<List<DealerMasterListDM>> GetAllDealerAnd()
+        {
+            return RunList<DealerMasterListDM>("GetAllDealerAnd");
+        }
+
+        /// <summary>PK_DealerId 0 adds a dealer.</summary>
+        public static Task<DataTable> InsertUpdateDealerAnd(int PK_DealerId, string DealerName, string UserId, string Password, string PhoneNumber, string commission, bool status, string PhoneNumberSMS, bool WalletUnlimitedStatus, bool IsDenaWork, bool IsVIP)
+        {
+            return RunTable("InsertUpdateDealerAnd", "@pPK_DealerId", PK_DealerId, "@pDealerName", DealerName, "@pUserId", UserId, "@pPassword", Password,
+                "@pPhoneNumber", PhoneNumber, "@pCommission", commission, "@pStatus", status, "@pPhoneNumberSMS", PhoneNumberSMS,
+                "@pWalletUnlimitedStatus", WalletUnlimitedStatus, "@pIsDenaWork", IsDenaWork, "@pIsVIP", IsVIP);
+        }
+
+        /// <summary>Deletes the dealer with his multipliers for all contests.</summary>
+        public static Task<DataTable> DeleteDealerAndDrawDetailsAnd(int PK_DealerId, string DealerName)
+        {
+            return RunTable("DeleteDealerAndDrawDetailsAnd", "@pPK_DealerId", PK_DealerId);
+        }
+
+        public static Task<DataTable> GetDealerMultiplierListDealerWiseAnd(string DealerName)
+        {
+            return RunTable("GetDealerMultiplierListDealerWiseAnd", "@pDealerName", DealerName);
+        }
+
+        /// <summary>PK_SetMultipleId 0 adds the dealer's multiplier for the contest named DrawName.</summary>
+        public static Task<DataTable> MultiplierBasisInsertUpdateAnd(int PK_SetMultipleId, string DealerName, string DrawName, string multiple, string basis, bool status, string MultipleHaruf)
+        {
+            return RunTable("MultiplierBasisInsertUpdateAnd", "@pPK_SetMultipleId", PK_SetMultipleId, "@pDealerName", DealerName, "@pDrawName", DrawName,
+                "@pMultiple", multiple, "@pBasis", basis, "@pStatus", status, "@pMultipleHaruf", MultipleHaruf);
+        }
+
+        public static Task<List<ClientMasterListBMSD>> BMSD_GetAllClientAnd()
+        {
+            return RunList<ClientMasterListBMSD>("BMSD_GetAllClientAnd");
+        }
+
+        /// <summary>PK_ClientId 0 adds a client of the dealer FK_DealerId.</summary>
+        public static Task<DataTable> BMSD_InsertUpdateClientAnd(int PK_ClientId, int FK_DealerId, string ClientName, string UserId, string Password, string PhoneNumbers, byte Commission, bool IsActive, int AvailableCreditPoints)
+        {
+            return RunTable("BMSD_InsertUpdateClientAnd", "@pPK_ClientId", PK_ClientId, "@pFK_DealerId", FK_DealerId, "@pClientName", ClientName, "@pUserId", UserId,
+                "@pPassword", Password, "@pPhoneNumbers", PhoneNumbers, "@pCommission", Commission, "@pIsActive", IsActive, "@pAvailableCreditPoints", AvailableCreditPoints);
+        }
+
+        /// <summary>Deletes the client with his multipliers for all contests.</summary>
+        public static Task<DataTable> BMSD_DeleteClientAndDrawDetailsAnd(int PK_ClientId)
+        {
+            return RunTable("BMSD_DeleteClientAndDrawDetailsAnd", "@pPK_ClientId", PK_ClientId);
+        }
+
+        public static Task<DataTable> GetDealerMultiplierListClientWiseAnd(int PK_ClientId)
+        {
+            return RunTable("GetDealerMultiplierListClientWiseAnd", "@pPK_ClientId", PK_ClientId);
+        }
+
+        /// <summary>PK_SetMultiplierId 0 adds the client's multiplier for the contest named DrawName.</summary>
+        public static Task<DataTable> BMSD_ClientMultiplierBasisInsertUpdateAnd(int PK_SetMultiplierId, int PK_ClientId, string DrawName, string Multiplier, string Basis, string MultiplierHaruf, bool IsActive)
+        {
+            return RunTable("BMSD_ClientMultiplierBasisInsertUpdateAnd", "@pPK_SetMultiplierId", PK_SetMultiplierId, "@pPK_ClientId", PK_ClientId, "@pDrawName", DrawName,
+                "@pMultiplier", Multiplier, "@pBasis", Basis, "@pMultiplierHaruf", MultiplierHaruf, "@pIsActive", IsActive);
+        }
+    }
+}
