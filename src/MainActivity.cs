@@ -78,6 +78,15 @@ namespace AccountingContestManagementSystem
                 case Resource.Id.nav_change_password:
                     ShowScreen(new changePasswordFregment());
                     break;
+                case Resource.Id.nav_contest_master:
+                    ShowScreen(new ContestMasterList());
+                    break;
+                case Resource.Id.nav_draw_blocking:
+                    ShowScreen(new drawBolockingTimeSetting());
+                    break;
+                case Resource.Id.nav_min_amount:
+                    ShowScreen(new MinimumAmountConfigurationMaster());
+                    break;
             }
             return true;
         }
@@ -87,11 +96,11 @@ namespace AccountingContestManagementSystem
             SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, fragment).Commit();
         }
 
-        /// <summary>Item 0 is Login; items 1-5 are for a signed-in user.</summary>
+        /// <summary>Item 0 is Login; the others are for a signed-in user.</summary>
         void SetMenuSignedIn(bool signedIn)
         {
             navigationView.Menu.GetItem(0).SetVisible(!signedIn);
-            for (int i = 1; i <= 5; i++)
+            for (int i = 1; i < navigationView.Menu.Size(); i++)
             {
                 navigationView.Menu.GetItem(i).SetVisible(signedIn);
             }

@@ -64,6 +64,12 @@ namespace AccountingContestManagementSystem
 
             IMenuItem changePassword = nav.Menu.GetItem(5);
             changePassword.SetVisible(true);
+
+            // The items of the screens, after these six, show and hide with them.
+            for (int i = 6; i < nav.Menu.Size(); i++)
+            {
+                nav.Menu.GetItem(i).SetVisible(true);
+            }
         }
 
         public void hideMenuItems()
@@ -87,6 +93,12 @@ namespace AccountingContestManagementSystem
 
             IMenuItem changePassword = nav.Menu.GetItem(5);
             changePassword.SetVisible(false);
+
+            // The items of the screens, after these six, show and hide with them.
+            for (int i = 6; i < nav.Menu.Size(); i++)
+            {
+                nav.Menu.GetItem(i).SetVisible(false);
+            }
         }
 
         private void btnVarifyUser_click()

@@ -126,10 +126,10 @@ namespace Android.Database.Sqlite
                 int i = GetColumnIndex(columnName);
                 return i >= 0 ? i : throw new Java.Lang.IllegalArgumentException($"column '{columnName}' does not exist");
             }
-            object Value(int column) => position >= 0 && position < rows.Count ? rows[position][column]
+            object Cell(int column) => position >= 0 && position < rows.Count ? rows[position][column]
                 : throw new InvalidOperationException("CursorIndexOutOfBoundsException: Index " + position + " requested, with a size of " + rows.Count);
-            public string GetString(int columnIndex) => Value(columnIndex) is DBNull ? null : Convert.ToString(Value(columnIndex), System.Globalization.CultureInfo.InvariantCulture);
-            public int GetInt(int columnIndex) => Value(columnIndex) is DBNull ? 0 : Convert.ToInt32(Value(columnIndex));
+            public string GetString(int columnIndex) => Cell(columnIndex) is DBNull ? null : Convert.ToString(Cell(columnIndex), System.Globalization.CultureInfo.InvariantCulture);
+            public int GetInt(int columnIndex) => Cell(columnIndex) is DBNull ? 0 : Convert.ToInt32(Cell(columnIndex));
             public void Close() { }
             void IDisposable.Dispose() { }
         }
