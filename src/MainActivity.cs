@@ -87,6 +87,21 @@ namespace AccountingContestManagementSystem
                 case Resource.Id.nav_min_amount:
                     ShowScreen(new MinimumAmountConfigurationMaster());
                     break;
+                case Resource.Id.nav_user_master:
+                    ShowScreen(new UserMasterList());
+                    break;
+                case Resource.Id.nav_dealer_master:
+                    ShowScreen(new DealerMasterList());
+                    break;
+                case Resource.Id.nav_set_multiplier:
+                    ShowScreen(new DealerListForSetMultiplier());
+                    break;
+                case Resource.Id.nav_client_master:
+                    ShowScreen(new ClientMasterList());
+                    break;
+                case Resource.Id.nav_my_profile:
+                    ShowScreen(new UserProfile());
+                    break;
             }
             return true;
         }

@@ -136,24 +136,22 @@ namespace Android.Content
     public class Intent : Java.Lang.Object
     {
         public const string ActionSend = "android.intent.action.SEND";
-        public const string ActionChooser = "android.intent.action.CHOOSER";
+        internal const string ActionChooser = "android.intent.action.CHOOSER";
         public const string ExtraStream = "android.intent.extra.STREAM";
-        public const string ExtraIntent = "android.intent.extra.INTENT";
-        public const string ExtraTitle = "android.intent.extra.TITLE";
+        internal const string ExtraIntent = "android.intent.extra.INTENT";
+        internal const string ExtraTitle = "android.intent.extra.TITLE";
         readonly List<KeyValuePair<string, object>> extras = new List<KeyValuePair<string, object>>();
 
         public Intent() { }
-        public Intent(string action) { Action = action; }
-        public string Action { get; private set; }
-        public string Type { get; private set; }
-        public ActivityFlags Flags { get; private set; }
+        internal string Action { get; private set; }
+        internal string Type { get; private set; }
+        internal ActivityFlags Flags { get; private set; }
 
         public Intent SetAction(string action) { Action = action; return this; }
         public Intent SetType(string type) { Type = type; return this; }
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent PutExtra(string name, Android.OS.IParcelable value) => Extra(name, value);
-        public Intent PutExtra(string name, string value) => Extra(name, value);
 
         Intent Extra(string name, object value)
         {
@@ -163,7 +161,7 @@ namespace Android.Content
         }
 
         public static Intent CreateChooser(Intent target, string title) =>
-            new Intent(ActionChooser).Extra(ExtraIntent, target).Extra(ExtraTitle, title);
+            new Intent().SetAction(ActionChooser).Extra(ExtraIntent, target).Extra(ExtraTitle, title);
 
         /// <summary>SHARE: [chooser="t"] action=A type=T key=value ...  (INTENT: for other actions)</summary>
         internal string Describe()

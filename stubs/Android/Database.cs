@@ -13,13 +13,9 @@ namespace Android.Database
 {
     public interface ICursor : IDisposable
     {
-        int Count { get; }
-        bool MoveToFirst();
         bool MoveToNext();
-        int GetColumnIndex(string columnName);
         int GetColumnIndexOrThrow(string columnName);
         string GetString(int columnIndex);
-        int GetInt(int columnIndex);
         void Close();
     }
 }
@@ -83,7 +79,7 @@ namespace Android.Database.Sqlite
             return RawQuery(sql, selectionArgs);
         }
 
-        public ICursor RawQuery(string sql, string[] selectionArgs)
+        ICursor RawQuery(string sql, string[] selectionArgs)
         {
             using var cmd = connection.CreateCommand();
             cmd.CommandText = sql;
@@ -117,19 +113,15 @@ namespace Android.Database.Sqlite
             readonly List<object[]> rows;
             int position = -1;
             public Cursor(string[] names, List<object[]> rows) { this.names = names; this.rows = rows; }
-            public int Count => rows.Count;
-            public bool MoveToFirst() { position = 0; return rows.Count > 0; }
             public bool MoveToNext() => ++position < rows.Count || (position = rows.Count) < 0;
-            public int GetColumnIndex(string columnName) => Array.FindIndex(names, n => string.Equals(n, columnName, StringComparison.OrdinalIgnoreCase));
             public int GetColumnIndexOrThrow(string columnName)
             {
-                int i = GetColumnIndex(columnName);
+                int i = Array.FindIndex(names, n => string.Equals(n, columnName, StringComparison.OrdinalIgnoreCase));
                 return i >= 0 ? i : throw new Java.Lang.IllegalArgumentException($"column '{columnName}' does not exist");
             }
             object Cell(int column) => position >= 0 && position < rows.Count ? rows[position][column]
                 : throw new InvalidOperationException("CursorIndexOutOfBoundsException: Index " + position + " requested, with a size of " + rows.Count);
             public string GetString(int columnIndex) => Cell(columnIndex) is DBNull ? null : Convert.ToString(Cell(columnIndex), System.Globalization.CultureInfo.InvariantCulture);
-            public int GetInt(int columnIndex) => Cell(columnIndex) is DBNull ? 0 : Convert.ToInt32(Cell(columnIndex));
             public void Close() { }
             void IDisposable.Dispose() { }
         }

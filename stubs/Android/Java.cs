@@ -104,7 +104,6 @@ namespace Java.IO
         public static readonly string Separator = "/";
         public File(string path) { Path = path; }
         public string Path { get; }
-        public string AbsolutePath => System.IO.Path.GetFullPath(Path);
         public bool Exists() => System.IO.File.Exists(Path) || System.IO.Directory.Exists(Path);
         public bool Mkdir()
         {
@@ -191,7 +190,6 @@ namespace Java.Util
         public JObject Get(JObject key) => key != null && map.TryGetValue(key, out var v) ? v : null;
         public bool ContainsKey(JObject key) => key != null && map.ContainsKey(key);
         public IEnumeration Keys() => new Enumeration(map.Keys);
-        public int Size() => map.Count;
         IEnumerable<KeyValuePair<JObject, JObject>> IJavaMap.Entries => map;
     }
 
@@ -207,7 +205,6 @@ namespace Java.Util
         }
         public JObject Get(JObject key) => key != null && map.TryGetValue(key, out var v) ? v : null;
         public bool ContainsKey(JObject key) => key != null && map.ContainsKey(key);
-        public int Size() => map.Count;
         IEnumerable<KeyValuePair<JObject, JObject>> IJavaMap.Entries => map;
 
         sealed class KeyOrder : IComparer<JObject>

@@ -169,9 +169,7 @@ namespace Android.Views
         Java.Lang.ICharSequence TitleFormatted { get; }
         string Title { get; }
         bool IsVisible { get; }
-        bool IsChecked { get; }
         IMenuItem SetVisible(bool visible);
-        IMenuItem SetChecked(bool @checked);
     }
 
     public interface IMenu
@@ -209,7 +207,6 @@ namespace Android.Views
                             ItemId = id == null ? 0 : AppResources.Id(IdNameOf(id)),
                             Title = AppResources.Text(Attr(e, "title")) ?? "",
                             IsVisible = groupVisible && Attr(e, "visible") != "false",
-                            IsChecked = Attr(e, "checked") == "true",
                         });
                     }
                 }
@@ -227,9 +224,7 @@ namespace Android.Views
             public string Title { get; set; }
             public Java.Lang.ICharSequence TitleFormatted => new Java.Lang.CharSequence(Title);
             public bool IsVisible { get; set; }
-            public bool IsChecked { get; set; }
             public IMenuItem SetVisible(bool visible) { IsVisible = visible; return this; }
-            public IMenuItem SetChecked(bool @checked) { IsChecked = @checked; return this; }
             public override string ToString() => Title;
         }
     }

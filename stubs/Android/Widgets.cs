@@ -51,7 +51,6 @@ namespace Android.Widget
         public event EventHandler<EditorActionEventArgs> EditorAction;
 
         public void AddTextChangedListener(ITextWatcher watcher) => watchers.Add(watcher);
-        public void RemoveTextChangedListener(ITextWatcher watcher) => watchers.Remove(watcher);
         public void SetFilters(IInputFilter[] filters) => Filters = filters ?? Array.Empty<IInputFilter>();
         public void SetHeight(int pixels) { }
         public void SetWidth(int pixels) { }
