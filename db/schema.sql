@@ -115,6 +115,54 @@ CREATE TABLE BMSD_ClientMultiplier (
     UNIQUE (FK_ClientId, DrawName)
 );
 
+-- A dealer's entries in a contest: one bet master a dealer and contest, numbered sheets under
+-- it, each sheet's bets and its calculation for each number 0-99 (from the entry screens' XML).
+CREATE TABLE BMS_BetMaster (
+    PK_BetId INT AUTO_INCREMENT PRIMARY KEY,
+    FK_DrawId INT NOT NULL,
+    FK_DealerId INT NOT NULL,
+    UNIQUE (FK_DrawId, FK_DealerId)
+);
+
+CREATE TABLE BMS_SheetDetails (
+    PK_SheetDetailsId INT AUTO_INCREMENT PRIMARY KEY,
+    FK_BetId INT NOT NULL,
+    SheetNumber TINYINT UNSIGNED NOT NULL,
+    SheetDateTime DATETIME NOT NULL,
+    Basis TINYINT UNSIGNED NOT NULL,
+    Commission TINYINT UNSIGNED NOT NULL,
+    TotalBet DOUBLE NOT NULL,
+    EntryBy VARCHAR(100),
+    UNIQUE (FK_BetId, SheetNumber)
+);
+
+-- TypeID: 1 single 00-99, 2 haruf andar 0-9, 3 haruf bahar 0-9, 4 jodi, 5 jodi cut,
+-- 6 crossing, 7 crossing cut (Number x NumberC).
+CREATE TABLE BMS_BetDetails (
+    PK_BetDetailsId INT AUTO_INCREMENT PRIMARY KEY,
+    FK_SheetDetailsId INT NOT NULL,
+    TypeID TINYINT UNSIGNED NOT NULL,
+    Number INT NOT NULL,
+    NumberC INT NULL,
+    Bet DOUBLE NOT NULL,
+    KEY (FK_SheetDetailsId)
+);
+
+CREATE TABLE BMS_CalculationDetails (
+    FK_SheetDetailsId INT NOT NULL,
+    Number TINYINT UNSIGNED NOT NULL,
+    SingleBetValue DOUBLE NOT NULL,
+    HarufAndarBetValue DOUBLE NOT NULL,
+    HarufBaharBetValue DOUBLE NOT NULL,
+    CrossingBetValue DOUBLE NOT NULL,
+    JodiBetValue DOUBLE NOT NULL,
+    JodiCutBetValue DOUBLE NOT NULL,
+    TotalBetValue DOUBLE NOT NULL,
+    TotalCalculativeValue DOUBLE NOT NULL,
+    TotalCalculativeValueWithoutBasis DOUBLE NOT NULL,
+    PRIMARY KEY (FK_SheetDetailsId, Number)
+);
+
 INSERT INTO BMS_UserMaster (UserName, Password, IsActive, IsBetAllowed, IsBasisAllowed, IsAdminRights)
 VALUES ('admin', 'admin', 1, 1, 1, 1);
 
@@ -457,6 +505,156 @@ BEGIN
         SET vIsSuccess = TRUE, vMsg = 'Multiplier saved successfully.';
     END IF;
     SELECT vIsSuccess AS IsSuccess, vMsg AS Msg;
+END$$
+
+-- Time left until the app's entries for a draw close (its client end time, on the draw's date
+-- or the day after); negative once closed.
+CREATE FUNCTION RemainingTimeOfDraw(pDrawId INT) RETURNS TIME
+READS SQL DATA
+BEGIN
+    RETURN (SELECT TIMEDIFF(TIMESTAMP(STR_TO_DATE(d.drawdate, '%d/%m/%Y') + INTERVAL COALESCE(b.IsEndToTomorrowClient, 0) DAY,
+                                      COALESCE(b.endtimeClient, '00:00:00')), NOW())
+            FROM lt_drawmaster d LEFT JOIN BMS_DrawBlocking b ON b.DrawName = d.DrawName
+            WHERE d.PK_DrawId = pDrawId);
+END$$
+
+-- A dealer's credit left: his credit points less the sheets of his contests not yet declared,
+-- leaving out one sheet (the one being replaced).
+CREATE FUNCTION DealerBalanceCredit(pDealerId INT, pExceptSheetId INT) RETURNS DECIMAL(18,2)
+READS SQL DATA
+BEGIN
+    RETURN (SELECT d.CreditPoints - COALESCE((SELECT SUM(s.TotalBet) FROM BMS_SheetDetails s
+                JOIN BMS_BetMaster m ON m.PK_BetId = s.FK_BetId
+                JOIN lt_drawmaster w ON w.PK_DrawId = m.FK_DrawId
+                WHERE m.FK_DealerId = pDealerId AND w.status = 1 AND s.PK_SheetDetailsId <> pExceptSheetId), 0)
+            FROM BMS_DealerMaster d WHERE d.PK_DealerId = pDealerId);
+END$$
+
+-- The i-th of a space-separated list.
+CREATE FUNCTION ListItem(pList LONGTEXT, pIndex INT) RETURNS VARCHAR(50)
+DETERMINISTIC
+BEGIN
+    RETURN SUBSTRING_INDEX(SUBSTRING_INDEX(pList, ' ', pIndex), ' ', -1);
+END$$
+
+-- Stores a sheet's bets and calculation from the entry screens' XML (RootNode with
+-- BetDetailsList and CalculationDetaillsList elements). An empty NumberC is stored as NULL.
+CREATE PROCEDURE SaveSheetXml(IN pSheetId INT, IN pXml LONGTEXT)
+BEGIN
+    DECLARE vXml LONGTEXT DEFAULT REPLACE(pXml, '<NumberC />', '<NumberC>N</NumberC>');
+    DECLARE vBets INT DEFAULT ExtractValue(vXml, 'count(/RootNode/BetDetailsList)');
+    DECLARE vTypes, vNumbers, vNumbersC, vBetsList LONGTEXT;
+    DECLARE vSingle, vAndar, vBahar, vCrossing, vJodi, vJodiCut, vTotal, vCalc, vCalcWithoutBasis LONGTEXT;
+    SET vTypes = ExtractValue(vXml, '/RootNode/BetDetailsList/TypeID'),
+        vNumbers = ExtractValue(vXml, '/RootNode/BetDetailsList/Number'),
+        vNumbersC = ExtractValue(vXml, '/RootNode/BetDetailsList/NumberC'),
+        vBetsList = ExtractValue(vXml, '/RootNode/BetDetailsList/Bet');
+    INSERT INTO BMS_BetDetails (FK_SheetDetailsId, TypeID, Number, NumberC, Bet)
+    SELECT pSheetId, ListItem(vTypes, seq), ListItem(vNumbers, seq), NULLIF(ListItem(vNumbersC, seq), 'N'), ListItem(vBetsList, seq)
+    FROM seq_1_to_10000 WHERE seq <= vBets;
+
+    SET vSingle = ExtractValue(vXml, '/RootNode/CalculationDetaillsList/SingleBetValue'),
+        vAndar = ExtractValue(vXml, '/RootNode/CalculationDetaillsList/HarufAndarBetValue'),
+        vBahar = ExtractValue(vXml, '/RootNode/CalculationDetaillsList/HarufBaharBetValue'),
+        vCrossing = ExtractValue(vXml, '/RootNode/CalculationDetaillsList/CrossingBetValue'),
+        vJodi = ExtractValue(vXml, '/RootNode/CalculationDetaillsList/JodiBetValue'),
+        vJodiCut = ExtractValue(vXml, '/RootNode/CalculationDetaillsList/JodiCutBetValue'),
+        vTotal = ExtractValue(vXml, '/RootNode/CalculationDetaillsList/TotalBetValue'),
+        vCalc = ExtractValue(vXml, '/RootNode/CalculationDetaillsList/TotalCalculativeValue'),
+        vCalcWithoutBasis = ExtractValue(vXml, '/RootNode/CalculationDetaillsList/TotalCalculativeValueWithoutBasis');
+    INSERT INTO BMS_CalculationDetails
+    SELECT pSheetId, seq - 1, ListItem(vSingle, seq), ListItem(vAndar, seq), ListItem(vBahar, seq), ListItem(vCrossing, seq),
+           ListItem(vJodi, seq), ListItem(vJodiCut, seq), ListItem(vTotal, seq), ListItem(vCalc, seq), ListItem(vCalcWithoutBasis, seq)
+    FROM seq_1_to_100;
+END$$
+
+CREATE PROCEDURE GetCurrentContest()
+BEGIN
+    SELECT PK_DrawId, DrawName, drawdate AS DrawDate, COALESCE(number, 'ND') AS DeclaredResult
+    FROM lt_drawmaster WHERE status = 1 AND NOT IsDeleted ORDER BY PK_DrawId;
+END$$
+
+CREATE PROCEDURE GetRemainingTime(IN pPK_DrawId INT)
+BEGIN
+    SELECT RemainingTimeOfDraw(pPK_DrawId) AS RemainingTime;
+END$$
+
+-- Flags and rates go through typed variables so that they come back as bit, tinyint and int.
+CREATE PROCEDURE GetRemainingTimeAndBasisMultipleHarufMultiple(IN pPK_DrawId INT, IN pFK_DealerId INT)
+BEGIN
+    DECLARE vAssigned, vUnlimited, vBlocking, vBlockingClient BOOLEAN DEFAULT FALSE;
+    DECLARE vBasis, vMultiple, vCommission TINYINT UNSIGNED DEFAULT 0;
+    DECLARE vMultipleHaruf, vBetId, vBalance INT DEFAULT 0;
+    SELECT TRUE, m.basis, m.multiple, m.MultipleHaruf INTO vAssigned, vBasis, vMultiple, vMultipleHaruf
+    FROM BMS_DealerMultiplier m JOIN lt_drawmaster d ON d.DrawName = m.DrawName
+    WHERE d.PK_DrawId = pPK_DrawId AND m.FK_DealerId = pFK_DealerId AND m.status;
+    SELECT commission, WalletUnlimitedStatus, FLOOR(DealerBalanceCredit(PK_DealerId, 0))
+    INTO vCommission, vUnlimited, vBalance FROM BMS_DealerMaster WHERE PK_DealerId = pFK_DealerId;
+    SELECT b.IsBlockingActive, b.IsBlockingActiveClient INTO vBlocking, vBlockingClient
+    FROM BMS_DrawBlocking b JOIN lt_drawmaster d ON d.DrawName = b.DrawName WHERE d.PK_DrawId = pPK_DrawId;
+    SELECT PK_BetId INTO vBetId FROM BMS_BetMaster WHERE FK_DrawId = pPK_DrawId AND FK_DealerId = pFK_DealerId;
+    SELECT vBetId AS FK_BetId, RemainingTimeOfDraw(pPK_DrawId) AS RemainingTime, vBasis AS Basis, vMultiple AS Multiple,
+           vMultipleHaruf AS MultipleHaruf, vCommission AS commission, vAssigned AS IsAssigendForContest,
+           vUnlimited AS IsCreditUnlimited, vBalance AS BalanceCreditPoints, vBlockingClient AS IsBlockingActiveClient,
+           vBlocking AS IsBlockingActive;
+END$$
+
+-- The active dealers with rates for the contest: all of them for an admin, the mapped ones for a job user.
+CREATE PROCEDURE BMS_GetDealerForAdminOrUserRightWise(IN pFK_DrawId INT, IN pIsAdmin BOOLEAN, IN pFK_Uid INT)
+BEGIN
+    SELECT d.PK_DealerId, d.DealerName, COALESCE(b.PK_BetId, 0) AS FK_BetId,
+           EXISTS (SELECT 1 FROM BMS_SheetDetails s WHERE s.FK_BetId = b.PK_BetId) AS IsPlayedOnce
+    FROM BMS_DealerMaster d
+    JOIN lt_drawmaster w ON w.PK_DrawId = pFK_DrawId
+    JOIN BMS_DealerMultiplier m ON m.FK_DealerId = d.PK_DealerId AND m.DrawName = w.DrawName AND m.status
+    LEFT JOIN BMS_BetMaster b ON b.FK_DrawId = pFK_DrawId AND b.FK_DealerId = d.PK_DealerId
+    WHERE d.status AND (pIsAdmin OR d.PK_DealerId IN (SELECT FK_DealerId FROM BMS_DealerUserMapping WHERE FK_UserId = pFK_Uid))
+    ORDER BY d.DealerName;
+END$$
+
+CREATE PROCEDURE BetDetailsAndCalculationInsertUpdateAndroidAppWithCreditLimit(IN pFK_DrawId INT, IN pFK_DealerId INT,
+    IN pXml LONGTEXT, IN pBasis TINYINT UNSIGNED, IN pUserName VARCHAR(100), IN pSheetNumber TINYINT UNSIGNED,
+    IN pIsNewSheet BOOLEAN, IN pCommission TINYINT UNSIGNED, IN pTotalBet DOUBLE)
+BEGIN
+    DECLARE vBetId, vSheetId INT;
+    DECLARE vSheetNumber TINYINT UNSIGNED DEFAULT pSheetNumber;
+    DECLARE EXIT HANDLER FOR SQLEXCEPTION
+    BEGIN
+        ROLLBACK;
+        SELECT 'The sheet could not be saved.|0' AS Result;
+    END;
+    SELECT PK_BetId INTO vBetId FROM BMS_BetMaster WHERE FK_DrawId = pFK_DrawId AND FK_DealerId = pFK_DealerId;
+    IF NOT pIsNewSheet THEN
+        SELECT PK_SheetDetailsId INTO vSheetId FROM BMS_SheetDetails WHERE FK_BetId = vBetId AND SheetNumber = pSheetNumber;
+    END IF;
+    IF NOT EXISTS (SELECT 1 FROM lt_drawmaster WHERE PK_DrawId = pFK_DrawId AND status = 1) THEN
+        SELECT 'RESULT IS OUT FOR THIS CONTEST.|0' AS Result;
+    ELSEIF NOT pIsNewSheet AND vSheetId IS NULL THEN
+        SELECT 'No sheet found.|0' AS Result;
+    ELSEIF NOT (SELECT WalletUnlimitedStatus FROM BMS_DealerMaster WHERE PK_DealerId = pFK_DealerId)
+           AND pTotalBet > DealerBalanceCredit(pFK_DealerId, COALESCE(vSheetId, 0)) THEN
+        SELECT 'You are exeeding your credit limit. Please check your credit|0' AS Result;
+    ELSE
+        START TRANSACTION;
+        IF vBetId IS NULL THEN
+            INSERT INTO BMS_BetMaster (FK_DrawId, FK_DealerId) VALUES (pFK_DrawId, pFK_DealerId);
+            SET vBetId = LAST_INSERT_ID();
+        END IF;
+        IF pIsNewSheet THEN
+            SELECT COALESCE(MAX(SheetNumber), 0) + 1 INTO vSheetNumber FROM BMS_SheetDetails WHERE FK_BetId = vBetId;
+            INSERT INTO BMS_SheetDetails (FK_BetId, SheetNumber, SheetDateTime, Basis, Commission, TotalBet, EntryBy)
+            VALUES (vBetId, vSheetNumber, NOW(), pBasis, pCommission, pTotalBet, pUserName);
+            SET vSheetId = LAST_INSERT_ID();
+        ELSE
+            UPDATE BMS_SheetDetails SET SheetDateTime = NOW(), Basis = pBasis, Commission = pCommission,
+                TotalBet = pTotalBet, EntryBy = pUserName WHERE PK_SheetDetailsId = vSheetId;
+            DELETE FROM BMS_BetDetails WHERE FK_SheetDetailsId = vSheetId;
+            DELETE FROM BMS_CalculationDetails WHERE FK_SheetDetailsId = vSheetId;
+        END IF;
+        CALL SaveSheetXml(vSheetId, pXml);
+        COMMIT;
+        SELECT CONCAT('Sheet ', vSheetNumber, ' submitted successfully.|1') AS Result;
+    END IF;
 END$$
 
 DELIMITER ;

@@ -102,6 +102,9 @@ namespace AccountingContestManagementSystem
                 case Resource.Id.nav_my_profile:
                     ShowScreen(new UserProfile());
                     break;
+                case Resource.Id.nav_contests:
+                    ShowScreen(new ContestMasterFregment());
+                    break;
             }
             return true;
         }

@@ -57,6 +57,27 @@ namespace AccountingContestManagementSystem.Tests
             return Run($"type editUserId {userId}", $"type editPassword {password}", "tap btnVarifyUser");
         }
 
+        /// <summary>Adds a contest for today through the contest master (signed in as the admin).</summary>
+        protected string AddContest(string name)
+        {
+            return Run("menu CONTESTS MASTER LIST", "tap btnAddNew", $"type txtContestName {name}", "tap btnSave", "screen");
+        }
+
+        /// <summary>Adds a dealer whose user id is his name in lower case (signed in as the admin).</summary>
+        protected string AddDealer(string name, string password, bool unlimitedWallet = true)
+        {
+            return Run("menu DEALER MASTER", "tap btnAdd", $"type txtDealerName {name}", $"type txtUserId {name.ToLower()}",
+                $"type txtPassword {password}", "type txtPhoneNumbers 9999999999", "type txtCommission 10",
+                "type txtPhoneNoSMS 9999999999", unlimitedWallet ? "screen" : "check cbWalletUnlimitedStatus", "tap btnSave", "screen");
+        }
+
+        /// <summary>Assigns a dealer to a contest with a multiplier of 90 and a haruf multiplier of 9.</summary>
+        protected string SetMultiplier(string dealer, string contest)
+        {
+            return Run("menu SET MULTIPLIER", $"type txtSearchDealer {dealer}", "tap ✎MODIFY", $"pick sppinerContest {contest}",
+                "type txtMultiplier 90", "type txtMultiplierHaruf 9", "tap btnSave");
+        }
+
         protected static object Scalar(string sql)
         {
             using var connection = new MySqlConnection("Server=127.0.0.1;Database=acms;User ID=acms;Password=acms");

@@ -9,10 +9,6 @@ namespace AccountingContestManagementSystem.Tests
             LogIn("admin", "admin");
         }
 
-        string AddContest(string name)
-        {
-            return Run("menu CONTESTS MASTER LIST", "tap btnAddNew", $"type txtContestName {name}", "tap btnSave", "screen");
-        }
 
         [Fact]
         public void ContestMasterAddsEditsAndDeletesContests()

@@ -15,12 +15,6 @@ namespace AccountingContestManagementSystem.Tests
                 admin ? "screen" : "check cbIsAdminRights", "tap btnSave", "screen");
         }
 
-        string AddDealer(string name, string password)
-        {
-            return Run("menu DEALER MASTER", "tap btnAdd", $"type txtDealerName {name}", $"type txtUserId {name.ToLower()}",
-                $"type txtPassword {password}", "type txtPhoneNumbers 9999999999", "type txtCommission 10",
-                "type txtPhoneNoSMS 9999999999", "tap btnSave", "screen");
-        }
 
         [Fact]
         public void UsersAreKeptAndMappedToDealers()
@@ -61,8 +55,8 @@ namespace AccountingContestManagementSystem.Tests
             Run("type txtSearchDealer SHYAM", "tap ✎EDIT", "type txtCommission 7", "tap btnSave");
             Assert.Equal((byte)7, Scalar("SELECT commission FROM BMS_DealerMaster WHERE DealerName = 'SHYAM'"));
 
-            Run("menu CONTESTS MASTER LIST", "tap btnAddNew", "type txtContestName MORNING", "tap btnSave",
-                "menu SET MULTIPLIER", "type txtSearchDealer RAM", "tap ✎MODIFY", "pick sppinerContest MORNING", "type txtMultiplier 90", "tap btnSave");
+            AddContest("MORNING");
+            SetMultiplier("RAM", "MORNING");
             list = Run("menu DEALER MASTER", "type txtSearchDealer RAM", "tap X DELETE", "ok", "screen");
             Assert.DoesNotContain("RAM", list);
             Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM BMS_DealerMultiplier WHERE DrawName = 'MORNING'"));
@@ -76,7 +70,7 @@ namespace AccountingContestManagementSystem.Tests
         public void DealerMultipliersAreSetForAContest()
         {
             AddDealer("KANHA", "k");
-            Run("menu CONTESTS MASTER LIST", "tap btnAddNew", "type txtContestName NOON", "tap btnSave");
+            AddContest("NOON");
             Assert.Contains("TOAST: Please Select Contest.", Run("menu SET MULTIPLIER", "type txtSearchDealer KANHA", "tap ✎MODIFY", "tap btnSave"));
             string list = Run("pick sppinerContest NOON", "type txtMultiplier 90", "type txtBasis 5", "type txtMultiplierHaruf 9",
                 "tap btnSave", "screen");
@@ -86,7 +80,7 @@ namespace AccountingContestManagementSystem.Tests
         [Fact]
         public void ClientsAreKeptWithTheirMultipliers()
         {
-            Run("menu CONTESTS MASTER LIST", "tap btnAddNew", "type txtContestName EVENING", "tap btnSave");
+            AddContest("EVENING");
             Assert.Contains("TOAST: Phone no should be 10 digit long.", Run("menu CLIENT MASTER", "tap btnAddClient",
                 "type txtClientName C1", "type txtPhoneNumbers 12345", "tap btnSave"));
             Run("type txtPhoneNumbers 9876543210", "tap btnSave", "tap btnAddClient", "type txtClientName C2",

@@ -14,6 +14,25 @@ namespace AccountingContestManagementSystem.DataBaseLayer
         public static string connectionString = "Data Source=127.0.0.1;Initial Catalog=acms;User ID=acms;Password=acms";
         public static SqlConnection con = new SqlConnection(connectionString);
 
+        public class CurrentContest
+        {
+            public int PK_DrawId { get; set; }
+            public string DrawName { get; set; }
+            /// <summary>dd/MM/yyyy</summary>
+            public string DrawDate { get; set; }
+            public string DeclaredResult { get; set; }
+            public string CurrentDrawDate { get; set; }
+            public string Number { get; set; }
+        }
+
+        public class DealerList
+        {
+            public int PK_DealerId { get; set; }
+            public string DealerName { get; set; }
+            public bool IsPlayedOnce { get; set; }
+            public int FK_BetId { get; set; }
+        }
+
         public class CurrentContestWithBlockingDetails
         {
             public string DrawName { get; set; }
@@ -118,7 +137,8 @@ namespace AccountingContestManagementSystem.DataBaseLayer
                         var property = typeof(T).GetProperty(column.ColumnName);
                         if (property != null && row[column] != DBNull.Value)
                         {
-                            property.SetValue(item, Convert.ChangeType(row[column], property.PropertyType));
+                            property.SetValue(item, property.PropertyType == typeof(string) ? row[column].ToString()
+                                : Convert.ChangeType(row[column], property.PropertyType));
                         }
                     }
                     list.Add(item);
@@ -287,6 +307,43 @@ namespace AccountingContestManagementSystem.DataBaseLayer
         {
             return RunTable("BMSD_ClientMultiplierBasisInsertUpdateAnd", "@pPK_SetMultiplierId", PK_SetMultiplierId, "@pPK_ClientId", PK_ClientId, "@pDrawName", DrawName,
                 "@pMultiplier", Multiplier, "@pBasis", Basis, "@pMultiplierHaruf", MultiplierHaruf, "@pIsActive", IsActive);
+        }
+    
+        /// <summary>The open contests, one a name.</summary>
+        public static Task<List<CurrentContest>> GetCurrentContest()
+        {
+            return RunList<CurrentContest>("GetCurrentContest");
+        }
+
+        /// <summary>Time left until the contest's entries close, as TimeSpan.Parse reads it; negative once closed.</summary>
+        public static async Task<string> GetRemainingTime(string DrawName, int PK_DrawId)
+        {
+            DataTable dt = await RunTable("GetRemainingTime", "@pPK_DrawId", PK_DrawId);
+            return dt.Rows[0][0].ToString();
+        }
+
+        /// <summary>The contest's remaining time and blocking with the dealer's rates, commission and credit for it.</summary>
+        public static async Task<ModelViews.RemainingTimeBasisMultipleHarufMultiple> GetRemainingTimeAndBasisMultipleHarufMultiple(string DrawName, int PK_DrawId, int FK_DealerId, bool isAdmin, bool isJobUser, bool isDealerUser)
+        {
+            return (await RunList<ModelViews.RemainingTimeBasisMultipleHarufMultiple>("GetRemainingTimeAndBasisMultipleHarufMultiple", "@pPK_DrawId", PK_DrawId, "@pFK_DealerId", FK_DealerId))[0];
+        }
+
+        /// <summary>The dealers assigned to the contest: all for an admin, the mapped ones for a job user.</summary>
+        public static Task<List<DealerList>> BMS_GetDealerForAdminOrUserRightWise(int FK_DrawId, string DrawName, bool isAdmin, int FK_Uid)
+        {
+            return RunList<DealerList>("BMS_GetDealerForAdminOrUserRightWise", "@pFK_DrawId", FK_DrawId, "@pIsAdmin", isAdmin, "@pFK_Uid", FK_Uid);
+        }
+
+        /// <summary>
+        /// Stores a dealer's sheet from the entry screens' XML: a new sheet when IsNewSheet, else
+        /// sheet SheetNumber is replaced. Answers "message|1" on success, "message|0" when refused.
+        /// </summary>
+        public static async Task<string> BetDetailsAndCalculationInsertUpdateAndroidAppWithCreditLimit(int FK_DrawId, int FK_DealerId, string xmlCalculation, byte Basis, bool isAdmin, bool isJobUser, bool isDealerUser, int FK_Uid, string userName, byte SheetNumber, bool IsNewSheet, byte commission, double TotalBet)
+        {
+            DataTable dt = await RunTable("BetDetailsAndCalculationInsertUpdateAndroidAppWithCreditLimit", "@pFK_DrawId", FK_DrawId, "@pFK_DealerId", FK_DealerId,
+                "@pXml", xmlCalculation, "@pBasis", Basis, "@pUserName", userName, "@pSheetNumber", SheetNumber, "@pIsNewSheet", IsNewSheet,
+                "@pCommission", commission, "@pTotalBet", TotalBet);
+            return dt.Rows[0][0].ToString();
         }
     }
 }
