@@ -124,9 +124,13 @@ CREATE TABLE BMS_BetMaster (
     UNIQUE (FK_DrawId, FK_DealerId)
 );
 
+-- A client's entries in a contest are one sheet without a bet master (FK_BetId NULL), kept
+-- apart from the dealer's own until the dealer submits them.
 CREATE TABLE BMS_SheetDetails (
     PK_SheetDetailsId INT AUTO_INCREMENT PRIMARY KEY,
-    FK_BetId INT NOT NULL,
+    FK_BetId INT NULL,
+    FK_ClientId INT NULL,
+    FK_DrawId INT NULL,
     SheetNumber TINYINT UNSIGNED NOT NULL,
     SheetDateTime DATETIME NOT NULL,
     Basis TINYINT UNSIGNED NOT NULL,
@@ -654,6 +658,68 @@ BEGIN
         CALL SaveSheetXml(vSheetId, pXml);
         COMMIT;
         SELECT CONCAT('Sheet ', vSheetNumber, ' submitted successfully.|1') AS Result;
+    END IF;
+END$$
+
+CREATE PROCEDURE BMSD_GetCurrentContestClientPlay()
+BEGIN
+    SELECT PK_DrawId, DrawName, drawdate AS DrawDate, COALESCE(number, '--') AS DeclaredResult
+    FROM lt_drawmaster WHERE status = 1 AND NOT IsDeleted ORDER BY PK_DrawId;
+END$$
+
+CREATE PROCEDURE BMSD_GetAllClientsDrawWise(IN pFK_DrawId INT)
+BEGIN
+    SELECT c.PK_ClientId, c.ClientName,
+           EXISTS (SELECT 1 FROM BMS_SheetDetails s WHERE s.FK_ClientId = c.PK_ClientId AND s.FK_DrawId = pFK_DrawId) AS IsPlayedOnce
+    FROM BMSD_ClientMaster c
+    JOIN lt_drawmaster w ON w.PK_DrawId = pFK_DrawId
+    JOIN BMSD_ClientMultiplier m ON m.FK_ClientId = c.PK_ClientId AND m.DrawName = w.DrawName AND m.IsActive
+    WHERE c.IsActive ORDER BY c.ClientName;
+END$$
+
+CREATE PROCEDURE BMSD_GetRemainingTimeAndBasisMultipleHarufMultipleForClient(IN pFK_DrawId INT, IN pFK_ClientId INT)
+BEGIN
+    DECLARE vAssigned, vBlockingClient BOOLEAN DEFAULT FALSE;
+    DECLARE vBasis, vMultiplier, vCommission TINYINT UNSIGNED DEFAULT 0;
+    DECLARE vMultiplierHaruf INT DEFAULT 0;
+    SELECT TRUE, m.Basis, m.Multiplier, m.MultiplierHaruf INTO vAssigned, vBasis, vMultiplier, vMultiplierHaruf
+    FROM BMSD_ClientMultiplier m JOIN lt_drawmaster d ON d.DrawName = m.DrawName
+    WHERE d.PK_DrawId = pFK_DrawId AND m.FK_ClientId = pFK_ClientId AND m.IsActive;
+    SELECT Commission INTO vCommission FROM BMSD_ClientMaster WHERE PK_ClientId = pFK_ClientId;
+    SELECT b.IsBlockingActiveClient INTO vBlockingClient
+    FROM BMS_DrawBlocking b JOIN lt_drawmaster d ON d.DrawName = b.DrawName WHERE d.PK_DrawId = pFK_DrawId;
+    SELECT RemainingTimeOfDraw(pFK_DrawId) AS RemainingTime, vBasis AS Basis, vMultiplier AS Multiplier,
+           vMultiplierHaruf AS MultiplierHaruf, vCommission AS commission, vBlockingClient AS IsBlockingActiveClient,
+           vAssigned AS IsAssigendForContest;
+END$$
+
+CREATE PROCEDURE BMSD_BetDetailsAndCalculationInsertUpdateAnd(IN pFK_DrawId INT, IN pFK_DealerId INT, IN pFK_ClientId INT,
+    IN pXml LONGTEXT, IN pBasis TINYINT UNSIGNED, IN pCommission TINYINT UNSIGNED, IN pTotalBet DOUBLE)
+BEGIN
+    DECLARE vSheetId INT;
+    DECLARE EXIT HANDLER FOR SQLEXCEPTION
+    BEGIN
+        ROLLBACK;
+        SELECT 'The entries could not be saved.|0' AS Result;
+    END;
+    IF NOT EXISTS (SELECT 1 FROM lt_drawmaster WHERE PK_DrawId = pFK_DrawId AND status = 1) THEN
+        SELECT 'RESULT IS OUT FOR THIS CONTEST.|0' AS Result;
+    ELSE
+        START TRANSACTION;
+        SELECT PK_SheetDetailsId INTO vSheetId FROM BMS_SheetDetails WHERE FK_ClientId = pFK_ClientId AND FK_DrawId = pFK_DrawId;
+        IF vSheetId IS NULL THEN
+            INSERT INTO BMS_SheetDetails (FK_ClientId, FK_DrawId, SheetNumber, SheetDateTime, Basis, Commission, TotalBet, EntryBy)
+            VALUES (pFK_ClientId, pFK_DrawId, 1, NOW(), pBasis, pCommission, pTotalBet, pFK_DealerId);
+            SET vSheetId = LAST_INSERT_ID();
+        ELSE
+            UPDATE BMS_SheetDetails SET SheetDateTime = NOW(), Basis = pBasis, Commission = pCommission, TotalBet = pTotalBet
+            WHERE PK_SheetDetailsId = vSheetId;
+            DELETE FROM BMS_BetDetails WHERE FK_SheetDetailsId = vSheetId;
+            DELETE FROM BMS_CalculationDetails WHERE FK_SheetDetailsId = vSheetId;
+        END IF;
+        CALL SaveSheetXml(vSheetId, pXml);
+        COMMIT;
+        SELECT 'Entries submitted successfully.|1' AS Result;
     END IF;
 END$$
 

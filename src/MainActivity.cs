@@ -105,6 +105,12 @@ namespace AccountingContestManagementSystem
                 case Resource.Id.nav_contests:
                     ShowScreen(new ContestMasterFregment());
                     break;
+                case Resource.Id.nav_client_play:
+                    ShowScreen(new ClientContestListForPlay());
+                    break;
+                case Resource.Id.nav_client_jantri_modify:
+                    ShowScreen(new ClientContestListJantriSheetModify());
+                    break;
             }
             return true;
         }

@@ -33,6 +33,13 @@ namespace AccountingContestManagementSystem.DataBaseLayer
             public int FK_BetId { get; set; }
         }
 
+        public class ClientList
+        {
+            public int PK_ClientId { get; set; }
+            public string ClientName { get; set; }
+            public bool IsPlayedOnce { get; set; }
+        }
+
         public class CurrentContestWithBlockingDetails
         {
             public string DrawName { get; set; }
@@ -343,6 +350,34 @@ namespace AccountingContestManagementSystem.DataBaseLayer
             DataTable dt = await RunTable("BetDetailsAndCalculationInsertUpdateAndroidAppWithCreditLimit", "@pFK_DrawId", FK_DrawId, "@pFK_DealerId", FK_DealerId,
                 "@pXml", xmlCalculation, "@pBasis", Basis, "@pUserName", userName, "@pSheetNumber", SheetNumber, "@pIsNewSheet", IsNewSheet,
                 "@pCommission", commission, "@pTotalBet", TotalBet);
+            return dt.Rows[0][0].ToString();
+        }
+    
+        /// <summary>The open contests for a dealer's clients to play; an undeclared result is "--".</summary>
+        public static Task<List<CurrentContest>> BMSD_GetCurrentContestClientPlay(int FK_Uid)
+        {
+            return RunList<CurrentContest>("BMSD_GetCurrentContestClientPlay");
+        }
+
+        /// <summary>The active clients with rates for the contest, IsPlayedOnce when they have entries in it.</summary>
+        public static Task<List<ClientList>> BMSD_GetAllClientsDrawWise(int FK_DrawId, string DrawName)
+        {
+            return RunList<ClientList>("BMSD_GetAllClientsDrawWise", "@pFK_DrawId", FK_DrawId);
+        }
+
+        public static async Task<ModelViews.RemainingTimeBasisMultipleHarufMultipleClient> BMSD_GetRemainingTimeAndBasisMultipleHarufMultipleForClient(string DrawName, int FK_DrawId, int FK_ClientId)
+        {
+            return (await RunList<ModelViews.RemainingTimeBasisMultipleHarufMultipleClient>("BMSD_GetRemainingTimeAndBasisMultipleHarufMultipleForClient", "@pFK_DrawId", FK_DrawId, "@pFK_ClientId", FK_ClientId))[0];
+        }
+
+        /// <summary>
+        /// Stores a client's entries in a contest from the entry screens' XML, in place of his
+        /// earlier ones. Answers "message|1" on success.
+        /// </summary>
+        public static async Task<string> BMSD_BetDetailsAndCalculationInsertUpdateAnd(int FK_DrawId, int FK_DealerId, int FK_ClientId, string xmlCalculation, byte Basis, byte Is2D3D, bool IsNewSheet, byte commission, double TotalBet)
+        {
+            DataTable dt = await RunTable("BMSD_BetDetailsAndCalculationInsertUpdateAnd", "@pFK_DrawId", FK_DrawId, "@pFK_DealerId", FK_DealerId, "@pFK_ClientId", FK_ClientId,
+                "@pXml", xmlCalculation, "@pBasis", Basis, "@pCommission", commission, "@pTotalBet", TotalBet);
             return dt.Rows[0][0].ToString();
         }
     }
