@@ -723,4 +723,45 @@ BEGIN
     END IF;
 END$$
 
+CREATE PROCEDURE BMS_GetPlayedDealerForAdminOrUserRightWise(IN pFK_DrawId INT, IN pIsAdmin BOOLEAN, IN pFK_Uid INT)
+BEGIN
+    DECLARE vPlayed BOOLEAN DEFAULT TRUE;
+    SELECT d.PK_DealerId, d.DealerName, b.PK_BetId AS FK_BetId, vPlayed AS IsPlayedOnce
+    FROM BMS_BetMaster b JOIN BMS_DealerMaster d ON d.PK_DealerId = b.FK_DealerId
+    WHERE b.FK_DrawId = pFK_DrawId AND EXISTS (SELECT 1 FROM BMS_SheetDetails s WHERE s.FK_BetId = b.PK_BetId)
+      AND (pIsAdmin OR d.PK_DealerId IN (SELECT FK_DealerId FROM BMS_DealerUserMapping WHERE FK_UserId = pFK_Uid))
+    ORDER BY d.DealerName;
+END$$
+
+CREATE PROCEDURE BMS_GetPlayedDealerGameSheetListByBetId(IN pFK_BetId INT)
+BEGIN
+    SELECT PK_SheetDetailsId, SheetNumber,
+           CONCAT('SHEET ', SheetNumber, ' - ', DATE_FORMAT(SheetDateTime, '%d/%m/%Y %h:%i:%s %p')) AS SheetDateTime
+    FROM BMS_SheetDetails WHERE FK_BetId = pFK_BetId ORDER BY SheetNumber;
+END$$
+
+CREATE PROCEDURE BMS_GetBetDetailsForEditEntries(IN pFK_BetId INT, IN pSheetNumber TINYINT UNSIGNED)
+BEGIN
+    SELECT CASE d.TypeID WHEN 1 THEN LPAD(d.Number, 2, '0') WHEN 2 THEN CAST(d.Number AS CHAR) ELSE REPEAT(d.Number, 3) END AS NumberText,
+           d.Bet
+    FROM BMS_BetDetails d JOIN BMS_SheetDetails s ON s.PK_SheetDetailsId = d.FK_SheetDetailsId
+    WHERE s.FK_BetId = pFK_BetId AND s.SheetNumber = pSheetNumber AND d.TypeID <= 3;
+END$$
+
+CREATE PROCEDURE BMS_DeleteBetDetailsDrawDealerSheetWise(IN pFK_BetId INT, IN pSheetNumber TINYINT UNSIGNED)
+BEGIN
+    DECLARE vSheetId INT;
+    SELECT s.PK_SheetDetailsId INTO vSheetId FROM BMS_SheetDetails s JOIN BMS_BetMaster b ON b.PK_BetId = s.FK_BetId
+    JOIN lt_drawmaster d ON d.PK_DrawId = b.FK_DrawId
+    WHERE s.FK_BetId = pFK_BetId AND s.SheetNumber = pSheetNumber AND d.status = 1;
+    IF vSheetId IS NULL THEN
+        SELECT 'No open sheet found.|0' AS Result;
+    ELSE
+        DELETE FROM BMS_BetDetails WHERE FK_SheetDetailsId = vSheetId;
+        DELETE FROM BMS_CalculationDetails WHERE FK_SheetDetailsId = vSheetId;
+        DELETE FROM BMS_SheetDetails WHERE PK_SheetDetailsId = vSheetId;
+        SELECT CONCAT('Sheet ', pSheetNumber, ' deleted successfully.|1') AS Result;
+    END IF;
+END$$
+
 DELIMITER ;

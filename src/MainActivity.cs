@@ -111,6 +111,9 @@ namespace AccountingContestManagementSystem
                 case Resource.Id.nav_client_jantri_modify:
                     ShowScreen(new ClientContestListJantriSheetModify());
                     break;
+                case Resource.Id.nav_edit_entries:
+                    ShowScreen(new ContestListForEditEntries());
+                    break;
             }
             return true;
         }

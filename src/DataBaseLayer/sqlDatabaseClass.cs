@@ -40,6 +40,13 @@ namespace AccountingContestManagementSystem.DataBaseLayer
             public bool IsPlayedOnce { get; set; }
         }
 
+        public class DealerSheetNo
+        {
+            public int PK_SheetDetailsId { get; set; }
+            public byte SheetNumber { get; set; }
+            public string SheetDateTime { get; set; }
+        }
+
         public class CurrentContestWithBlockingDetails
         {
             public string DrawName { get; set; }
@@ -378,6 +385,39 @@ namespace AccountingContestManagementSystem.DataBaseLayer
         {
             DataTable dt = await RunTable("BMSD_BetDetailsAndCalculationInsertUpdateAnd", "@pFK_DrawId", FK_DrawId, "@pFK_DealerId", FK_DealerId, "@pFK_ClientId", FK_ClientId,
                 "@pXml", xmlCalculation, "@pBasis", Basis, "@pCommission", commission, "@pTotalBet", TotalBet);
+            return dt.Rows[0][0].ToString();
+        }
+    
+        /// <summary>The dealers who have sheets in the contest: all of them for an admin, the mapped ones for a job user.</summary>
+        public static Task<List<DealerList>> BMS_GetPlayedDealerForAdminOrUserRightWise(int FK_DrawId, string DrawName, bool isAdmin, int FK_Uid)
+        {
+            return RunList<DealerList>("BMS_GetPlayedDealerForAdminOrUserRightWise", "@pFK_DrawId", FK_DrawId, "@pIsAdmin", isAdmin, "@pFK_Uid", FK_Uid);
+        }
+
+        public static Task<List<DealerSheetNo>> BMS_GetPlayedDealerGameSheetListByBetId(int FK_BetId, int FK_DrawId, int FK_DealerId)
+        {
+            return RunList<DealerSheetNo>("BMS_GetPlayedDealerGameSheetListByBetId", "@pFK_BetId", FK_BetId);
+        }
+
+        /// <summary>
+        /// A sheet's amounts keyed as the open sheet shows its numbers: "00"-"99" for a single,
+        /// "0"-"9" for haruf andar, "000"-"999" for haruf bahar.
+        /// </summary>
+        public static async Task<Dictionary<string, double>> BMS_GetBetDetailsForEditEntries(int FK_BetId, byte SheetNumber)
+        {
+            DataTable dt = await RunTable("BMS_GetBetDetailsForEditEntries", "@pFK_BetId", FK_BetId, "@pSheetNumber", SheetNumber);
+            Dictionary<string, double> bets = new Dictionary<string, double>();
+            foreach (DataRow row in dt.Rows)
+            {
+                bets[row.Field<string>("NumberText")] = row.Field<double>("Bet");
+            }
+            return bets;
+        }
+
+        /// <summary>Deletes a dealer's sheet with its entries. Answers "message|1" on success.</summary>
+        public static async Task<string> BMS_DeleteBetDetailsDrawDealerSheetWise(int FK_BetId, int FK_DrawId, int FK_DealerId, byte SheetNumber, string DrawName)
+        {
+            DataTable dt = await RunTable("BMS_DeleteBetDetailsDrawDealerSheetWise", "@pFK_BetId", FK_BetId, "@pSheetNumber", SheetNumber);
             return dt.Rows[0][0].ToString();
         }
     }
