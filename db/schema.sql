@@ -765,3 +765,499 @@ BEGIN
 END$$
 
 DELIMITER ;
+
+-- Results (issue 8): temporary results, declaring and rolling back a contest's result, P/L reports.
+-- Appended to db/schema.sql after its tables and procedures (it uses ListItem and the seq_1_to_N tables).
+
+-- A trial number for an open contest; the temporary P/L report shows what it would give.
+CREATE TABLE BMS_TemporaryResult (
+    PK_TemporaryResultId INT AUTO_INCREMENT PRIMARY KEY,
+    FK_DrawId INT NOT NULL UNIQUE,
+    DeclaredNumber VARCHAR(2) NOT NULL,
+    DeclaredOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+-- Each dealer's figures in a declared contest, written by DeclareContest's INSERT without a column
+-- list: the 10 visible columns in this order, all sent as text. IsBasisDealer comes as 'True'/'False'
+-- (text, since 'True' would not go into a BOOLEAN); IsBasis is it as a flag.
+CREATE TABLE lt_pl_details (
+    sno INT AUTO_INCREMENT PRIMARY KEY INVISIBLE,
+    name VARCHAR(80) NOT NULL,                      -- draw key "<DrawName>_<dd/MM/yyyy>"
+    dealer_name VARCHAR(100) NOT NULL,
+    total_amt DOUBLE NOT NULL DEFAULT 0,            -- total bet
+    balance_amt VARCHAR(60) NOT NULL DEFAULT '',    -- K "bet(pays)"
+    remarks VARCHAR(60) NOT NULL DEFAULT '',        -- H "bet(pays)"
+    pl DECIMAL(18,2) NOT NULL DEFAULT 0,            -- the house's profit/loss
+    ClosingBalance DOUBLE NOT NULL DEFAULT 0,       -- basis %
+    pl_calpoints DECIMAL(18,2) NOT NULL DEFAULT 0,  -- profit/loss without basis
+    IsBasisDealer VARCHAR(5) NOT NULL DEFAULT 'False',
+    Commission VARCHAR(10) NOT NULL DEFAULT '0',
+    IsBasis BOOLEAN AS (IsBasisDealer = 'True') VIRTUAL INVISIBLE,
+    KEY (name)
+);
+
+-- A dealer's automatic account credit: CreditAmount is booked on his balance at each declare of a
+-- contest whose date falls in StartDate..EndDate (no EndDate: open-ended).
+CREATE TABLE BMS_DealerAutoAccountCreditSettings (
+    PK_AutoAccountCreditSettingId INT AUTO_INCREMENT PRIMARY KEY,
+    FK_DealerId INT NOT NULL,
+    CreditAmount INT NOT NULL,
+    StartDate DATE NOT NULL,
+    EndDate DATE NULL,
+    IsActive BOOLEAN NOT NULL DEFAULT 1
+);
+
+-- The automatic credits booked by a declare (from its XML).
+CREATE TABLE BMS_DealerAutoAccountCreditTrack_Mst (
+    PK_AutoAccountCreditTrackId INT AUTO_INCREMENT PRIMARY KEY,
+    FK_DealerId INT NOT NULL,
+    DrawDate VARCHAR(10) NOT NULL,
+    FK_DrawId INT NOT NULL,
+    CreditAmount INT NOT NULL,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    KEY (FK_DrawId)
+);
+
+-- The credit a declare gave back to a limited-wallet dealer (from its XML's CreditPointDetails):
+-- CreditPoints = his total bet - the house's P/L. While a contest is open its sheets are held out
+-- of his credit (DealerBalanceCredit); once declared they no longer are, so AppliedPoints =
+-- CreditPoints - TotalBet is added to BMS_DealerMaster.CreditPoints (and taken off by a rollback).
+CREATE TABLE BMS_DealerCreditPointDetails (
+    PK_CreditPointDetailsId INT AUTO_INCREMENT PRIMARY KEY,
+    FK_DrawId INT NOT NULL,
+    FK_DealerId INT NOT NULL,
+    CreditPoints DECIMAL(18,2) NOT NULL,
+    TotalBet DECIMAL(18,2) NOT NULL,
+    AppliedPoints DECIMAL(18,2) NOT NULL,
+    KEY (FK_DrawId)
+);
+
+DELIMITER $$
+
+-- A number as the "a(b)" cells show it: at most 2 decimals, no trailing zeros.
+CREATE FUNCTION NumText(pValue DOUBLE) RETURNS VARCHAR(40)
+DETERMINISTIC
+BEGIN
+    DECLARE vText VARCHAR(40) DEFAULT CAST(ROUND(COALESCE(pValue, 0), 2) + 0e0 AS CHAR);
+    RETURN IF(LOCATE('.', vText) > 0, TRIM(TRAILING '.' FROM TRIM(TRAILING '0' FROM vText)), vText);
+END$$
+
+-- The open draw or, failing that, the declared one of a draw key "<DrawName>_<dd/MM/yyyy>".
+CREATE FUNCTION DrawIdOfKey(pDrawKey VARCHAR(80)) RETURNS INT
+READS SQL DATA
+BEGIN
+    RETURN (SELECT PK_DrawId FROM lt_drawmaster WHERE name = pDrawKey AND NOT IsDeleted
+            ORDER BY status DESC, PK_DrawId DESC LIMIT 1);
+END$$
+
+-- Fills tmpResultRows with a contest's figures if pNumber (two digits) wins: one row per dealer
+-- from the dealer sheets or, given pClientsOfDealerId, one row per client of that dealer from
+-- the client sheets. ProfitLoss is the house's: the sum of the sheets' TotalCalculativeValue at
+-- the number (and WithoutBasis likewise). K and H are "bet(pays)": the bet on the number (single,
+-- jodi, jodi cut, crossing) with what it pays at the multiplier, and the haruf bet on its digits
+-- (andar on the first, bahar on the second) with what it pays at the haruf multiplier.
+-- Any other pNumber gives no rows.
+CREATE PROCEDURE FillResultRows(IN pDrawId INT, IN pNumber VARCHAR(10), IN pClientsOfDealerId INT)
+BEGIN
+    DECLARE vNumber TINYINT UNSIGNED DEFAULT IF(pNumber REGEXP '^[0-9]{2}$', pNumber, NULL);
+    DECLARE vDrawName VARCHAR(68);
+    SELECT DrawName INTO vDrawName FROM lt_drawmaster WHERE PK_DrawId = pDrawId;
+    DROP TEMPORARY TABLE IF EXISTS tmpResultRows;
+    CREATE TEMPORARY TABLE tmpResultRows (
+        RowName VARCHAR(100), ProfitLoss DOUBLE, Number VARCHAR(2), TotalBet DOUBLE, K VARCHAR(60), H VARCHAR(60),
+        Basis DOUBLE, FK_DealerId INT, IsWalletUnlimited BOOLEAN, TotalCalculativeValueWithoutBasis DOUBLE,
+        IsDenaWork BOOLEAN, Commission TINYINT UNSIGNED, IsBasisDealer BOOLEAN, IsVIP BOOLEAN,
+        UserName VARCHAR(100), SheetTime VARCHAR(30));
+    IF pClientsOfDealerId IS NULL THEN
+        INSERT INTO tmpResultRows
+        SELECT d.DealerName, ROUND(SUM(c.TotalCalculativeValue), 2), pNumber, SUM(s.TotalBet),
+               CONCAT(NumText(SUM(c.SingleBetValue + c.JodiBetValue + c.JodiCutBetValue + c.CrossingBetValue)), '(',
+                      NumText(SUM(c.SingleBetValue + c.JodiBetValue + c.JodiCutBetValue + c.CrossingBetValue) * COALESCE(MAX(m2.multiple), 0)), ')'),
+               CONCAT(NumText(SUM(c.HarufAndarBetValue + c.HarufBaharBetValue) * 10), '(',
+                      NumText(SUM(c.HarufAndarBetValue + c.HarufBaharBetValue) * 10 * COALESCE(MAX(m2.MultipleHaruf), 0)), ')'),
+               MAX(s.Basis), d.PK_DealerId, d.WalletUnlimitedStatus, ROUND(SUM(c.TotalCalculativeValueWithoutBasis), 2),
+               d.IsDenaWork, d.commission, d.IsDenaWork, d.IsVIP,
+               SUBSTRING_INDEX(GROUP_CONCAT(COALESCE(s.EntryBy, '') ORDER BY s.SheetDateTime DESC, s.SheetNumber DESC SEPARATOR '\n'), '\n', 1),
+               DATE_FORMAT(MAX(s.SheetDateTime), '%d/%m/%Y %h:%i %p')
+        FROM BMS_BetMaster m
+        JOIN BMS_DealerMaster d ON d.PK_DealerId = m.FK_DealerId
+        JOIN BMS_SheetDetails s ON s.FK_BetId = m.PK_BetId
+        JOIN BMS_CalculationDetails c ON c.FK_SheetDetailsId = s.PK_SheetDetailsId AND c.Number = vNumber
+        LEFT JOIN BMS_DealerMultiplier m2 ON m2.FK_DealerId = d.PK_DealerId AND m2.DrawName = vDrawName
+        WHERE m.FK_DrawId = pDrawId
+        GROUP BY d.PK_DealerId, d.DealerName, d.WalletUnlimitedStatus, d.IsDenaWork, d.commission, d.IsVIP;
+    ELSE
+        INSERT INTO tmpResultRows
+        SELECT cl.ClientName, ROUND(SUM(c.TotalCalculativeValue), 2), pNumber, SUM(s.TotalBet),
+               CONCAT(NumText(SUM(c.SingleBetValue + c.JodiBetValue + c.JodiCutBetValue + c.CrossingBetValue)), '(',
+                      NumText(SUM(c.SingleBetValue + c.JodiBetValue + c.JodiCutBetValue + c.CrossingBetValue) * COALESCE(MAX(m2.Multiplier), 0)), ')'),
+               CONCAT(NumText(SUM(c.HarufAndarBetValue + c.HarufBaharBetValue) * 10), '(',
+                      NumText(SUM(c.HarufAndarBetValue + c.HarufBaharBetValue) * 10 * COALESCE(MAX(m2.MultiplierHaruf), 0)), ')'),
+               MAX(s.Basis), cl.FK_DealerId, TRUE, ROUND(SUM(c.TotalCalculativeValueWithoutBasis), 2),
+               FALSE, cl.Commission, FALSE, FALSE, cl.ClientName,
+               DATE_FORMAT(MAX(s.SheetDateTime), '%d/%m/%Y %h:%i %p')
+        FROM BMSD_ClientMaster cl
+        JOIN BMS_SheetDetails s ON s.FK_ClientId = cl.PK_ClientId AND s.FK_DrawId = pDrawId
+        JOIN BMS_CalculationDetails c ON c.FK_SheetDetailsId = s.PK_SheetDetailsId AND c.Number = vNumber
+        LEFT JOIN BMSD_ClientMultiplier m2 ON m2.FK_ClientId = cl.PK_ClientId AND m2.DrawName = vDrawName
+        WHERE cl.FK_DealerId = pClientsOfDealerId
+        GROUP BY cl.PK_ClientId, cl.ClientName, cl.FK_DealerId, cl.Commission;
+    END IF;
+END$$
+
+-- The open contests; DrawDate and CurrentDrawDate are the open draw's date (dd/MM/yyyy).
+CREATE PROCEDURE GetCurrentContestWithDateAnd()
+BEGIN
+    SELECT PK_DrawId, DrawName, drawdate AS DrawDate, drawdate AS CurrentDrawDate, COALESCE(number, 'ND') AS DeclaredResult
+    FROM lt_drawmaster WHERE status = 1 AND NOT IsDeleted ORDER BY PK_DrawId;
+END$$
+
+-- T0: the draw's id (none: no such draw); T1: whether its result is declared (always one row);
+-- T2: the dealers, name and sno (= PK_DealerId = lt_dealer_balance.dealer_sno).
+CREATE PROCEDURE ValidateContestDataExistanceAnd(IN pDrawKey VARCHAR(80))
+BEGIN
+    DECLARE vDrawId INT DEFAULT DrawIdOfKey(pDrawKey);
+    DECLARE vDeclared BOOLEAN DEFAULT FALSE;
+    SELECT status = 0 AND number IS NOT NULL INTO vDeclared FROM lt_drawmaster WHERE PK_DrawId = vDrawId;
+    SELECT PK_DrawId FROM lt_drawmaster WHERE PK_DrawId = vDrawId;
+    SELECT vDeclared AS IsDeclared;
+    SELECT DealerName AS name, PK_DealerId AS sno FROM BMS_DealerMaster ORDER BY PK_DealerId;
+END$$
+
+-- Undoes a declared draw's result: refused while the next day's draw of the contest has entries
+-- or a result. Deletes that next-day draw, the draw's balance rows (the same dealers' later balance
+-- rows are corrected by what the draw had changed), its P/L rows, its auto-credit rows and the
+-- credit it gave back; the draw is open again without a number.
+CREATE PROCEDURE RollBackDrawResult(IN pDrawId INT, OUT pMsg VARCHAR(300), OUT pDone BOOLEAN)
+BEGIN
+    DECLARE vName, vNextName VARCHAR(80);
+    DECLARE vDrawName VARCHAR(68);
+    DECLARE vDrawDate VARCHAR(10);
+    DECLARE vNextId INT;
+    DECLARE EXIT HANDLER FOR SQLEXCEPTION
+    BEGIN
+        GET DIAGNOSTICS CONDITION 1 pMsg = MESSAGE_TEXT;
+        ROLLBACK;
+        SET pDone = FALSE;
+    END;
+    SET pDone = FALSE, pMsg = NULL;
+    SELECT name, DrawName, drawdate INTO vName, vDrawName, vDrawDate FROM lt_drawmaster WHERE PK_DrawId = pDrawId;
+    SET vNextName = CONCAT(vDrawName, '_', DATE_FORMAT(STR_TO_DATE(vDrawDate, '%d/%m/%Y') + INTERVAL 1 DAY, '%d/%m/%Y'));
+    SET vNextId = DrawIdOfKey(vNextName);
+    IF vNextId IS NOT NULL AND ((SELECT status FROM lt_drawmaster WHERE PK_DrawId = vNextId) <> 1
+            OR EXISTS (SELECT 1 FROM BMS_BetMaster WHERE FK_DrawId = vNextId)
+            OR EXISTS (SELECT 1 FROM BMS_SheetDetails WHERE FK_DrawId = vNextId)) THEN
+        SET pMsg = CONCAT('The contest of the next day (', vNextName, ') has entries or a result: roll back is not possible.');
+    ELSE
+        DROP TEMPORARY TABLE IF EXISTS tmpBalanceDelta;
+        CREATE TEMPORARY TABLE tmpBalanceDelta (dealer_sno INT PRIMARY KEY, FirstSno INT, LastSno INT, Delta DECIMAL(18,2));
+        DROP TEMPORARY TABLE IF EXISTS tmpBalanceWbRows;
+        CREATE TEMPORARY TABLE tmpBalanceWbRows (sno INT PRIMARY KEY);
+        START TRANSACTION;
+        -- Later balance rows of the draw's dealers were built on its balance: take its change off them
+        -- (balance_wb only on each later draw's P/L row, the first of its dealer and draw).
+        INSERT INTO tmpBalanceDelta
+        SELECT dealer_sno, MIN(sno), MAX(sno), 0 FROM lt_dealer_balance WHERE FK_DrawId = pDrawId GROUP BY dealer_sno;
+        UPDATE tmpBalanceDelta t SET Delta = (SELECT b.balance_amt FROM lt_dealer_balance b WHERE b.sno = t.LastSno)
+            - COALESCE((SELECT p.balance_amt FROM lt_dealer_balance p WHERE p.dealer_sno = t.dealer_sno AND p.sno < t.FirstSno
+                        ORDER BY p.sno DESC LIMIT 1), 0);
+        INSERT INTO tmpBalanceWbRows
+        SELECT MIN(b.sno) FROM lt_dealer_balance b JOIN tmpBalanceDelta t ON t.dealer_sno = b.dealer_sno AND b.sno > t.LastSno
+        WHERE b.FK_DrawId IS NOT NULL GROUP BY b.dealer_sno, b.FK_DrawId;
+        UPDATE lt_dealer_balance b JOIN tmpBalanceDelta t ON t.dealer_sno = b.dealer_sno AND b.sno > t.LastSno
+        LEFT JOIN tmpBalanceWbRows w ON w.sno = b.sno
+        SET b.balance_wb = IF(w.sno IS NULL, b.balance_wb, b.balance_wb - t.Delta),
+            b.total_amt = b.total_amt - t.Delta, b.balance_amt = b.balance_amt - t.Delta;
+        DELETE FROM lt_dealer_balance WHERE FK_DrawId = pDrawId;
+        DELETE FROM lt_pl_details WHERE name = vName;
+        UPDATE BMS_DealerMaster d JOIN BMS_DealerCreditPointDetails c ON c.FK_DealerId = d.PK_DealerId AND c.FK_DrawId = pDrawId
+        SET d.CreditPoints = d.CreditPoints - c.AppliedPoints;
+        DELETE FROM BMS_DealerCreditPointDetails WHERE FK_DrawId = pDrawId;
+        DELETE FROM BMS_DealerAutoAccountCreditTrack_Mst WHERE FK_DrawId = pDrawId;
+        IF vNextId IS NOT NULL THEN
+            DELETE FROM BMS_TemporaryResult WHERE FK_DrawId = vNextId;
+            DELETE FROM lt_drawmaster WHERE PK_DrawId = vNextId;
+        END IF;
+        UPDATE lt_drawmaster SET status = 1, number = NULL WHERE PK_DrawId = pDrawId;
+        COMMIT;
+        SET pDone = TRUE, pMsg = 'Result rolled back successfully.';
+    END IF;
+END$$
+
+-- Called before every declare: undoes an earlier declaration of the draw; an open draw has
+-- nothing to undo (success). Answers [0] message, [1] success.
+CREATE PROCEDURE RollBackWinningNumberNew(IN pDrawName VARCHAR(68), IN pDrawDate VARCHAR(10), IN pFK_DrawId INT)
+BEGIN
+    DECLARE vMsg VARCHAR(300);
+    DECLARE vDone BOOLEAN DEFAULT FALSE;
+    DECLARE vStatus INT;
+    SELECT status INTO vStatus FROM lt_drawmaster
+    WHERE PK_DrawId = pFK_DrawId AND name = CONCAT(pDrawName, '_', pDrawDate) AND NOT IsDeleted;
+    IF vStatus IS NULL THEN
+        SET vMsg = 'Contest not found.';
+    ELSEIF vStatus = 1 THEN
+        SET vMsg = 'No declared result to roll back.', vDone = TRUE;
+    ELSE
+        CALL RollBackDrawResult(pFK_DrawId, vMsg, vDone);
+    END IF;
+    SELECT vMsg AS Msg, vDone AS IsSuccess;
+END$$
+
+-- The Rollback button: undoes the draw's declared result. Answers [0] message, [1] success.
+CREATE PROCEDURE RollBackWinningNumberOneByOne(IN pDrawName VARCHAR(68), IN pDrawDate VARCHAR(10), IN pFK_DrawId INT)
+BEGIN
+    DECLARE vMsg VARCHAR(300);
+    DECLARE vDone BOOLEAN DEFAULT FALSE;
+    DECLARE vStatus INT;
+    SELECT status INTO vStatus FROM lt_drawmaster
+    WHERE PK_DrawId = pFK_DrawId AND name = CONCAT(pDrawName, '_', pDrawDate) AND NOT IsDeleted;
+    IF vStatus IS NULL THEN
+        SET vMsg = 'Contest not found.';
+    ELSEIF vStatus = 1 THEN
+        SET vMsg = 'The result of this contest is not declared.';
+    ELSE
+        CALL RollBackDrawResult(pFK_DrawId, vMsg, vDone);
+    END IF;
+    SELECT vMsg AS Msg, vDone AS IsSuccess;
+END$$
+
+-- One row per dealer with sheets in the contest, figures if pWinningNumber wins (FillResultRows):
+-- [0] DealerName, [1] ProfitLoss float, [2] Number, [3] TotalBet float, [4] K, [5] H, [6] Basis float,
+-- then FK_DealerId, IsWalletUnlimited, TotalCalculativeValueWithoutBasis, IsDenaWork, Commission,
+-- IsBasisDealer, IsVIP.
+CREATE PROCEDURE LT_GetLedgerDetailsNewV2(IN pDrawName VARCHAR(68), IN pDrawDate VARCHAR(10), IN pWinningNumber VARCHAR(10))
+BEGIN
+    CALL FillResultRows(COALESCE(DrawIdOfKey(CONCAT(pDrawName, '_', pDrawDate)), 0), pWinningNumber, NULL);
+    SELECT RowName AS DealerName, ProfitLoss, Number, TotalBet, K, H, Basis, FK_DealerId, IsWalletUnlimited,
+           TotalCalculativeValueWithoutBasis, IsDenaWork, Commission, IsBasisDealer, IsVIP
+    FROM tmpResultRows ORDER BY RowName;
+END$$
+
+-- The dealers whose automatic credit is active on the date (dd/MM/yyyy).
+CREATE PROCEDURE GetDealerAutoAccountCreditSettingsActiveInSelectedDate(IN pDrawDate VARCHAR(10))
+BEGIN
+    SELECT FK_DealerId, CreditAmount FROM BMS_DealerAutoAccountCreditSettings
+    WHERE IsActive AND STR_TO_DATE(pDrawDate, '%d/%m/%Y') BETWEEN StartDate AND COALESCE(EndDate, '9999-12-31')
+    ORDER BY PK_AutoAccountCreditSettingId;
+END$$
+
+-- The 20 numbers that would cost the house least (the contest's dealer sheets): number, cal_value
+-- (the points played on it: single, jodi, crossing), bet_sum (what it would pay out, haruf too),
+-- ProfitLossBasis / ProfitLossBasisNB (the house's P/L with / without basis). None without sheets.
+CREATE PROCEDURE GetMinimumPointDetailsAnd_new(IN pDrawKey VARCHAR(80))
+BEGIN
+    DECLARE vDrawId INT DEFAULT DrawIdOfKey(pDrawKey);
+    SELECT ROW_NUMBER() OVER (ORDER BY x.bet_sum, x.ProfitLossBasis DESC, x.number) AS SN, x.number, x.cal_value, x.bet_sum,
+           x.ProfitLossBasis, x.ProfitLossBasisNB
+    FROM (SELECT LPAD(c.Number, 2, '0') AS number,
+                 ROUND(SUM(c.SingleBetValue + c.JodiBetValue + c.JodiCutBetValue + c.CrossingBetValue), 2) AS cal_value,
+                 ROUND(SUM(s.TotalBet - s.TotalBet * s.Commission / 100 - c.TotalCalculativeValueWithoutBasis), 2) AS bet_sum,
+                 ROUND(SUM(c.TotalCalculativeValue), 2) AS ProfitLossBasis,
+                 ROUND(SUM(c.TotalCalculativeValueWithoutBasis), 2) AS ProfitLossBasisNB
+          FROM BMS_BetMaster m
+          JOIN BMS_SheetDetails s ON s.FK_BetId = m.PK_BetId
+          JOIN BMS_CalculationDetails c ON c.FK_SheetDetailsId = s.PK_SheetDetailsId
+          WHERE m.FK_DrawId = vDrawId
+          GROUP BY c.Number) x
+    ORDER BY SN LIMIT 20;
+END$$
+
+-- Declared results, newest date first: DrawDate (dd/MM/yyyy), DrawName, DeclaredNumber.
+CREATE PROCEDURE GetDrawWinningNumberHistory()
+BEGIN
+    SELECT drawdate AS DrawDate, DrawName, number AS DeclaredNumber
+    FROM lt_drawmaster WHERE status = 0 AND number IS NOT NULL AND NOT IsDeleted
+    ORDER BY STR_TO_DATE(drawdate, '%d/%m/%Y') DESC, DrawName;
+END$$
+
+-- One row per contest name: its latest declared draw (else its open one); Number "--" when none.
+CREATE PROCEDURE GetContestListForPLReportAnd()
+BEGIN
+    SELECT d.PK_DrawId, d.DrawName, d.drawdate AS DrawDate, d.drawdate AS CurrentDrawDate,
+           COALESCE(d.number, 'ND') AS DeclaredResult, COALESCE(d.number, '--') AS Number
+    FROM lt_drawmaster d
+    WHERE d.PK_DrawId = (SELECT x.PK_DrawId FROM lt_drawmaster x WHERE x.DrawName = d.DrawName AND NOT x.IsDeleted
+                         ORDER BY x.status, STR_TO_DATE(x.drawdate, '%d/%m/%Y') DESC, x.PK_DrawId DESC LIMIT 1)
+    ORDER BY d.DrawName;
+END$$
+
+-- The declared P/L of a contest and date, from lt_pl_details. T0: [0] DealerName, [1] TotalBet int,
+-- [2] K, [3] H, [4] ProfitLoss decimal, [5] Basis tinyint, IsBasisDealer, IsVIP. T1: DeclaredNumber.
+CREATE PROCEDURE GetLedgerDetailsReportNew_PL_V2_AND(IN pDrawName VARCHAR(68), IN pDrawDate VARCHAR(10))
+BEGIN
+    DECLARE vDrawKey VARCHAR(80) DEFAULT CONCAT(pDrawName, '_', pDrawDate);
+    DROP TEMPORARY TABLE IF EXISTS tmpPLReport;
+    CREATE TEMPORARY TABLE tmpPLReport (sno INT, DealerName VARCHAR(100), TotalBet INT, K VARCHAR(60), H VARCHAR(60),
+        ProfitLoss DECIMAL(18,2), Basis TINYINT UNSIGNED, IsBasisDealer BOOLEAN, IsVIP BOOLEAN);
+    INSERT INTO tmpPLReport
+    SELECT p.sno, p.dealer_name, ROUND(p.total_amt), p.balance_amt, p.remarks, p.pl, ROUND(p.ClosingBalance), p.IsBasis,
+           COALESCE(d.IsVIP, FALSE)
+    FROM lt_pl_details p LEFT JOIN BMS_DealerMaster d ON d.DealerName = p.dealer_name
+    WHERE p.name = vDrawKey;
+    SELECT DealerName, TotalBet, K, H, ProfitLoss, Basis, IsBasisDealer, IsVIP FROM tmpPLReport ORDER BY sno;
+    SELECT number AS DeclaredNumber FROM lt_drawmaster WHERE name = vDrawKey AND status = 0 AND NOT IsDeleted;
+END$$
+
+-- For the client P/L screen, one row per contest name: DrawDate and Number of its latest declared
+-- draw (else its open one, Number "--"), CurrentDrawDate of its open draw.
+CREATE PROCEDURE BMSD_GetCurrentContestWithDateAndDeclaredNumber(IN pUserName VARCHAR(100))
+BEGIN
+    SELECT d.PK_DrawId, d.DrawName, d.drawdate AS DrawDate, COALESCE(d.number, '--') AS Number,
+           COALESCE(d.number, '--') AS DeclaredResult,
+           COALESCE((SELECT o.drawdate FROM lt_drawmaster o WHERE o.DrawName = d.DrawName AND o.status = 1 AND NOT o.IsDeleted
+                     ORDER BY o.PK_DrawId DESC LIMIT 1), d.drawdate) AS CurrentDrawDate
+    FROM lt_drawmaster d
+    WHERE d.PK_DrawId = (SELECT x.PK_DrawId FROM lt_drawmaster x WHERE x.DrawName = d.DrawName AND NOT x.IsDeleted
+                         ORDER BY x.status, STR_TO_DATE(x.drawdate, '%d/%m/%Y') DESC, x.PK_DrawId DESC LIMIT 1)
+    ORDER BY d.DrawName;
+END$$
+
+-- One row per client of the dealer with sheets in the contest, figures if pWinningNumber wins:
+-- [0] ClientName, [1] ProfitLoss float, [2] Number, [3] TotalBet float, [4] K, [5] H, [6] Basis float, IsBasisDealer.
+CREATE PROCEDURE BMSD_GetLedgerDetailsAnd(IN pDrawName VARCHAR(68), IN pDrawDate VARCHAR(10), IN pWinningNumber VARCHAR(10),
+    IN pFK_DealerId INT)
+BEGIN
+    CALL FillResultRows(COALESCE(DrawIdOfKey(CONCAT(pDrawName, '_', pDrawDate)), 0), pWinningNumber, pFK_DealerId);
+    SELECT RowName AS ClientName, ProfitLoss, Number, TotalBet, K, H, Basis, IsBasisDealer
+    FROM tmpResultRows ORDER BY RowName;
+END$$
+
+-- The number declared for a contest on a date (dd-MM-yyyy), "--" when none.
+CREATE PROCEDURE BMSD_GetNumberOnDrawDateSelectionAnd(IN pDrawDate VARCHAR(10), IN pDrawName VARCHAR(68))
+BEGIN
+    SELECT COALESCE((SELECT number FROM lt_drawmaster
+                     WHERE name = CONCAT(pDrawName, '_', REPLACE(pDrawDate, '-', '/')) AND status = 0 AND NOT IsDeleted
+                     ORDER BY PK_DrawId DESC LIMIT 1), '--') AS Number;
+END$$
+
+-- The open contests with their temporary result: PK_TemporaryResultId 0 and DeclaredResult ''
+-- when none.
+CREATE PROCEDURE BMS_GetContestListForTempResultDeclaration()
+BEGIN
+    SELECT COALESCE(t.PK_TemporaryResultId, 0) AS PK_TemporaryResultId, d.PK_DrawId, d.DrawName, d.drawdate AS DrawDate,
+           COALESCE(t.DeclaredNumber, '--') AS DeclaredResult
+    FROM lt_drawmaster d LEFT JOIN BMS_TemporaryResult t ON t.FK_DrawId = d.PK_DrawId
+    WHERE d.status = 1 AND NOT d.IsDeleted ORDER BY d.PK_DrawId;
+END$$
+
+-- pIsRemove removes the temporary result pPK_TemporaryResultId; otherwise pDeclaredNumber (two
+-- digits) becomes the open contest's temporary result.
+CREATE PROCEDURE BMS_TempResultDeclarationInsertUpdate(IN pPK_TemporaryResultId INT, IN pPK_DrawId INT,
+    IN pDeclaredNumber VARCHAR(10), IN pIsRemove BOOLEAN)
+BEGIN
+    DECLARE vIsSuccess BOOLEAN DEFAULT FALSE;
+    DECLARE vMsg VARCHAR(100);
+    IF pIsRemove THEN
+        DELETE FROM BMS_TemporaryResult WHERE PK_TemporaryResultId = pPK_TemporaryResultId;
+        SET vIsSuccess = ROW_COUNT() > 0;
+        SET vMsg = IF(vIsSuccess, 'Temporary result removed successfully.', 'Temporary result not found.');
+    ELSEIF COALESCE(pDeclaredNumber, '') NOT REGEXP '^[0-9]{2}$' THEN
+        SET vMsg = 'Entered number should be 2 Digit long.';
+    ELSEIF NOT EXISTS (SELECT 1 FROM lt_drawmaster WHERE PK_DrawId = pPK_DrawId AND status = 1 AND NOT IsDeleted) THEN
+        SET vMsg = 'Contest not found or its result is out.';
+    ELSE
+        INSERT INTO BMS_TemporaryResult (FK_DrawId, DeclaredNumber) VALUES (pPK_DrawId, pDeclaredNumber)
+        ON DUPLICATE KEY UPDATE DeclaredNumber = pDeclaredNumber, DeclaredOn = NOW();
+        SET vIsSuccess = TRUE, vMsg = 'Temporary result declared successfully.';
+    END IF;
+    SELECT vIsSuccess AS IsSuccess, vMsg AS Msg;
+END$$
+
+-- What each dealer's sheets would give if the temporary number won: [0] DealerName, [1] ProfitLoss
+-- float, [2] Number, [3] TotalBet float, [4] K, [5] H, [6] Basis float, UserName and SheetTime (of
+-- his latest sheet), IsBasisDealer, IsVIP. No rows without a two-digit number.
+CREATE PROCEDURE LT_GetProfitLossReportTemporaryResult(IN pDrawName VARCHAR(68), IN pDrawDate VARCHAR(10),
+    IN pDeclaredNumber VARCHAR(10), IN pPK_DrawId INT)
+BEGIN
+    CALL FillResultRows(pPK_DrawId, pDeclaredNumber, NULL);
+    SELECT RowName AS DealerName, ProfitLoss, Number, TotalBet, K, H, Basis, UserName, SheetTime, IsBasisDealer, IsVIP
+    FROM tmpResultRows ORDER BY RowName;
+END$$
+
+-- DeclareContest's declare, in one transaction: query1 closes the draw with its number, query2
+-- opens the next day's draw (skipped when that draw exists), query3 adds the balance rows, query4
+-- the P/L rows (query3/query4 without a SELECT, as the app sends them when it has no rows, are
+-- skipped). Then the XML's BMS_DealerAutoAccountCreditTrack_Mst rows are stored and its
+-- CreditPointDetails applied to the dealers' CreditPoints (see BMS_DealerCreditPointDetails).
+-- Parameter names are the app's. Answers SuccessfullStatus and msg.
+CREATE PROCEDURE BMS_DealerAccountDetailsUpdate(IN query1 LONGTEXT, IN query2 LONGTEXT, IN query3 LONGTEXT,
+    IN query4 LONGTEXT, IN `Date` VARCHAR(10), IN xmlDoc LONGTEXT, IN DrawName VARCHAR(68), IN WinningNumber VARCHAR(10))
+BEGIN
+    DECLARE vDone BOOLEAN DEFAULT FALSE;
+    DECLARE vMsg VARCHAR(500);
+    DECLARE vDrawKey VARCHAR(80) DEFAULT CONCAT(DrawName, '_', `Date`);
+    DECLARE vNextKey VARCHAR(80) DEFAULT CONCAT(DrawName, '_', DATE_FORMAT(STR_TO_DATE(`Date`, '%d/%m/%Y') + INTERVAL 1 DAY, '%d/%m/%Y'));
+    DECLARE vNumber VARCHAR(10) DEFAULT WinningNumber;
+    DECLARE vXml LONGTEXT DEFAULT COALESCE(NULLIF(TRIM(xmlDoc), ''), '<rootNode />');
+    DECLARE vDrawId INT DEFAULT DrawIdOfKey(vDrawKey);
+    DECLARE vQuery LONGTEXT;
+    DECLARE vCount INT;
+    DECLARE EXIT HANDLER FOR SQLEXCEPTION
+    BEGIN
+        GET DIAGNOSTICS CONDITION 1 vMsg = MESSAGE_TEXT;
+        ROLLBACK;
+        SELECT vDone AS SuccessfullStatus, vMsg AS msg;
+    END;
+    IF vDrawId IS NULL THEN
+        SET vMsg = 'Contest not found.';
+    ELSEIF COALESCE(vNumber, '') NOT REGEXP '^[0-9]{2}$' THEN
+        SET vMsg = 'Number should be two digit.';
+    ELSEIF (SELECT status FROM lt_drawmaster WHERE PK_DrawId = vDrawId) <> 1 THEN
+        SET vMsg = 'The result of this contest is already declared.';
+    ELSEIF query1 NOT LIKE 'update lt_drawmaster %' OR query2 NOT LIKE 'insert into lt_drawmaster %'
+           OR query3 NOT LIKE 'insert into lt_deale%' OR query4 NOT LIKE 'insert into lt_pl_details%' THEN
+        SET vMsg = 'Unexpected declare queries.';
+    ELSE
+        DROP TEMPORARY TABLE IF EXISTS tmpCreditPoints;
+        CREATE TEMPORARY TABLE tmpCreditPoints (FK_DealerId INT, CreditPoints DECIMAL(18,2));
+        START TRANSACTION;
+        SET vQuery = query1;
+        PREPARE stmt FROM vQuery;
+        EXECUTE stmt;
+        IF NOT EXISTS (SELECT 1 FROM lt_drawmaster WHERE PK_DrawId = vDrawId AND status = 0 AND number = vNumber) THEN
+            SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'The contest could not be closed.';
+        END IF;
+        IF DrawIdOfKey(vNextKey) IS NULL THEN
+            SET vQuery = query2;
+            PREPARE stmt FROM vQuery;
+            EXECUTE stmt;
+        END IF;
+        IF LOCATE('select', query3) > 0 THEN
+            SET vQuery = query3;
+            PREPARE stmt FROM vQuery;
+            EXECUTE stmt;
+        END IF;
+        IF LOCATE('select', query4) > 0 THEN
+            SET vQuery = query4;
+            PREPARE stmt FROM vQuery;
+            EXECUTE stmt;
+        END IF;
+        DEALLOCATE PREPARE stmt;
+
+        SET vCount = ExtractValue(vXml, 'count(/rootNode/BMS_DealerAutoAccountCreditTrack_Mst)');
+        INSERT INTO BMS_DealerAutoAccountCreditTrack_Mst (FK_DealerId, DrawDate, FK_DrawId, CreditAmount)
+        SELECT ListItem(ExtractValue(vXml, '/rootNode/BMS_DealerAutoAccountCreditTrack_Mst/FK_DealerId'), seq),
+               ListItem(ExtractValue(vXml, '/rootNode/BMS_DealerAutoAccountCreditTrack_Mst/DrawDate'), seq), vDrawId,
+               ListItem(ExtractValue(vXml, '/rootNode/BMS_DealerAutoAccountCreditTrack_Mst/CreditAmount'), seq)
+        FROM seq_1_to_10000 WHERE seq <= vCount;
+
+        SET vCount = ExtractValue(vXml, 'count(/rootNode/CreditPointDetails)');
+        INSERT INTO tmpCreditPoints
+        SELECT ListItem(ExtractValue(vXml, '/rootNode/CreditPointDetails/FK_DealerId'), seq),
+               ListItem(ExtractValue(vXml, '/rootNode/CreditPointDetails/CreditPoints'), seq)
+        FROM seq_1_to_10000 WHERE seq <= vCount;
+        INSERT INTO BMS_DealerCreditPointDetails (FK_DrawId, FK_DealerId, CreditPoints, TotalBet, AppliedPoints)
+        SELECT vDrawId, t.FK_DealerId, t.CreditPoints, COALESCE(b.TotalBet, 0), t.CreditPoints - COALESCE(b.TotalBet, 0)
+        FROM (SELECT FK_DealerId, SUM(CreditPoints) AS CreditPoints FROM tmpCreditPoints GROUP BY FK_DealerId) t
+        LEFT JOIN (SELECT m.FK_DealerId, SUM(s.TotalBet) AS TotalBet FROM BMS_BetMaster m
+                   JOIN BMS_SheetDetails s ON s.FK_BetId = m.PK_BetId WHERE m.FK_DrawId = vDrawId GROUP BY m.FK_DealerId) b
+          ON b.FK_DealerId = t.FK_DealerId;
+        UPDATE BMS_DealerMaster d JOIN BMS_DealerCreditPointDetails c ON c.FK_DealerId = d.PK_DealerId AND c.FK_DrawId = vDrawId
+        SET d.CreditPoints = d.CreditPoints + c.AppliedPoints;
+        COMMIT;
+        SET vDone = TRUE, vMsg = 'Contest result declared successfully.';
+    END IF;
+    SELECT vDone AS SuccessfullStatus, vMsg AS msg;
+END$$
+
+DELIMITER ;

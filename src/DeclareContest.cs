@@ -605,6 +605,7 @@ namespace AccountingContestManagementSystem
                         l1.Weight = 1;
 
 
+                        {   // the header row: its cells are named as the data rows' below
                         TextView txtSn = new TextView(this.Context);
                         txtSn.Text = "SN";
                         txtSn.SetWidth(20);
@@ -683,6 +684,7 @@ namespace AccountingContestManagementSystem
                         tblDealerLedgerRow.AddView(txtProfitLoss);
                         tblDealerLedgerRow.SetBackgroundColor(Color.LightGray);
                         tblDealerLedgerDetails.AddView(tblDealerLedgerRow);
+                        }
                         int VIPCount = 0, DenaCount = 0, otherCount = 0;
                         for (int j = 0; j < table.Rows.Count; j++)
                         {

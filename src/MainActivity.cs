@@ -114,6 +114,24 @@ namespace AccountingContestManagementSystem
                 case Resource.Id.nav_edit_entries:
                     ShowScreen(new ContestListForEditEntries());
                     break;
+                case Resource.Id.nav_temporary_result:
+                    ShowScreen(new TemporaryContestDeclaration());
+                    break;
+                case Resource.Id.nav_temporary_pl:
+                    ShowScreen(new TemporaryContestProfitLossReport());
+                    break;
+                case Resource.Id.nav_declare_contest:
+                    ShowScreen(new DeclareContest());
+                    break;
+                case Resource.Id.nav_declared_results:
+                    ShowScreen(new DeclaredResults());
+                    break;
+                case Resource.Id.nav_pl_report:
+                    ShowScreen(new ContestReportPL());
+                    break;
+                case Resource.Id.nav_client_profit_loss:
+                    ShowScreen(new ClientGamePlayProfitLossReportPage());
+                    break;
             }
             return true;
         }

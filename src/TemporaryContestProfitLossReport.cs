@@ -26,7 +26,7 @@ namespace AccountingContestManagementSystem
         EditText txtNumber;
         TextView txtViewTotal;
         List<ContestListForTempResultDeclaration> DrawList;
-        AlertDialog dialog;
+        Android.App.AlertDialog dialog;
         string currentdrawDate = string.Empty;
         TextView txtViewTotalL;
         bool IsContestPopulated = false;

@@ -420,5 +420,145 @@ namespace AccountingContestManagementSystem.DataBaseLayer
             DataTable dt = await RunTable("BMS_DeleteBetDetailsDrawDealerSheetWise", "@pFK_BetId", FK_BetId, "@pSheetNumber", SheetNumber);
             return dt.Rows[0][0].ToString();
         }
+
+        // Results (issue 8): temporary results, declaring and rolling back a result, P/L reports.
+
+        public class DrawWinningNumberHistory
+        {
+            /// <summary>dd/MM/yyyy</summary>
+            public string DrawDate { get; set; }
+            public string DrawName { get; set; }
+            public string DeclaredNumber { get; set; }
+        }
+
+        /// <summary>The open contests; DrawDate and CurrentDrawDate are the open draw's date, dd/MM/yyyy.</summary>
+        public static Task<List<CurrentContest>> GetCurrentContestWithDateAnd()
+        {
+            return RunList<CurrentContest>("GetCurrentContestWithDateAnd");
+        }
+
+        /// <summary>
+        /// For the draw key "DrawName_dd/MM/yyyy": T0 the draw's id (no row: no such draw), T1 whether its
+        /// result is declared, T2 the dealers as name and sno (their id).
+        /// </summary>
+        public static Task<DataSet> ValidateContestDataExistanceAnd(string DrawKey)
+        {
+            return Task.Run(() => Run("ValidateContestDataExistanceAnd", "@pDrawKey", DrawKey));
+        }
+
+        /// <summary>
+        /// Undoes the draw's declared result (the next day's draw, balance and P/L rows, credit given back).
+        /// [0] message, [1] success; refused when the draw is not declared.
+        /// </summary>
+        public static Task<DataTable> RollBackWinningNumberOneByOne(string DrawName, string DrawDate, int FK_DrawId)
+        {
+            return RunTable("RollBackWinningNumberOneByOne", "@pDrawName", DrawName, "@pDrawDate", DrawDate, "@pFK_DrawId", FK_DrawId);
+        }
+
+        /// <summary>As RollBackWinningNumberOneByOne, run before each declare: an open draw has nothing to undo (success).</summary>
+        public static Task<DataTable> RollBackWinningNumberNew(string DrawName, string DrawDate, int FK_DrawId)
+        {
+            return RunTable("RollBackWinningNumberNew", "@pDrawName", DrawName, "@pDrawDate", DrawDate, "@pFK_DrawId", FK_DrawId);
+        }
+
+        /// <summary>A password of <paramref name="length"/> random digits.</summary>
+        public static string GetRandomPassword(int length)
+        {
+            char[] digits = new char[length];
+            for (int i = 0; i < length; i++)
+            {
+                digits[i] = (char)('0' + Random.Shared.Next(10));
+            }
+            return new string(digits);
+        }
+
+        /// <summary>
+        /// One row per dealer with sheets in the contest, his figures if WinningNumber wins: [0] dealer,
+        /// [1] house's profit/loss, [3] total bet, [4] K and [5] H as "bet(pays)", [6] basis, with FK_DealerId,
+        /// IsWalletUnlimited, TotalCalculativeValueWithoutBasis, IsDenaWork, Commission, IsBasisDealer, IsVIP.
+        /// </summary>
+        public static Task<DataSet> LT_GetLedgerDetailsNewV2(string DrawName, string DrawDate, string WinningNumber)
+        {
+            return Task.Run(() => Run("LT_GetLedgerDetailsNewV2", "@pDrawName", DrawName, "@pDrawDate", DrawDate, "@pWinningNumber", WinningNumber));
+        }
+
+        /// <summary>FK_DealerId and CreditAmount of the automatic credits active on the date (dd/MM/yyyy).</summary>
+        public static Task<DataTable> GetDealerAutoAccountCreditSettingsActiveInSelectedDate(string DrawDate)
+        {
+            return RunTable("GetDealerAutoAccountCreditSettingsActiveInSelectedDate", "@pDrawDate", DrawDate);
+        }
+
+        /// <summary>The 20 numbers that would cost the house least: SN, number, cal_value, bet_sum, ProfitLossBasis, ProfitLossBasisNB.</summary>
+        public static Task<DataTable> GetMinimumPointDetailsAnd_new(string DrawKey)
+        {
+            return RunTable("GetMinimumPointDetailsAnd_new", "@pDrawKey", DrawKey);
+        }
+
+        /// <summary>The open contests with their temporary result (PK_TemporaryResultId 0 when none).</summary>
+        public static Task<List<ModelViews.ContestListForTempResultDeclaration>> BMS_GetContestListForTempResultDeclaration()
+        {
+            return RunList<ModelViews.ContestListForTempResultDeclaration>("BMS_GetContestListForTempResultDeclaration");
+        }
+
+        /// <summary>IsRemove removes the temporary result; otherwise DeclaredNumber becomes the contest's temporary result.</summary>
+        public static Task<DataTable> BMS_TempResultDeclarationInsertUpdate(int PK_TemporaryResultId, int PK_DrawId, string DeclaredNumber, bool IsRemove)
+        {
+            return RunTable("BMS_TempResultDeclarationInsertUpdate", "@pPK_TemporaryResultId", PK_TemporaryResultId, "@pPK_DrawId", PK_DrawId,
+                "@pDeclaredNumber", DeclaredNumber, "@pIsRemove", IsRemove);
+        }
+
+        /// <summary>
+        /// Each dealer's figures if the temporary number won, laid out as LT_GetLedgerDetailsNewV2's with
+        /// UserName and SheetTime of his latest sheet.
+        /// </summary>
+        public static Task<DataSet> LT_GetProfitLossReportTemporaryResult(string DrawName, string DrawDate, string DeclaredNumber, int PK_DrawId)
+        {
+            return Task.Run(() => Run("LT_GetProfitLossReportTemporaryResult", "@pDrawName", DrawName, "@pDrawDate", DrawDate,
+                "@pDeclaredNumber", DeclaredNumber, "@pPK_DrawId", PK_DrawId));
+        }
+
+        /// <summary>Declared results, newest date first.</summary>
+        public static Task<List<DrawWinningNumberHistory>> GetDrawWinningNumberHistory()
+        {
+            return RunList<DrawWinningNumberHistory>("GetDrawWinningNumberHistory");
+        }
+
+        /// <summary>One entry per contest name with the date (dd/MM/yyyy) of its latest declared draw, else of its open one.</summary>
+        public static Task<List<CurrentContest>> GetContestListForPLReportAnd()
+        {
+            return RunList<CurrentContest>("GetContestListForPLReportAnd");
+        }
+
+        /// <summary>
+        /// The declared P/L of the contest on the date: T0 one row per dealer ([0] dealer, [1] total bet int,
+        /// [2] K, [3] H, [4] P/L decimal, [5] basis byte, IsBasisDealer, IsVIP), T1 DeclaredNumber.
+        /// </summary>
+        public static Task<DataSet> GetLedgerDetailsReportNew_PL_V2_AND(string DrawName, string DrawDate)
+        {
+            return Task.Run(() => Run("GetLedgerDetailsReportNew_PL_V2_AND", "@pDrawName", DrawName, "@pDrawDate", DrawDate));
+        }
+
+        /// <summary>
+        /// One entry per contest name: DrawDate and Number of its latest declared draw (else its open one,
+        /// Number "--"), CurrentDrawDate of its open draw.
+        /// </summary>
+        public static Task<List<CurrentContest>> BMSD_GetCurrentContestWithDateAndDeclaredNumber(string userName)
+        {
+            return RunList<CurrentContest>("BMSD_GetCurrentContestWithDateAndDeclaredNumber", "@pUserName", userName);
+        }
+
+        /// <summary>One row per client of the dealer with entries in the contest, laid out as LT_GetLedgerDetailsNewV2's.</summary>
+        public static Task<DataSet> BMSD_GetLedgerDetailsAnd(string DrawName, string DrawDate, string WinningNumber, int FK_DealerId)
+        {
+            return Task.Run(() => Run("BMSD_GetLedgerDetailsAnd", "@pDrawName", DrawName, "@pDrawDate", DrawDate,
+                "@pWinningNumber", WinningNumber, "@pFK_DealerId", FK_DealerId));
+        }
+
+        /// <summary>The number declared for the contest on the date (dd-MM-yyyy), "--" when none.</summary>
+        public static async Task<string> BMSD_GetNumberOnDrawDateSelectionAnd(string DrawDate, string DrawName)
+        {
+            DataTable dt = await RunTable("BMSD_GetNumberOnDrawDateSelectionAnd", "@pDrawDate", DrawDate, "@pDrawName", DrawName);
+            return dt.Rows[0][0].ToString();
+        }
     }
 }
