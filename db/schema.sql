@@ -766,8 +766,7 @@ END$$
 
 DELIMITER ;
 
--- Results (issue 8): temporary results, declaring and rolling back a contest's result, P/L reports.
--- Appended to db/schema.sql after its tables and procedures (it uses ListItem and the seq_1_to_N tables).
+-- Results: temporary results, declaring and rolling back a contest's result, P/L reports.
 
 -- A trial number for an open contest; the temporary P/L report shows what it would give.
 CREATE TABLE BMS_TemporaryResult (
@@ -1258,6 +1257,356 @@ BEGIN
         SET vDone = TRUE, vMsg = 'Contest result declared successfully.';
     END IF;
     SELECT vDone AS SuccessfullStatus, vMsg AS msg;
+END$$
+
+DELIMITER ;
+
+-- Cutting and reports.
+
+-- Cutting: some dealers' points in a contest given away ("dena") to a cut dealer, a dealer marked
+-- IsDenaWork with a multiplier for the contest. One row a cut, with the cut dealer's rates that the
+-- cutting screen used; its 100 numbers as the screen sent them; and the dealers whose entries it
+-- took: a dealer's entries in a contest are cut once, after which the cutting screen no longer
+-- offers him.
+CREATE TABLE BMS_CutEntryMaster (
+    PK_CutEntryId INT AUTO_INCREMENT PRIMARY KEY,
+    FK_DrawId INT NOT NULL,
+    FK_CutDealerId INT NOT NULL,
+    CutDealerName VARCHAR(100) NOT NULL,
+    commission INT NOT NULL,
+    multiple INT NOT NULL,
+    basis INT NOT NULL,
+    TotalPoints DOUBLE NOT NULL,
+    EntryDateTime DATETIME NOT NULL,
+    KEY (FK_DrawId, FK_CutDealerId)
+);
+
+-- value: the points cut on the number; pl_value: the cut dealer's result if it wins (total less
+-- value x multiple and commission, less basis); k_single: "value(value x multiple)".
+CREATE TABLE BMS_CutEntryDetails (
+    FK_CutEntryId INT NOT NULL,
+    Number TINYINT UNSIGNED NOT NULL,
+    PointValue DOUBLE NOT NULL,
+    pl_value DOUBLE NOT NULL,
+    total DOUBLE NOT NULL,
+    k_single VARCHAR(60) NOT NULL,
+    PRIMARY KEY (FK_CutEntryId, Number)
+);
+
+CREATE TABLE BMS_CutEntryDealer (
+    FK_DrawId INT NOT NULL,
+    FK_DealerId INT NOT NULL,
+    FK_CutEntryId INT NOT NULL,
+    PRIMARY KEY (FK_DrawId, FK_DealerId)
+);
+
+-- A client's sheet that his dealer has submitted as (part of) a dealer sheet: the client is no
+-- longer offered for submitting in that contest.
+CREATE TABLE BMSD_ClientEntrySubmission (
+    FK_ClientSheetId INT PRIMARY KEY,
+    FK_DrawId INT NOT NULL,
+    FK_ClientId INT NOT NULL,
+    FK_DealerSheetId INT NOT NULL,
+    SubmittedOn DATETIME NOT NULL
+);
+
+DELIMITER $$
+
+-- The open contests, for the cutting, submitting and report screens.
+CREATE PROCEDURE GetCurrentContestAsync()
+BEGIN
+    SELECT PK_DrawId, DrawName, drawdate AS DrawDate, COALESCE(number, 'ND') AS DeclaredResult,
+           COALESCE(number, '--') AS Number
+    FROM lt_drawmaster WHERE status = 1 AND NOT IsDeleted ORDER BY PK_DrawId;
+END$$
+
+-- The contests of a date (dd-MM-yyyy or dd/MM/yyyy), open or declared.
+CREATE PROCEDURE GetContestListByDate(IN pDrawDate VARCHAR(10))
+BEGIN
+    SELECT PK_DrawId, DrawName, drawdate AS DrawDate, COALESCE(number, 'ND') AS DeclaredResult,
+           COALESCE(number, '--') AS Number
+    FROM lt_drawmaster WHERE drawdate = REPLACE(pDrawDate, '-', '/') AND NOT IsDeleted ORDER BY PK_DrawId;
+END$$
+
+-- Cut dealers for a contest (by name): the active dealers marked IsDenaWork with an active
+-- multiplier for it; their commission, multiple and basis go into the cut formula.
+CREATE PROCEDURE GetCutDealerListByDraw(IN pDrawName VARCHAR(68))
+BEGIN
+    SELECT d.PK_DealerId AS PK_CutDealerId, d.DealerName AS CutDealerName, d.commission, m.multiple, m.basis
+    FROM BMS_DealerMaster d
+    JOIN BMS_DealerMultiplier m ON m.FK_DealerId = d.PK_DealerId AND m.DrawName = pDrawName AND m.status
+    WHERE d.IsDenaWork AND d.status
+    ORDER BY d.DealerName;
+END$$
+
+-- Dealers with sheets in the contest whose entries are not cut yet.
+CREATE PROCEDURE GetRemainingDealerListForCutting(IN pPK_DrawId INT)
+BEGIN
+    SELECT d.PK_DealerId, d.DealerName
+    FROM BMS_DealerMaster d
+    WHERE EXISTS (SELECT 1 FROM BMS_BetMaster b JOIN BMS_SheetDetails s ON s.FK_BetId = b.PK_BetId
+                  WHERE b.FK_DrawId = pPK_DrawId AND b.FK_DealerId = d.PK_DealerId)
+      AND NOT EXISTS (SELECT 1 FROM BMS_CutEntryDealer c WHERE c.FK_DrawId = pPK_DrawId AND c.FK_DealerId = d.PK_DealerId)
+    ORDER BY d.DealerName;
+END$$
+
+-- Dealers with sheets in the contest.
+CREATE PROCEDURE GetDealerListForConsolidatedReport(IN pPK_DrawId INT)
+BEGIN
+    SELECT d.PK_DealerId, d.DealerName
+    FROM BMS_DealerMaster d
+    WHERE EXISTS (SELECT 1 FROM BMS_BetMaster b JOIN BMS_SheetDetails s ON s.FK_BetId = b.PK_BetId
+                  WHERE b.FK_DrawId = pPK_DrawId AND b.FK_DealerId = d.PK_DealerId)
+    ORDER BY d.DealerName;
+END$$
+
+-- The points on each number 00-99 of the dealers' (",3,7") sheets in the contest: what singles,
+-- haruf (a tenth of an andar/bahar bet on each of its ten numbers), jodi and crossing entries put
+-- on it, from the sheets' calculation, rounded to whole points. No sheets: three empty tables.
+-- T0 number (int), cal_value (int): all 100 numbers.
+-- T1 "MAX 20 POINTS": number ("07"), cal_value, bet_sum (int: the single bets on the number
+--    itself), the 20 with most points (above 0); T2 "MIN 20 POINTS": the 20 with the fewest.
+CREATE PROCEDURE GetBetDetailsForCuttingSubmitAnd(IN pPK_DrawId INT, IN pDealerIds VARCHAR(4000))
+BEGIN
+    DROP TEMPORARY TABLE IF EXISTS tmpCutPoints;
+    CREATE TEMPORARY TABLE tmpCutPoints (number INT NOT NULL PRIMARY KEY, cal_value INT NOT NULL, bet_sum INT NOT NULL);
+    INSERT INTO tmpCutPoints
+    SELECT c.Number,
+           ROUND(CAST(SUM(c.SingleBetValue + c.HarufAndarBetValue + c.HarufBaharBetValue + c.CrossingBetValue
+                          + c.JodiBetValue + c.JodiCutBetValue) AS DECIMAL(18,4))),
+           ROUND(CAST(SUM(c.SingleBetValue) AS DECIMAL(18,4)))
+    FROM BMS_CalculationDetails c
+    JOIN BMS_SheetDetails s ON s.PK_SheetDetailsId = c.FK_SheetDetailsId
+    JOIN BMS_BetMaster b ON b.PK_BetId = s.FK_BetId
+    WHERE b.FK_DrawId = pPK_DrawId AND FIND_IN_SET(b.FK_DealerId, pDealerIds)
+    GROUP BY c.Number;
+    SELECT number, cal_value FROM tmpCutPoints ORDER BY number;
+    SELECT LPAD(number, 2, '0') AS number, cal_value, bet_sum FROM tmpCutPoints
+    WHERE cal_value > 0 ORDER BY cal_value DESC, number LIMIT 20;
+    SELECT LPAD(number, 2, '0') AS number, cal_value, bet_sum FROM tmpCutPoints
+    ORDER BY cal_value, number LIMIT 20;
+    DROP TEMPORARY TABLE tmpCutPoints;
+END$$
+
+-- Stores a cut from the cutting screen's XML (RootNode: 100 cutPointsDetails with Number, value,
+-- pl_value, total, k_single, then cutDealerDetails) and marks the dealers (",3,7") that have
+-- sheets in the contest as cut. Answers "message|1" on success, "message|0" when refused.
+CREATE PROCEDURE CutEntryDetailsInsertAnd(IN pPK_DrawId INT, IN pDealerIds VARCHAR(4000), IN pXml LONGTEXT)
+BEGIN
+    DECLARE vCount INT DEFAULT ExtractValue(pXml, 'count(/RootNode/cutPointsDetails)');
+    DECLARE vNumbers, vValues, vPl, vTotals, vK LONGTEXT;
+    DECLARE vText VARCHAR(100);
+    DECLARE vCutDealerId, vCommission, vMultiple, vBasis, vEntryId INT DEFAULT 0;
+    DECLARE vCutDealerName VARCHAR(100);
+    DECLARE vDealers INT DEFAULT 0;
+    DECLARE vTotalPoints DOUBLE DEFAULT 0;
+    DECLARE vAlreadyCut VARCHAR(1000);
+    DECLARE EXIT HANDLER FOR SQLEXCEPTION
+    BEGIN
+        ROLLBACK;
+        SELECT 'The cut entries could not be saved.|0' AS Result;
+    END;
+    SET vNumbers = ExtractValue(pXml, '/RootNode/cutPointsDetails/Number'),
+        vValues = ExtractValue(pXml, '/RootNode/cutPointsDetails/value'),
+        vPl = ExtractValue(pXml, '/RootNode/cutPointsDetails/pl_value'),
+        vTotals = ExtractValue(pXml, '/RootNode/cutPointsDetails/total'),
+        vK = ExtractValue(pXml, '/RootNode/cutPointsDetails/k_single');
+    SELECT COALESCE(SUM(ListItem(vValues, seq)), 0) INTO vTotalPoints FROM seq_1_to_1000 WHERE seq <= vCount;
+    SET vText = TRIM(ExtractValue(pXml, '/RootNode/cutDealerDetails/PK_CutDealerId'));
+    SET vCutDealerId = IF(vText REGEXP '^[0-9]{1,9}$', vText, 0);
+    SET vText = TRIM(ExtractValue(pXml, '/RootNode/cutDealerDetails/commission'));
+    SET vCommission = IF(vText REGEXP '^-?[0-9]{1,9}$', vText, 0);
+    SET vText = TRIM(ExtractValue(pXml, '/RootNode/cutDealerDetails/multiple'));
+    SET vMultiple = IF(vText REGEXP '^-?[0-9]{1,9}$', vText, 0);
+    SET vText = TRIM(ExtractValue(pXml, '/RootNode/cutDealerDetails/basis'));
+    SET vBasis = IF(vText REGEXP '^-?[0-9]{1,9}$', vText, 0);
+    SELECT DealerName INTO vCutDealerName FROM BMS_DealerMaster WHERE PK_DealerId = vCutDealerId AND IsDenaWork;
+    SELECT COUNT(*) INTO vDealers FROM BMS_BetMaster b
+    WHERE b.FK_DrawId = pPK_DrawId AND FIND_IN_SET(b.FK_DealerId, pDealerIds)
+      AND EXISTS (SELECT 1 FROM BMS_SheetDetails s WHERE s.FK_BetId = b.PK_BetId);
+    SELECT GROUP_CONCAT(d.DealerName ORDER BY d.DealerName SEPARATOR ', ') INTO vAlreadyCut
+    FROM BMS_CutEntryDealer c JOIN BMS_DealerMaster d ON d.PK_DealerId = c.FK_DealerId
+    WHERE c.FK_DrawId = pPK_DrawId AND FIND_IN_SET(c.FK_DealerId, pDealerIds);
+
+    IF NOT EXISTS (SELECT 1 FROM lt_drawmaster WHERE PK_DrawId = pPK_DrawId) THEN
+        SELECT 'Contest not found.|0' AS Result;
+    ELSEIF NOT EXISTS (SELECT 1 FROM lt_drawmaster WHERE PK_DrawId = pPK_DrawId AND status = 1) THEN
+        SELECT 'RESULT IS OUT FOR THIS CONTEST.|0' AS Result;
+    ELSEIF vDealers = 0 OR vCount <> 100 THEN
+        SELECT 'Please search entries first.|0' AS Result;
+    ELSEIF vCutDealerName IS NULL THEN
+        SELECT 'Please select cut dealer.|0' AS Result;
+    ELSEIF vTotalPoints <= 0 THEN
+        SELECT 'No points to cut.|0' AS Result;
+    ELSEIF vAlreadyCut IS NOT NULL THEN
+        SELECT CONCAT('Entries of ', vAlreadyCut, ' are already cut.|0') AS Result;
+    ELSE
+        START TRANSACTION;
+        INSERT INTO BMS_CutEntryMaster (FK_DrawId, FK_CutDealerId, CutDealerName, commission, multiple, basis,
+            TotalPoints, EntryDateTime)
+        VALUES (pPK_DrawId, vCutDealerId, vCutDealerName, vCommission, vMultiple, vBasis, vTotalPoints, NOW());
+        SET vEntryId = LAST_INSERT_ID();
+        INSERT INTO BMS_CutEntryDetails (FK_CutEntryId, Number, PointValue, pl_value, total, k_single)
+        SELECT vEntryId, ListItem(vNumbers, seq), ListItem(vValues, seq), ListItem(vPl, seq), ListItem(vTotals, seq),
+               ListItem(vK, seq)
+        FROM seq_1_to_1000 WHERE seq <= vCount;
+        INSERT INTO BMS_CutEntryDealer (FK_DrawId, FK_DealerId, FK_CutEntryId)
+        SELECT pPK_DrawId, b.FK_DealerId, vEntryId FROM BMS_BetMaster b
+        WHERE b.FK_DrawId = pPK_DrawId AND FIND_IN_SET(b.FK_DealerId, pDealerIds)
+          AND EXISTS (SELECT 1 FROM BMS_SheetDetails s WHERE s.FK_BetId = b.PK_BetId);
+        COMMIT;
+        SELECT CONCAT('Entries cut to ', vCutDealerName, ' successfully.|1') AS Result;
+    END IF;
+END$$
+
+-- The cut points of a contest, of all its cuts (cut dealer 0) or of one cut dealer's.
+-- T0 number (int), PointValue (int): the 100 numbers, none when nothing was cut.
+-- T1 PK_CutDealerId (int), CutDealerName: the cut dealers with cuts in the contest.
+CREATE PROCEDURE GetCutPointsDeatilsDrawOrCutDealerWise(IN pPK_DrawId INT, IN pPK_CutDealerId INT)
+BEGIN
+    DROP TEMPORARY TABLE IF EXISTS tmpCutReport;
+    CREATE TEMPORARY TABLE tmpCutReport (number INT NOT NULL PRIMARY KEY, PointValue INT NOT NULL);
+    INSERT INTO tmpCutReport
+    SELECT d.Number, ROUND(CAST(SUM(d.PointValue) AS DECIMAL(18,4)))
+    FROM BMS_CutEntryDetails d JOIN BMS_CutEntryMaster m ON m.PK_CutEntryId = d.FK_CutEntryId
+    WHERE m.FK_DrawId = pPK_DrawId AND (pPK_CutDealerId = 0 OR m.FK_CutDealerId = pPK_CutDealerId)
+    GROUP BY d.Number;
+    SELECT number, PointValue FROM tmpCutReport ORDER BY number;
+    SELECT m.FK_CutDealerId AS PK_CutDealerId, MAX(m.CutDealerName) AS CutDealerName
+    FROM BMS_CutEntryMaster m WHERE m.FK_DrawId = pPK_DrawId
+    GROUP BY m.FK_CutDealerId ORDER BY CutDealerName;
+    DROP TEMPORARY TABLE tmpCutReport;
+END$$
+
+-- The dealer sheets' bets in a contest (key "DrawName_dd/MM/yyyy"): of one dealer (FK_DealerId),
+-- of a job user's dealers (FK_JobUserId) or of all (both 0); of one sheet or all (SheetNumber 0).
+-- T0 TypeID (tinyint), Number (int), NumberC (int, crossing only), Bet (double): summed by entry.
+-- T1 SheetNoAndtime: "--SHEET--", then "<sheet> | hh:mm:ss AM" for each of the dealer's sheets.
+CREATE PROCEDURE GetBetDetailsJantriReportAnd(IN pFK_DealerId INT, IN pSheetNumber TINYINT UNSIGNED,
+    IN pDrawKey VARCHAR(80), IN pFK_JobUserId INT)
+BEGIN
+    SELECT d.TypeID, d.Number, d.NumberC, SUM(d.Bet) AS Bet
+    FROM BMS_BetDetails d
+    JOIN BMS_SheetDetails s ON s.PK_SheetDetailsId = d.FK_SheetDetailsId
+    JOIN BMS_BetMaster b ON b.PK_BetId = s.FK_BetId
+    JOIN lt_drawmaster w ON w.PK_DrawId = b.FK_DrawId
+    WHERE w.name = pDrawKey AND (pFK_DealerId = 0 OR b.FK_DealerId = pFK_DealerId)
+      AND (pFK_JobUserId = 0 OR b.FK_DealerId IN (SELECT FK_DealerId FROM BMS_DealerUserMapping WHERE FK_UserId = pFK_JobUserId))
+      AND (pSheetNumber = 0 OR s.SheetNumber = pSheetNumber)
+    GROUP BY d.TypeID, d.Number, d.NumberC
+    ORDER BY d.TypeID, d.Number, d.NumberC;
+    SELECT SheetNoAndtime FROM (
+        SELECT 0 AS SheetNumber, '--SHEET--' AS SheetNoAndtime
+        UNION ALL
+        SELECT s.SheetNumber, CONCAT(s.SheetNumber, ' | ', DATE_FORMAT(s.SheetDateTime, '%h:%i:%s %p'))
+        FROM BMS_SheetDetails s
+        JOIN BMS_BetMaster b ON b.PK_BetId = s.FK_BetId
+        JOIN lt_drawmaster w ON w.PK_DrawId = b.FK_DrawId
+        WHERE w.name = pDrawKey AND pFK_DealerId <> 0 AND b.FK_DealerId = pFK_DealerId
+    ) t ORDER BY SheetNumber;
+END$$
+
+-- The dealer's clients with entries in the contest that he has not submitted yet
+-- (PK_DealerId = client id, DealerName = client name).
+CREATE PROCEDURE BMSD_GetRemainingClientListForSubmittingEntries(IN pPK_DrawId INT, IN pFK_DealerId INT)
+BEGIN
+    SELECT c.PK_ClientId AS PK_DealerId, c.ClientName AS DealerName
+    FROM BMSD_ClientMaster c
+    JOIN BMS_SheetDetails s ON s.FK_ClientId = c.PK_ClientId AND s.FK_DrawId = pPK_DrawId AND s.FK_BetId IS NULL
+    WHERE c.FK_DealerId = pFK_DealerId
+      AND EXISTS (SELECT 1 FROM BMS_BetDetails d WHERE d.FK_SheetDetailsId = s.PK_SheetDetailsId)
+      AND NOT EXISTS (SELECT 1 FROM BMSD_ClientEntrySubmission x WHERE x.FK_ClientSheetId = s.PK_SheetDetailsId)
+    ORDER BY c.ClientName;
+END$$
+
+-- The summed unsubmitted entries of the dealer's clients (",1,2") in the contest, as the submit
+-- screen's boxes take them (whole points, numbers without a bet left out):
+-- T0 Number 0-99 (int), Bet (int): singles plus what jodi and crossing entries put on the number;
+-- T1 Number 0-9, Bet: haruf andar; T2 Number 0-9, Bet: haruf bahar.
+CREATE PROCEDURE BMSD_GetBetDetailsForSubmittingEntriesAnd(IN pPK_DrawId INT, IN pFK_DealerId INT, IN pClientIds VARCHAR(4000))
+BEGIN
+    DROP TEMPORARY TABLE IF EXISTS tmpClientSheets;
+    DROP TEMPORARY TABLE IF EXISTS tmpClientBets;
+    CREATE TEMPORARY TABLE tmpClientSheets (PK_SheetDetailsId INT NOT NULL PRIMARY KEY);
+    CREATE TEMPORARY TABLE tmpClientBets (TableNo TINYINT NOT NULL, Number INT NOT NULL, Bet INT NOT NULL);
+    INSERT INTO tmpClientSheets
+    SELECT s.PK_SheetDetailsId FROM BMS_SheetDetails s JOIN BMSD_ClientMaster c ON c.PK_ClientId = s.FK_ClientId
+    WHERE s.FK_DrawId = pPK_DrawId AND s.FK_BetId IS NULL AND c.FK_DealerId = pFK_DealerId
+      AND FIND_IN_SET(c.PK_ClientId, pClientIds)
+      AND NOT EXISTS (SELECT 1 FROM BMSD_ClientEntrySubmission x WHERE x.FK_ClientSheetId = s.PK_SheetDetailsId);
+    INSERT INTO tmpClientBets
+    SELECT 0, c.Number, ROUND(CAST(SUM(c.SingleBetValue + c.JodiBetValue + c.JodiCutBetValue + c.CrossingBetValue) AS DECIMAL(18,4)))
+    FROM BMS_CalculationDetails c JOIN tmpClientSheets t ON t.PK_SheetDetailsId = c.FK_SheetDetailsId
+    GROUP BY c.Number;
+    INSERT INTO tmpClientBets
+    SELECT d.TypeID - 1, d.Number, ROUND(CAST(SUM(d.Bet) AS DECIMAL(18,4)))
+    FROM BMS_BetDetails d JOIN tmpClientSheets t ON t.PK_SheetDetailsId = d.FK_SheetDetailsId
+    WHERE d.TypeID IN (2, 3)
+    GROUP BY d.TypeID, d.Number;
+    SELECT Number, Bet FROM tmpClientBets WHERE TableNo = 0 AND Bet <> 0 ORDER BY Number;
+    SELECT Number, Bet FROM tmpClientBets WHERE TableNo = 1 AND Bet <> 0 ORDER BY Number;
+    SELECT Number, Bet FROM tmpClientBets WHERE TableNo = 2 AND Bet <> 0 ORDER BY Number;
+    DROP TEMPORARY TABLE tmpClientSheets;
+    DROP TEMPORARY TABLE tmpClientBets;
+END$$
+
+-- Submits the clients' (",1,2") entries, as the submit screen shows them (XML as for a dealer's
+-- sheet), as a new sheet of the dealer, and marks the clients' sheets submitted. The sheet's total
+-- is the sum of its bets; a dealer without unlimited wallet must have the credit for it.
+-- Answers "message|1" on success, "message|0" when refused.
+CREATE PROCEDURE BMSD_BetDetailsAndCalculationForSubmittingEntriesInsertUpdateAnd(IN pFK_DrawId INT, IN pFK_DealerId INT,
+    IN pXml LONGTEXT, IN pBasis TINYINT UNSIGNED, IN pUserName VARCHAR(100), IN pCommission TINYINT UNSIGNED,
+    IN pClientIds VARCHAR(4000))
+BEGIN
+    DECLARE vBetId, vSheetId INT;
+    DECLARE vSheetNumber TINYINT UNSIGNED;
+    DECLARE vClientSheets, vSubmitted INT DEFAULT 0;
+    DECLARE vBets INT DEFAULT ExtractValue(pXml, 'count(/RootNode/BetDetailsList)');
+    DECLARE vBetsList LONGTEXT DEFAULT ExtractValue(pXml, '/RootNode/BetDetailsList/Bet');
+    DECLARE vTotalBet DOUBLE DEFAULT 0;
+    DECLARE EXIT HANDLER FOR SQLEXCEPTION
+    BEGIN
+        ROLLBACK;
+        SELECT 'The entries could not be submitted.|0' AS Result;
+    END;
+    SELECT COALESCE(SUM(ListItem(vBetsList, seq)), 0) INTO vTotalBet FROM seq_1_to_10000 WHERE seq <= vBets;
+    SELECT COUNT(*), COALESCE(SUM(x.FK_ClientSheetId IS NOT NULL), 0) INTO vClientSheets, vSubmitted
+    FROM BMS_SheetDetails s JOIN BMSD_ClientMaster c ON c.PK_ClientId = s.FK_ClientId
+    LEFT JOIN BMSD_ClientEntrySubmission x ON x.FK_ClientSheetId = s.PK_SheetDetailsId
+    WHERE s.FK_DrawId = pFK_DrawId AND s.FK_BetId IS NULL AND c.FK_DealerId = pFK_DealerId
+      AND FIND_IN_SET(c.PK_ClientId, pClientIds);
+    SELECT PK_BetId INTO vBetId FROM BMS_BetMaster WHERE FK_DrawId = pFK_DrawId AND FK_DealerId = pFK_DealerId;
+
+    IF NOT EXISTS (SELECT 1 FROM lt_drawmaster WHERE PK_DrawId = pFK_DrawId AND status = 1) THEN
+        SELECT 'RESULT IS OUT FOR THIS CONTEST.|0' AS Result;
+    ELSEIF vClientSheets = 0 THEN
+        SELECT 'Please search entries first.|0' AS Result;
+    ELSEIF vSubmitted > 0 THEN
+        SELECT 'Entries of the selected client(s) are already submitted.|0' AS Result;
+    ELSEIF vTotalBet <= 0 THEN
+        SELECT 'Please do entry to submit.|0' AS Result;
+    ELSEIF NOT (SELECT WalletUnlimitedStatus FROM BMS_DealerMaster WHERE PK_DealerId = pFK_DealerId)
+           AND vTotalBet > DealerBalanceCredit(pFK_DealerId, 0) THEN
+        SELECT 'You are exeeding your credit limit. Please check your credit|0' AS Result;
+    ELSE
+        START TRANSACTION;
+        IF vBetId IS NULL THEN
+            INSERT INTO BMS_BetMaster (FK_DrawId, FK_DealerId) VALUES (pFK_DrawId, pFK_DealerId);
+            SET vBetId = LAST_INSERT_ID();
+        END IF;
+        SELECT COALESCE(MAX(SheetNumber), 0) + 1 INTO vSheetNumber FROM BMS_SheetDetails WHERE FK_BetId = vBetId;
+        INSERT INTO BMS_SheetDetails (FK_BetId, SheetNumber, SheetDateTime, Basis, Commission, TotalBet, EntryBy)
+        VALUES (vBetId, vSheetNumber, NOW(), pBasis, pCommission, vTotalBet, pUserName);
+        SET vSheetId = LAST_INSERT_ID();
+        CALL SaveSheetXml(vSheetId, pXml);
+        INSERT INTO BMSD_ClientEntrySubmission (FK_ClientSheetId, FK_DrawId, FK_ClientId, FK_DealerSheetId, SubmittedOn)
+        SELECT s.PK_SheetDetailsId, pFK_DrawId, s.FK_ClientId, vSheetId, NOW()
+        FROM BMS_SheetDetails s JOIN BMSD_ClientMaster c ON c.PK_ClientId = s.FK_ClientId
+        WHERE s.FK_DrawId = pFK_DrawId AND s.FK_BetId IS NULL AND c.FK_DealerId = pFK_DealerId
+          AND FIND_IN_SET(c.PK_ClientId, pClientIds);
+        COMMIT;
+        SELECT CONCAT('Entries submitted as sheet ', vSheetNumber, ' successfully.|1') AS Result;
+    END IF;
 END$$
 
 DELIMITER ;

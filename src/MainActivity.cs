@@ -132,6 +132,21 @@ namespace AccountingContestManagementSystem
                 case Resource.Id.nav_client_profit_loss:
                     ShowScreen(new ClientGamePlayProfitLossReportPage());
                     break;
+                case Resource.Id.nav_cutting:
+                    ShowScreen(new cuttingContest());
+                    break;
+                case Resource.Id.nav_submit_client_entries:
+                    ShowScreen(new SubmitEntriesOfClientsByDealer());
+                    break;
+                case Resource.Id.nav_cutting_report:
+                    ShowScreen(new CuttingReport());
+                    break;
+                case Resource.Id.nav_consolidated_point_report:
+                    ShowScreen(new consolidatedPointReport());
+                    break;
+                case Resource.Id.nav_jantri_report:
+                    ShowScreen(new jantriReport());
+                    break;
             }
             return true;
         }

@@ -1,4 +1,6 @@
 using System.Diagnostics;
+using System.Text;
+using iTextSharp.text.pdf;
 using AndroidDevice;
 using MySqlConnector;
 using Xunit;
@@ -76,6 +78,13 @@ namespace AccountingContestManagementSystem.Tests
         {
             return Run("menu SET MULTIPLIER", $"type txtSearchDealer {dealer}", "tap ✎MODIFY", $"pick sppinerContest {contest}",
                 "type txtMultiplier 90", "type txtMultiplierHaruf 9", "tap btnSave");
+        }
+
+        /// <summary>The first page's content of the PDF that a SHARE line of the output names.</summary>
+        protected static string PdfText(string output)
+        {
+            string path = output.Split("STREAM=")[1].Split('\n')[0];
+            return Encoding.Latin1.GetString(new PdfReader(path).GetPageContent(1));
         }
 
         protected static object Scalar(string sql)

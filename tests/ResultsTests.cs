@@ -3,7 +3,7 @@ using Xunit;
 namespace AccountingContestManagementSystem.Tests
 {
     /// <summary>
-    /// A contest of today with two dealers' sheets, entered by the admin:
+    /// One test a class, each on a fresh database: a contest of today with two dealers' sheets, entered by the admin:
     /// ALPHA (multiplier 90, haruf 9, commission 10): 07=50, andar 3=20, bahar 5=10, total 80;
     /// BETA (multiplier 95, basis 10, commission 5): 35=20, 07=30, total 50.
     /// If 35 wins: ALPHA 80 - 8 - (20 + 10) x 9 = -198 (K 0(0), H 30(270));

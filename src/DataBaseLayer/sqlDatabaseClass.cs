@@ -421,7 +421,7 @@ namespace AccountingContestManagementSystem.DataBaseLayer
             return dt.Rows[0][0].ToString();
         }
 
-        // Results (issue 8): temporary results, declaring and rolling back a result, P/L reports.
+        // Temporary results, declaring and rolling back a result, P/L reports.
 
         public class DrawWinningNumberHistory
         {
@@ -558,6 +558,111 @@ namespace AccountingContestManagementSystem.DataBaseLayer
         public static async Task<string> BMSD_GetNumberOnDrawDateSelectionAnd(string DrawDate, string DrawName)
         {
             DataTable dt = await RunTable("BMSD_GetNumberOnDrawDateSelectionAnd", "@pDrawDate", DrawDate, "@pDrawName", DrawName);
+            return dt.Rows[0][0].ToString();
+        }
+
+        // Cutting, submitting clients' entries, cutting / consolidated-point / jantri reports.
+
+        /// <summary>A dealer (or, for submitting clients' entries, a client) that can be ticked in a list.</summary>
+        public class DealerListForCutting
+        {
+            public int PK_DealerId { get; set; }
+            public string DealerName { get; set; }
+        }
+
+        /// <summary>The open contests, for the cutting, submitting and report screens.</summary>
+        public static Task<List<CurrentContest>> GetCurrentContestAsync()
+        {
+            return RunList<CurrentContest>("GetCurrentContestAsync");
+        }
+
+        /// <summary>The contests of a date given as dd-MM-yyyy, open or declared.</summary>
+        public static Task<List<CurrentContest>> GetContestListByDate(string date)
+        {
+            return RunList<CurrentContest>("GetContestListByDate", "@pDrawDate", date);
+        }
+
+        /// <summary>The cut dealers (dealers marked IsDenaWork) with their rates for the contest named DrawName.</summary>
+        public static Task<List<ModelViews.CutDealerDetails>> GetCutDealerListByDraw(string DrawName)
+        {
+            return RunList<ModelViews.CutDealerDetails>("GetCutDealerListByDraw", "@pDrawName", DrawName);
+        }
+
+        /// <summary>The dealers with sheets in the contest whose entries are not cut yet.</summary>
+        public static Task<List<DealerListForCutting>> GetRemainingDealerListForCutting(int PK_DrawId)
+        {
+            return RunList<DealerListForCutting>("GetRemainingDealerListForCutting", "@pPK_DrawId", PK_DrawId);
+        }
+
+        /// <summary>The dealers with sheets in the contest.</summary>
+        public static Task<List<DealerListForCutting>> GetDealerListForConsolidatedReport(int PK_DrawId)
+        {
+            return RunList<DealerListForCutting>("GetDealerListForConsolidatedReport", "@pPK_DrawId", PK_DrawId);
+        }
+
+        /// <summary>
+        /// The points on each number of the dealers' (",3,7") sheets in the contest. T0: number,
+        /// cal_value for 00-99; T1 and T2: the 20 numbers with the most and the fewest points
+        /// (number, cal_value, bet_sum).
+        /// </summary>
+        public static Task<DataSet> GetBetDetailsForCuttingSubmitAnd(int PK_DrawId, string DealerIds)
+        {
+            return Task.Run(() => Run("GetBetDetailsForCuttingSubmitAnd", "@pPK_DrawId", PK_DrawId, "@pDealerIds", DealerIds));
+        }
+
+        /// <summary>
+        /// Stores a cut (the cutting screen's XML) to its cut dealer and marks the dealers (",3,7")
+        /// as cut. Answers "message|1" on success, "message|0" when refused.
+        /// </summary>
+        public static async Task<string> CutEntryDetailsInsertAnd(int PK_DrawId, string DealerIds, string xmlCutEntries)
+        {
+            DataTable dt = await RunTable("CutEntryDetailsInsertAnd", "@pPK_DrawId", PK_DrawId, "@pDealerIds", DealerIds, "@pXml", xmlCutEntries);
+            return dt.Rows[0][0].ToString();
+        }
+
+        /// <summary>
+        /// The cut points of a contest, of all cut dealers (PK_CutDealerId 0) or one. T0: number,
+        /// PointValue; T1: PK_CutDealerId, CutDealerName of the cut dealers with cuts in it.
+        /// </summary>
+        public static Task<DataSet> GetCutPointsDeatilsDrawOrCutDealerWise(int PK_DrawId, int PK_CutDealerId)
+        {
+            return Task.Run(() => Run("GetCutPointsDeatilsDrawOrCutDealerWise", "@pPK_DrawId", PK_DrawId, "@pPK_CutDealerId", PK_CutDealerId));
+        }
+
+        /// <summary>
+        /// The bets of the dealer sheets in the contest DrawKey ("DrawName_dd/MM/yyyy"): of one dealer,
+        /// a job user's dealers or all (both ids 0); one sheet or all (SheetNumber 0). T0: TypeID,
+        /// Number, NumberC, Bet; T1: SheetNoAndtime ("--SHEET--", then "sheet | time" of the dealer's sheets).
+        /// </summary>
+        public static Task<DataSet> GetBetDetailsJantriReportAnd(int FK_DealerId, byte SheetNumber, string DrawKey, int FK_JobUserId)
+        {
+            return Task.Run(() => Run("GetBetDetailsJantriReportAnd", "@pFK_DealerId", FK_DealerId, "@pSheetNumber", SheetNumber, "@pDrawKey", DrawKey,
+                "@pFK_JobUserId", FK_JobUserId));
+        }
+
+        /// <summary>The dealer's clients with entries in the contest not submitted yet (PK_DealerId is the client id, DealerName his name).</summary>
+        public static Task<List<DealerListForCutting>> BMSD_GetRemainingClientListForSubmittingEntries(int PK_DrawId, int FK_DealerId)
+        {
+            return RunList<DealerListForCutting>("BMSD_GetRemainingClientListForSubmittingEntries", "@pPK_DrawId", PK_DrawId, "@pFK_DealerId", FK_DealerId);
+        }
+
+        /// <summary>
+        /// The summed unsubmitted entries of the dealer's clients (",1,2") in the contest. T0: Number
+        /// 0-99, Bet (singles with jodi and crossing); T1: haruf andar; T2: haruf bahar.
+        /// </summary>
+        public static Task<DataSet> BMSD_GetBetDetailsForSubmittingEntriesAnd(int PK_DrawId, int FK_DealerId, string ClientIds)
+        {
+            return Task.Run(() => Run("BMSD_GetBetDetailsForSubmittingEntriesAnd", "@pPK_DrawId", PK_DrawId, "@pFK_DealerId", FK_DealerId, "@pClientIds", ClientIds));
+        }
+
+        /// <summary>
+        /// Submits the clients' (",1,2") entries, as the screen shows them, as a new sheet of the
+        /// dealer and marks the clients submitted. Answers "message|1" on success, "message|0" when refused.
+        /// </summary>
+        public static async Task<string> BMSD_BetDetailsAndCalculationForSubmittingEntriesInsertUpdateAnd(int FK_DrawId, int FK_DealerId, string xmlCalculation, byte Basis, bool isAdmin, bool isJobUser, bool isDealerUser, int FK_Uid, string userName, byte isUserAdmin, bool IsNewSheet, byte commission, string ClientIds)
+        {
+            DataTable dt = await RunTable("BMSD_BetDetailsAndCalculationForSubmittingEntriesInsertUpdateAnd", "@pFK_DrawId", FK_DrawId, "@pFK_DealerId", FK_DealerId,
+                "@pXml", xmlCalculation, "@pBasis", Basis, "@pUserName", userName, "@pCommission", commission, "@pClientIds", ClientIds);
             return dt.Rows[0][0].ToString();
         }
     }

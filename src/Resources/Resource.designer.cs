@@ -704,790 +704,805 @@ namespace AccountingContestManagementSystem
             public const int nav_client_profit_loss = 2130968732;
             
             // aapt resource value: 0x7F04009D
-            public const int nav_contest_master = 2130968733;
+            public const int nav_consolidated_point_report = 2130968733;
             
             // aapt resource value: 0x7F04009E
-            public const int nav_contests = 2130968734;
+            public const int nav_contest_master = 2130968734;
             
             // aapt resource value: 0x7F04009F
-            public const int nav_dealer_ledger = 2130968735;
+            public const int nav_contests = 2130968735;
             
             // aapt resource value: 0x7F0400A0
-            public const int nav_dealer_master = 2130968736;
+            public const int nav_cutting = 2130968736;
             
             // aapt resource value: 0x7F0400A1
-            public const int nav_declare_contest = 2130968737;
+            public const int nav_cutting_report = 2130968737;
             
             // aapt resource value: 0x7F0400A2
-            public const int nav_declared_results = 2130968738;
+            public const int nav_dealer_ledger = 2130968738;
             
             // aapt resource value: 0x7F0400A3
-            public const int nav_draw_blocking = 2130968739;
+            public const int nav_dealer_master = 2130968739;
             
             // aapt resource value: 0x7F0400A4
-            public const int nav_edit_entries = 2130968740;
+            public const int nav_declare_contest = 2130968740;
             
             // aapt resource value: 0x7F0400A5
-            public const int nav_host_fragment = 2130968741;
+            public const int nav_declared_results = 2130968741;
             
             // aapt resource value: 0x7F0400A6
-            public const int nav_login = 2130968742;
+            public const int nav_draw_blocking = 2130968742;
             
             // aapt resource value: 0x7F0400A7
-            public const int nav_min_amount = 2130968743;
+            public const int nav_edit_entries = 2130968743;
             
             // aapt resource value: 0x7F0400A8
-            public const int nav_my_profile = 2130968744;
+            public const int nav_host_fragment = 2130968744;
             
             // aapt resource value: 0x7F0400A9
-            public const int nav_pl_report = 2130968745;
+            public const int nav_jantri_report = 2130968745;
             
             // aapt resource value: 0x7F0400AA
-            public const int nav_set_multiplier = 2130968746;
+            public const int nav_login = 2130968746;
             
             // aapt resource value: 0x7F0400AB
-            public const int nav_signout = 2130968747;
+            public const int nav_min_amount = 2130968747;
             
             // aapt resource value: 0x7F0400AC
-            public const int nav_temporary_pl = 2130968748;
+            public const int nav_my_profile = 2130968748;
             
             // aapt resource value: 0x7F0400AD
-            public const int nav_temporary_result = 2130968749;
+            public const int nav_pl_report = 2130968749;
             
             // aapt resource value: 0x7F0400AE
-            public const int nav_transaction_report = 2130968750;
+            public const int nav_set_multiplier = 2130968750;
             
             // aapt resource value: 0x7F0400AF
-            public const int nav_user_master = 2130968751;
+            public const int nav_signout = 2130968751;
             
             // aapt resource value: 0x7F0400B0
-            public const int nav_view = 2130968752;
+            public const int nav_submit_client_entries = 2130968752;
             
             // aapt resource value: 0x7F0400B1
-            public const int rbEndTimeAndroidAndroid = 2130968753;
+            public const int nav_temporary_pl = 2130968753;
             
             // aapt resource value: 0x7F0400B2
-            public const int rbEndTimeTodayAndroid = 2130968754;
+            public const int nav_temporary_result = 2130968754;
             
             // aapt resource value: 0x7F0400B3
-            public const int rbEndTimeTodayWindows = 2130968755;
+            public const int nav_transaction_report = 2130968755;
             
             // aapt resource value: 0x7F0400B4
-            public const int rbEndTimeTomorrowWindows = 2130968756;
+            public const int nav_user_master = 2130968756;
             
             // aapt resource value: 0x7F0400B5
-            public const int resetCwChangePassword = 2130968757;
+            public const int nav_view = 2130968757;
             
             // aapt resource value: 0x7F0400B6
-            public const int spinner_cuttingreport_contest = 2130968758;
+            public const int rbEndTimeAndroidAndroid = 2130968758;
             
             // aapt resource value: 0x7F0400B7
-            public const int spinner_cuttingreport_cutdealer = 2130968759;
+            public const int rbEndTimeTodayAndroid = 2130968759;
             
             // aapt resource value: 0x7F0400B8
-            public const int sppinDealerName = 2130968760;
+            public const int rbEndTimeTodayWindows = 2130968760;
             
             // aapt resource value: 0x7F0400B9
-            public const int sppinerContest = 2130968761;
+            public const int rbEndTimeTomorrowWindows = 2130968761;
             
             // aapt resource value: 0x7F0400BA
-            public const int sppinerCutDealer = 2130968762;
+            public const int resetCwChangePassword = 2130968762;
             
             // aapt resource value: 0x7F0400BB
-            public const int sppinerdealer = 2130968763;
+            public const int spinner_cuttingreport_contest = 2130968763;
             
             // aapt resource value: 0x7F0400BC
-            public const int sppinerentrytype = 2130968764;
+            public const int spinner_cuttingreport_cutdealer = 2130968764;
             
             // aapt resource value: 0x7F0400BD
-            public const int sppinerSheettime = 2130968765;
+            public const int sppinDealerName = 2130968765;
             
             // aapt resource value: 0x7F0400BE
-            public const int tblBetDetails = 2130968766;
+            public const int sppinerContest = 2130968766;
             
             // aapt resource value: 0x7F0400BF
-            public const int tblClientDetails = 2130968767;
+            public const int sppinerCutDealer = 2130968767;
             
             // aapt resource value: 0x7F0400C0
-            public const int tblContestDetails = 2130968768;
+            public const int sppinerdealer = 2130968768;
             
             // aapt resource value: 0x7F0400C1
-            public const int tblDealerDetails = 2130968769;
+            public const int sppinerentrytype = 2130968769;
             
             // aapt resource value: 0x7F0400C2
-            public const int tbldealerledger = 2130968770;
+            public const int sppinerSheettime = 2130968770;
             
             // aapt resource value: 0x7F0400C3
-            public const int tblDealerLedgerByDate = 2130968771;
+            public const int tblBetDetails = 2130968771;
             
             // aapt resource value: 0x7F0400C4
-            public const int tblDealerLedgerDetails = 2130968772;
+            public const int tblClientDetails = 2130968772;
             
             // aapt resource value: 0x7F0400C5
-            public const int tblDealerList = 2130968773;
+            public const int tblContestDetails = 2130968773;
             
             // aapt resource value: 0x7F0400C6
-            public const int tblDeclaredResultDetails = 2130968774;
+            public const int tblDealerDetails = 2130968774;
             
             // aapt resource value: 0x7F0400C7
-            public const int tblMax20PointsDetails = 2130968775;
+            public const int tbldealerledger = 2130968775;
             
             // aapt resource value: 0x7F0400C8
-            public const int tblMin20PointsDetails = 2130968776;
+            public const int tblDealerLedgerByDate = 2130968776;
             
             // aapt resource value: 0x7F0400C9
-            public const int tblUserProfileDetails = 2130968777;
+            public const int tblDealerLedgerDetails = 2130968777;
             
             // aapt resource value: 0x7F0400CA
-            public const int text_amount_jodi = 2130968778;
+            public const int tblDealerList = 2130968778;
             
             // aapt resource value: 0x7F0400CB
-            public const int text_amount_main = 2130968779;
+            public const int tblDeclaredResultDetails = 2130968779;
             
             // aapt resource value: 0x7F0400CC
-            public const int text_edit_amount = 2130968780;
+            public const int tblMax20PointsDetails = 2130968780;
             
             // aapt resource value: 0x7F0400CD
-            public const int text_edit_number = 2130968781;
+            public const int tblMin20PointsDetails = 2130968781;
             
             // aapt resource value: 0x7F0400CE
-            public const int text_number_from = 2130968782;
+            public const int tblUserProfileDetails = 2130968782;
             
             // aapt resource value: 0x7F0400CF
-            public const int text_number_jodi = 2130968783;
+            public const int text_amount_jodi = 2130968783;
             
             // aapt resource value: 0x7F0400D0
-            public const int text_number_to = 2130968784;
+            public const int text_amount_main = 2130968784;
             
             // aapt resource value: 0x7F0400D1
-            public const int textBalanceCreditPoints = 2130968785;
+            public const int text_edit_amount = 2130968785;
             
             // aapt resource value: 0x7F0400D2
-            public const int textTotalAmount = 2130968786;
+            public const int text_edit_number = 2130968786;
             
             // aapt resource value: 0x7F0400D3
-            public const int textViewReset = 2130968787;
+            public const int text_number_from = 2130968787;
             
             // aapt resource value: 0x7F0400D4
-            public const int txt_CuttingReport_total = 2130968788;
+            public const int text_number_jodi = 2130968788;
             
             // aapt resource value: 0x7F0400D5
-            public const int txtA = 2130968789;
+            public const int text_number_to = 2130968789;
             
             // aapt resource value: 0x7F0400D6
-            public const int txtActionDate = 2130968790;
+            public const int textBalanceCreditPoints = 2130968790;
             
             // aapt resource value: 0x7F0400D7
-            public const int txtAmount = 2130968791;
+            public const int textTotalAmount = 2130968791;
             
             // aapt resource value: 0x7F0400D8
-            public const int txtAmountCrossing = 2130968792;
+            public const int textViewReset = 2130968792;
             
             // aapt resource value: 0x7F0400D9
-            public const int txtAmountFromTo = 2130968793;
+            public const int txt_CuttingReport_total = 2130968793;
             
             // aapt resource value: 0x7F0400DA
-            public const int txtAmountJodi = 2130968794;
+            public const int txtA = 2130968794;
             
             // aapt resource value: 0x7F0400DB
-            public const int txtAmountM = 2130968795;
+            public const int txtActionDate = 2130968795;
             
             // aapt resource value: 0x7F0400DC
-            public const int txtAmountOpenGame = 2130968796;
+            public const int txtAmount = 2130968796;
             
             // aapt resource value: 0x7F0400DD
-            public const int txtamountOpenGame = 2130968797;
+            public const int txtAmountCrossing = 2130968797;
             
             // aapt resource value: 0x7F0400DE
-            public const int txtAndarNumber = 2130968798;
+            public const int txtAmountFromTo = 2130968798;
             
             // aapt resource value: 0x7F0400DF
-            public const int txtBaharNumber = 2130968799;
+            public const int txtAmountJodi = 2130968799;
             
             // aapt resource value: 0x7F0400E0
-            public const int txtBasis = 2130968800;
+            public const int txtAmountM = 2130968800;
             
             // aapt resource value: 0x7F0400E1
-            public const int txtBetInfoDealerNo = 2130968801;
+            public const int txtAmountOpenGame = 2130968801;
             
             // aapt resource value: 0x7F0400E2
-            public const int txtClientName = 2130968802;
+            public const int txtamountOpenGame = 2130968802;
             
             // aapt resource value: 0x7F0400E3
-            public const int txtCommission = 2130968803;
+            public const int txtAndarNumber = 2130968803;
             
             // aapt resource value: 0x7F0400E4
-            public const int txtContestName = 2130968804;
+            public const int txtBaharNumber = 2130968804;
             
             // aapt resource value: 0x7F0400E5
-            public const int txtCrossingAmount = 2130968805;
+            public const int txtBasis = 2130968805;
             
             // aapt resource value: 0x7F0400E6
-            public const int txtcrossingAmountValue = 2130968806;
+            public const int txtBetInfoDealerNo = 2130968806;
             
             // aapt resource value: 0x7F0400E7
-            public const int txtCrossingAndarNumber = 2130968807;
+            public const int txtClientName = 2130968807;
             
             // aapt resource value: 0x7F0400E8
-            public const int txtcrossingAndarNumberValue = 2130968808;
+            public const int txtCommission = 2130968808;
             
             // aapt resource value: 0x7F0400E9
-            public const int txtCrossingBaharNumber = 2130968809;
+            public const int txtContestName = 2130968809;
             
             // aapt resource value: 0x7F0400EA
-            public const int txtcrossingBaharNumberValue = 2130968810;
+            public const int txtCrossingAmount = 2130968810;
             
             // aapt resource value: 0x7F0400EB
-            public const int txtCurrentPassword = 2130968811;
+            public const int txtcrossingAmountValue = 2130968811;
             
             // aapt resource value: 0x7F0400EC
-            public const int txtCutAmount = 2130968812;
+            public const int txtCrossingAndarNumber = 2130968812;
             
             // aapt resource value: 0x7F0400ED
-            public const int txtCuttingReportdate = 2130968813;
+            public const int txtcrossingAndarNumberValue = 2130968813;
             
             // aapt resource value: 0x7F0400EE
-            public const int txtDate = 2130968814;
+            public const int txtCrossingBaharNumber = 2130968814;
             
             // aapt resource value: 0x7F0400EF
-            public const int txtDatepicker = 2130968815;
+            public const int txtcrossingBaharNumberValue = 2130968815;
             
             // aapt resource value: 0x7F0400F0
-            public const int txtddlDate = 2130968816;
+            public const int txtCurrentPassword = 2130968816;
             
             // aapt resource value: 0x7F0400F1
-            public const int txtDealerName = 2130968817;
+            public const int txtCutAmount = 2130968817;
             
             // aapt resource value: 0x7F0400F2
-            public const int txtDebit_Credit = 2130968818;
+            public const int txtCuttingReportdate = 2130968818;
             
             // aapt resource value: 0x7F0400F3
-            public const int txtFinalBalABC = 2130968819;
+            public const int txtDate = 2130968819;
             
             // aapt resource value: 0x7F0400F4
-            public const int txtFinalBalanceAmt = 2130968820;
+            public const int txtDatepicker = 2130968820;
             
             // aapt resource value: 0x7F0400F5
-            public const int txtFromNumber = 2130968821;
+            public const int txtddlDate = 2130968821;
             
             // aapt resource value: 0x7F0400F6
-            public const int txtFromToAmount = 2130968822;
+            public const int txtDealerName = 2130968822;
             
             // aapt resource value: 0x7F0400F7
-            public const int txtfromToNumberAmountValue = 2130968823;
+            public const int txtDebit_Credit = 2130968823;
             
             // aapt resource value: 0x7F0400F8
-            public const int txtFromToNumberfregAmount = 2130968824;
+            public const int txtFinalBalABC = 2130968824;
             
             // aapt resource value: 0x7F0400F9
-            public const int txtfromToNumberValueFrom = 2130968825;
+            public const int txtFinalBalanceAmt = 2130968825;
             
             // aapt resource value: 0x7F0400FA
-            public const int txtfromToNumberValueTo = 2130968826;
+            public const int txtFromNumber = 2130968826;
             
             // aapt resource value: 0x7F0400FB
-            public const int txtGameTitle = 2130968827;
+            public const int txtFromToAmount = 2130968827;
             
             // aapt resource value: 0x7F0400FC
-            public const int txtHeader = 2130968828;
+            public const int txtfromToNumberAmountValue = 2130968828;
             
             // aapt resource value: 0x7F0400FD
-            public const int txtjodhaAmountValue = 2130968829;
+            public const int txtFromToNumberfregAmount = 2130968829;
             
             // aapt resource value: 0x7F0400FE
-            public const int txtjodhaNumberValue = 2130968830;
+            public const int txtfromToNumberValueFrom = 2130968830;
             
             // aapt resource value: 0x7F0400FF
-            public const int txtJodiAmount = 2130968831;
+            public const int txtfromToNumberValueTo = 2130968831;
             
             // aapt resource value: 0x7F040100
-            public const int txtJodiNumber = 2130968832;
+            public const int txtGameTitle = 2130968832;
             
             // aapt resource value: 0x7F040101
-            public const int txtLabelHelp = 2130968833;
+            public const int txtHeader = 2130968833;
             
             // aapt resource value: 0x7F040102
-            public const int txtMultiplier = 2130968834;
+            public const int txtjodhaAmountValue = 2130968834;
             
             // aapt resource value: 0x7F040103
-            public const int txtMultiplierHaruf = 2130968835;
+            public const int txtjodhaNumberValue = 2130968835;
             
             // aapt resource value: 0x7F040104
-            public const int txtNewPassword = 2130968836;
+            public const int txtJodiAmount = 2130968836;
             
             // aapt resource value: 0x7F040105
-            public const int txtNewPasswordAgain = 2130968837;
+            public const int txtJodiNumber = 2130968837;
             
             // aapt resource value: 0x7F040106
-            public const int txtNumber = 2130968838;
+            public const int txtLabelHelp = 2130968838;
             
             // aapt resource value: 0x7F040107
-            public const int txtnumber = 2130968839;
+            public const int txtMultiplier = 2130968839;
             
             // aapt resource value: 0x7F040108
-            public const int txtNumber0 = 2130968840;
+            public const int txtMultiplierHaruf = 2130968840;
             
             // aapt resource value: 0x7F040109
-            public const int txtNumber00 = 2130968841;
+            public const int txtNewPassword = 2130968841;
             
             // aapt resource value: 0x7F04010A
-            public const int txtNumber000 = 2130968842;
+            public const int txtNewPasswordAgain = 2130968842;
             
             // aapt resource value: 0x7F04010B
-            public const int txtNumber01 = 2130968843;
+            public const int txtNumber = 2130968843;
             
             // aapt resource value: 0x7F04010C
-            public const int txtNumber02 = 2130968844;
+            public const int txtnumber = 2130968844;
             
             // aapt resource value: 0x7F04010D
-            public const int txtNumber03 = 2130968845;
+            public const int txtNumber0 = 2130968845;
             
             // aapt resource value: 0x7F04010E
-            public const int txtNumber04 = 2130968846;
+            public const int txtNumber00 = 2130968846;
             
             // aapt resource value: 0x7F04010F
-            public const int txtNumber05 = 2130968847;
+            public const int txtNumber000 = 2130968847;
             
             // aapt resource value: 0x7F040110
-            public const int txtNumber06 = 2130968848;
+            public const int txtNumber01 = 2130968848;
             
             // aapt resource value: 0x7F040111
-            public const int txtNumber07 = 2130968849;
+            public const int txtNumber02 = 2130968849;
             
             // aapt resource value: 0x7F040112
-            public const int txtNumber08 = 2130968850;
+            public const int txtNumber03 = 2130968850;
             
             // aapt resource value: 0x7F040113
-            public const int txtNumber09 = 2130968851;
+            public const int txtNumber04 = 2130968851;
             
             // aapt resource value: 0x7F040114
-            public const int txtNumber1 = 2130968852;
+            public const int txtNumber05 = 2130968852;
             
             // aapt resource value: 0x7F040115
-            public const int txtNumber10 = 2130968853;
+            public const int txtNumber06 = 2130968853;
             
             // aapt resource value: 0x7F040116
-            public const int txtNumber11 = 2130968854;
+            public const int txtNumber07 = 2130968854;
             
             // aapt resource value: 0x7F040117
-            public const int txtNumber111 = 2130968855;
+            public const int txtNumber08 = 2130968855;
             
             // aapt resource value: 0x7F040118
-            public const int txtNumber12 = 2130968856;
+            public const int txtNumber09 = 2130968856;
             
             // aapt resource value: 0x7F040119
-            public const int txtNumber13 = 2130968857;
+            public const int txtNumber1 = 2130968857;
             
             // aapt resource value: 0x7F04011A
-            public const int txtNumber14 = 2130968858;
+            public const int txtNumber10 = 2130968858;
             
             // aapt resource value: 0x7F04011B
-            public const int txtNumber15 = 2130968859;
+            public const int txtNumber11 = 2130968859;
             
             // aapt resource value: 0x7F04011C
-            public const int txtNumber16 = 2130968860;
+            public const int txtNumber111 = 2130968860;
             
             // aapt resource value: 0x7F04011D
-            public const int txtNumber17 = 2130968861;
+            public const int txtNumber12 = 2130968861;
             
             // aapt resource value: 0x7F04011E
-            public const int txtNumber18 = 2130968862;
+            public const int txtNumber13 = 2130968862;
             
             // aapt resource value: 0x7F04011F
-            public const int txtNumber19 = 2130968863;
+            public const int txtNumber14 = 2130968863;
             
             // aapt resource value: 0x7F040120
-            public const int txtNumber2 = 2130968864;
+            public const int txtNumber15 = 2130968864;
             
             // aapt resource value: 0x7F040121
-            public const int txtNumber20 = 2130968865;
+            public const int txtNumber16 = 2130968865;
             
             // aapt resource value: 0x7F040122
-            public const int txtNumber21 = 2130968866;
+            public const int txtNumber17 = 2130968866;
             
             // aapt resource value: 0x7F040123
-            public const int txtNumber22 = 2130968867;
+            public const int txtNumber18 = 2130968867;
             
             // aapt resource value: 0x7F040124
-            public const int txtNumber222 = 2130968868;
+            public const int txtNumber19 = 2130968868;
             
             // aapt resource value: 0x7F040125
-            public const int txtNumber23 = 2130968869;
+            public const int txtNumber2 = 2130968869;
             
             // aapt resource value: 0x7F040126
-            public const int txtNumber24 = 2130968870;
+            public const int txtNumber20 = 2130968870;
             
             // aapt resource value: 0x7F040127
-            public const int txtNumber25 = 2130968871;
+            public const int txtNumber21 = 2130968871;
             
             // aapt resource value: 0x7F040128
-            public const int txtNumber26 = 2130968872;
+            public const int txtNumber22 = 2130968872;
             
             // aapt resource value: 0x7F040129
-            public const int txtNumber27 = 2130968873;
+            public const int txtNumber222 = 2130968873;
             
             // aapt resource value: 0x7F04012A
-            public const int txtNumber28 = 2130968874;
+            public const int txtNumber23 = 2130968874;
             
             // aapt resource value: 0x7F04012B
-            public const int txtNumber29 = 2130968875;
+            public const int txtNumber24 = 2130968875;
             
             // aapt resource value: 0x7F04012C
-            public const int txtNumber3 = 2130968876;
+            public const int txtNumber25 = 2130968876;
             
             // aapt resource value: 0x7F04012D
-            public const int txtNumber30 = 2130968877;
+            public const int txtNumber26 = 2130968877;
             
             // aapt resource value: 0x7F04012E
-            public const int txtNumber31 = 2130968878;
+            public const int txtNumber27 = 2130968878;
             
             // aapt resource value: 0x7F04012F
-            public const int txtNumber32 = 2130968879;
+            public const int txtNumber28 = 2130968879;
             
             // aapt resource value: 0x7F040130
-            public const int txtNumber33 = 2130968880;
+            public const int txtNumber29 = 2130968880;
             
             // aapt resource value: 0x7F040131
-            public const int txtNumber333 = 2130968881;
+            public const int txtNumber3 = 2130968881;
             
             // aapt resource value: 0x7F040132
-            public const int txtNumber34 = 2130968882;
+            public const int txtNumber30 = 2130968882;
             
             // aapt resource value: 0x7F040133
-            public const int txtNumber35 = 2130968883;
+            public const int txtNumber31 = 2130968883;
             
             // aapt resource value: 0x7F040134
-            public const int txtNumber36 = 2130968884;
+            public const int txtNumber32 = 2130968884;
             
             // aapt resource value: 0x7F040135
-            public const int txtNumber37 = 2130968885;
+            public const int txtNumber33 = 2130968885;
             
             // aapt resource value: 0x7F040136
-            public const int txtNumber38 = 2130968886;
+            public const int txtNumber333 = 2130968886;
             
             // aapt resource value: 0x7F040137
-            public const int txtNumber39 = 2130968887;
+            public const int txtNumber34 = 2130968887;
             
             // aapt resource value: 0x7F040138
-            public const int txtNumber4 = 2130968888;
+            public const int txtNumber35 = 2130968888;
             
             // aapt resource value: 0x7F040139
-            public const int txtNumber40 = 2130968889;
+            public const int txtNumber36 = 2130968889;
             
             // aapt resource value: 0x7F04013A
-            public const int txtNumber41 = 2130968890;
+            public const int txtNumber37 = 2130968890;
             
             // aapt resource value: 0x7F04013B
-            public const int txtNumber42 = 2130968891;
+            public const int txtNumber38 = 2130968891;
             
             // aapt resource value: 0x7F04013C
-            public const int txtNumber43 = 2130968892;
+            public const int txtNumber39 = 2130968892;
             
             // aapt resource value: 0x7F04013D
-            public const int txtNumber44 = 2130968893;
+            public const int txtNumber4 = 2130968893;
             
             // aapt resource value: 0x7F04013E
-            public const int txtNumber444 = 2130968894;
+            public const int txtNumber40 = 2130968894;
             
             // aapt resource value: 0x7F04013F
-            public const int txtNumber45 = 2130968895;
+            public const int txtNumber41 = 2130968895;
             
             // aapt resource value: 0x7F040140
-            public const int txtNumber46 = 2130968896;
+            public const int txtNumber42 = 2130968896;
             
             // aapt resource value: 0x7F040141
-            public const int txtNumber47 = 2130968897;
+            public const int txtNumber43 = 2130968897;
             
             // aapt resource value: 0x7F040142
-            public const int txtNumber48 = 2130968898;
+            public const int txtNumber44 = 2130968898;
             
             // aapt resource value: 0x7F040143
-            public const int txtNumber49 = 2130968899;
+            public const int txtNumber444 = 2130968899;
             
             // aapt resource value: 0x7F040144
-            public const int txtNumber5 = 2130968900;
+            public const int txtNumber45 = 2130968900;
             
             // aapt resource value: 0x7F040145
-            public const int txtNumber50 = 2130968901;
+            public const int txtNumber46 = 2130968901;
             
             // aapt resource value: 0x7F040146
-            public const int txtNumber51 = 2130968902;
+            public const int txtNumber47 = 2130968902;
             
             // aapt resource value: 0x7F040147
-            public const int txtNumber52 = 2130968903;
+            public const int txtNumber48 = 2130968903;
             
             // aapt resource value: 0x7F040148
-            public const int txtNumber53 = 2130968904;
+            public const int txtNumber49 = 2130968904;
             
             // aapt resource value: 0x7F040149
-            public const int txtNumber54 = 2130968905;
+            public const int txtNumber5 = 2130968905;
             
             // aapt resource value: 0x7F04014A
-            public const int txtNumber55 = 2130968906;
+            public const int txtNumber50 = 2130968906;
             
             // aapt resource value: 0x7F04014B
-            public const int txtNumber555 = 2130968907;
+            public const int txtNumber51 = 2130968907;
             
             // aapt resource value: 0x7F04014C
-            public const int txtNumber56 = 2130968908;
+            public const int txtNumber52 = 2130968908;
             
             // aapt resource value: 0x7F04014D
-            public const int txtNumber57 = 2130968909;
+            public const int txtNumber53 = 2130968909;
             
             // aapt resource value: 0x7F04014E
-            public const int txtNumber58 = 2130968910;
+            public const int txtNumber54 = 2130968910;
             
             // aapt resource value: 0x7F04014F
-            public const int txtNumber59 = 2130968911;
+            public const int txtNumber55 = 2130968911;
             
             // aapt resource value: 0x7F040150
-            public const int txtNumber6 = 2130968912;
+            public const int txtNumber555 = 2130968912;
             
             // aapt resource value: 0x7F040151
-            public const int txtNumber60 = 2130968913;
+            public const int txtNumber56 = 2130968913;
             
             // aapt resource value: 0x7F040152
-            public const int txtNumber61 = 2130968914;
+            public const int txtNumber57 = 2130968914;
             
             // aapt resource value: 0x7F040153
-            public const int txtNumber62 = 2130968915;
+            public const int txtNumber58 = 2130968915;
             
             // aapt resource value: 0x7F040154
-            public const int txtNumber63 = 2130968916;
+            public const int txtNumber59 = 2130968916;
             
             // aapt resource value: 0x7F040155
-            public const int txtNumber64 = 2130968917;
+            public const int txtNumber6 = 2130968917;
             
             // aapt resource value: 0x7F040156
-            public const int txtNumber65 = 2130968918;
+            public const int txtNumber60 = 2130968918;
             
             // aapt resource value: 0x7F040157
-            public const int txtNumber66 = 2130968919;
+            public const int txtNumber61 = 2130968919;
             
             // aapt resource value: 0x7F040158
-            public const int txtNumber666 = 2130968920;
+            public const int txtNumber62 = 2130968920;
             
             // aapt resource value: 0x7F040159
-            public const int txtNumber67 = 2130968921;
+            public const int txtNumber63 = 2130968921;
             
             // aapt resource value: 0x7F04015A
-            public const int txtNumber68 = 2130968922;
+            public const int txtNumber64 = 2130968922;
             
             // aapt resource value: 0x7F04015B
-            public const int txtNumber69 = 2130968923;
+            public const int txtNumber65 = 2130968923;
             
             // aapt resource value: 0x7F04015C
-            public const int txtNumber7 = 2130968924;
+            public const int txtNumber66 = 2130968924;
             
             // aapt resource value: 0x7F04015D
-            public const int txtNumber70 = 2130968925;
+            public const int txtNumber666 = 2130968925;
             
             // aapt resource value: 0x7F04015E
-            public const int txtNumber71 = 2130968926;
+            public const int txtNumber67 = 2130968926;
             
             // aapt resource value: 0x7F04015F
-            public const int txtNumber72 = 2130968927;
+            public const int txtNumber68 = 2130968927;
             
             // aapt resource value: 0x7F040160
-            public const int txtNumber73 = 2130968928;
+            public const int txtNumber69 = 2130968928;
             
             // aapt resource value: 0x7F040161
-            public const int txtNumber74 = 2130968929;
+            public const int txtNumber7 = 2130968929;
             
             // aapt resource value: 0x7F040162
-            public const int txtNumber75 = 2130968930;
+            public const int txtNumber70 = 2130968930;
             
             // aapt resource value: 0x7F040163
-            public const int txtNumber76 = 2130968931;
+            public const int txtNumber71 = 2130968931;
             
             // aapt resource value: 0x7F040164
-            public const int txtNumber77 = 2130968932;
+            public const int txtNumber72 = 2130968932;
             
             // aapt resource value: 0x7F040165
-            public const int txtNumber777 = 2130968933;
+            public const int txtNumber73 = 2130968933;
             
             // aapt resource value: 0x7F040166
-            public const int txtNumber78 = 2130968934;
+            public const int txtNumber74 = 2130968934;
             
             // aapt resource value: 0x7F040167
-            public const int txtNumber79 = 2130968935;
+            public const int txtNumber75 = 2130968935;
             
             // aapt resource value: 0x7F040168
-            public const int txtNumber8 = 2130968936;
+            public const int txtNumber76 = 2130968936;
             
             // aapt resource value: 0x7F040169
-            public const int txtNumber80 = 2130968937;
+            public const int txtNumber77 = 2130968937;
             
             // aapt resource value: 0x7F04016A
-            public const int txtNumber81 = 2130968938;
+            public const int txtNumber777 = 2130968938;
             
             // aapt resource value: 0x7F04016B
-            public const int txtNumber82 = 2130968939;
+            public const int txtNumber78 = 2130968939;
             
             // aapt resource value: 0x7F04016C
-            public const int txtNumber83 = 2130968940;
+            public const int txtNumber79 = 2130968940;
             
             // aapt resource value: 0x7F04016D
-            public const int txtNumber84 = 2130968941;
+            public const int txtNumber8 = 2130968941;
             
             // aapt resource value: 0x7F04016E
-            public const int txtNumber85 = 2130968942;
+            public const int txtNumber80 = 2130968942;
             
             // aapt resource value: 0x7F04016F
-            public const int txtNumber86 = 2130968943;
+            public const int txtNumber81 = 2130968943;
             
             // aapt resource value: 0x7F040170
-            public const int txtNumber87 = 2130968944;
+            public const int txtNumber82 = 2130968944;
             
             // aapt resource value: 0x7F040171
-            public const int txtNumber88 = 2130968945;
+            public const int txtNumber83 = 2130968945;
             
             // aapt resource value: 0x7F040172
-            public const int txtNumber888 = 2130968946;
+            public const int txtNumber84 = 2130968946;
             
             // aapt resource value: 0x7F040173
-            public const int txtNumber89 = 2130968947;
+            public const int txtNumber85 = 2130968947;
             
             // aapt resource value: 0x7F040174
-            public const int txtNumber9 = 2130968948;
+            public const int txtNumber86 = 2130968948;
             
             // aapt resource value: 0x7F040175
-            public const int txtNumber90 = 2130968949;
+            public const int txtNumber87 = 2130968949;
             
             // aapt resource value: 0x7F040176
-            public const int txtNumber91 = 2130968950;
+            public const int txtNumber88 = 2130968950;
             
             // aapt resource value: 0x7F040177
-            public const int txtNumber92 = 2130968951;
+            public const int txtNumber888 = 2130968951;
             
             // aapt resource value: 0x7F040178
-            public const int txtNumber93 = 2130968952;
+            public const int txtNumber89 = 2130968952;
             
             // aapt resource value: 0x7F040179
-            public const int txtNumber94 = 2130968953;
+            public const int txtNumber9 = 2130968953;
             
             // aapt resource value: 0x7F04017A
-            public const int txtNumber95 = 2130968954;
+            public const int txtNumber90 = 2130968954;
             
             // aapt resource value: 0x7F04017B
-            public const int txtNumber96 = 2130968955;
+            public const int txtNumber91 = 2130968955;
             
             // aapt resource value: 0x7F04017C
-            public const int txtNumber97 = 2130968956;
+            public const int txtNumber92 = 2130968956;
             
             // aapt resource value: 0x7F04017D
-            public const int txtNumber98 = 2130968957;
+            public const int txtNumber93 = 2130968957;
             
             // aapt resource value: 0x7F04017E
-            public const int txtNumber99 = 2130968958;
+            public const int txtNumber94 = 2130968958;
             
             // aapt resource value: 0x7F04017F
-            public const int txtNumber999 = 2130968959;
+            public const int txtNumber95 = 2130968959;
             
             // aapt resource value: 0x7F040180
-            public const int txtNumberJodi = 2130968960;
+            public const int txtNumber96 = 2130968960;
             
             // aapt resource value: 0x7F040181
-            public const int txtNumberM = 2130968961;
+            public const int txtNumber97 = 2130968961;
             
             // aapt resource value: 0x7F040182
-            public const int txtNumberOpenGame = 2130968962;
+            public const int txtNumber98 = 2130968962;
             
             // aapt resource value: 0x7F040183
-            public const int txtOpenGame = 2130968963;
+            public const int txtNumber99 = 2130968963;
             
             // aapt resource value: 0x7F040184
-            public const int txtOpenGameAmount = 2130968964;
+            public const int txtNumber999 = 2130968964;
             
             // aapt resource value: 0x7F040185
-            public const int txtOpenGameNumber = 2130968965;
+            public const int txtNumberJodi = 2130968965;
             
             // aapt resource value: 0x7F040186
-            public const int txtPassword = 2130968966;
+            public const int txtNumberM = 2130968966;
             
             // aapt resource value: 0x7F040187
-            public const int txtPhoneNoSMS = 2130968967;
+            public const int txtNumberOpenGame = 2130968967;
             
             // aapt resource value: 0x7F040188
-            public const int txtPhoneNumbers = 2130968968;
+            public const int txtOpenGame = 2130968968;
             
             // aapt resource value: 0x7F040189
-            public const int txtPreviousBalance = 2130968969;
+            public const int txtOpenGameAmount = 2130968969;
             
             // aapt resource value: 0x7F04018A
-            public const int txtPreviousBalDMS = 2130968970;
+            public const int txtOpenGameNumber = 2130968970;
             
             // aapt resource value: 0x7F04018B
-            public const int txtRemainingTime = 2130968971;
+            public const int txtPassword = 2130968971;
             
             // aapt resource value: 0x7F04018C
-            public const int txtResult = 2130968972;
+            public const int txtPhoneNoSMS = 2130968972;
             
             // aapt resource value: 0x7F04018D
-            public const int txtReviewJantri = 2130968973;
+            public const int txtPhoneNumbers = 2130968973;
             
             // aapt resource value: 0x7F04018E
-            public const int txtSave = 2130968974;
+            public const int txtPreviousBalance = 2130968974;
             
             // aapt resource value: 0x7F04018F
-            public const int txtScreenName = 2130968975;
+            public const int txtPreviousBalDMS = 2130968975;
             
             // aapt resource value: 0x7F040190
-            public const int txtSearchClient = 2130968976;
+            public const int txtRemainingTime = 2130968976;
             
             // aapt resource value: 0x7F040191
-            public const int txtSearchDealer = 2130968977;
+            public const int txtResult = 2130968977;
             
             // aapt resource value: 0x7F040192
-            public const int txtSubmit = 2130968978;
+            public const int txtReviewJantri = 2130968978;
             
             // aapt resource value: 0x7F040193
-            public const int txtTitle = 2130968979;
+            public const int txtSave = 2130968979;
             
             // aapt resource value: 0x7F040194
-            public const int txtToNumber = 2130968980;
+            public const int txtScreenName = 2130968980;
             
             // aapt resource value: 0x7F040195
-            public const int txtTotalAmount = 2130968981;
+            public const int txtSearchClient = 2130968981;
             
             // aapt resource value: 0x7F040196
-            public const int txtTotalBet = 2130968982;
+            public const int txtSearchDealer = 2130968982;
             
             // aapt resource value: 0x7F040197
-            public const int txtTotalBetAmount = 2130968983;
+            public const int txtSubmit = 2130968983;
             
             // aapt resource value: 0x7F040198
-            public const int txtTotalCollection = 2130968984;
+            public const int txtTitle = 2130968984;
             
             // aapt resource value: 0x7F040199
-            public const int txtTotalPL = 2130968985;
+            public const int txtToNumber = 2130968985;
             
             // aapt resource value: 0x7F04019A
-            public const int txtTotalTL = 2130968986;
+            public const int txtTotalAmount = 2130968986;
             
             // aapt resource value: 0x7F04019B
-            public const int txtUserId = 2130968987;
+            public const int txtTotalBet = 2130968987;
             
             // aapt resource value: 0x7F04019C
-            public const int txtUserName = 2130968988;
+            public const int txtTotalBetAmount = 2130968988;
             
             // aapt resource value: 0x7F04019D
-            public const int txtViewAndar = 2130968989;
+            public const int txtTotalCollection = 2130968989;
             
             // aapt resource value: 0x7F04019E
-            public const int txtViewBahar = 2130968990;
+            public const int txtTotalPL = 2130968990;
             
             // aapt resource value: 0x7F04019F
-            public const int txtViewCalculatedAmount = 2130968991;
+            public const int txtTotalTL = 2130968991;
             
             // aapt resource value: 0x7F0401A0
-            public const int txtViewTotal = 2130968992;
+            public const int txtUserId = 2130968992;
             
             // aapt resource value: 0x7F0401A1
-            public const int txtViewTotalL = 2130968993;
+            public const int txtUserName = 2130968993;
             
             // aapt resource value: 0x7F0401A2
-            public const int txtWinningAmount = 2130968994;
+            public const int txtViewAndar = 2130968994;
+            
+            // aapt resource value: 0x7F0401A3
+            public const int txtViewBahar = 2130968995;
+            
+            // aapt resource value: 0x7F0401A4
+            public const int txtViewCalculatedAmount = 2130968996;
+            
+            // aapt resource value: 0x7F0401A5
+            public const int txtViewTotal = 2130968997;
+            
+            // aapt resource value: 0x7F0401A6
+            public const int txtViewTotalL = 2130968998;
+            
+            // aapt resource value: 0x7F0401A7
+            public const int txtWinningAmount = 2130968999;
             
             private Id()
             {

@@ -102,7 +102,7 @@ namespace Java.IO
     public class File : Java.Lang.Object
     {
         public static readonly string Separator = "/";
-        public File(string path) { Path = path; }
+        public File(string path) { Path = path.Length > 1 ? path.TrimEnd('/') : path; }   // as Java, without a trailing separator
         public string Path { get; }
         public bool Exists() => System.IO.File.Exists(Path) || System.IO.Directory.Exists(Path);
         public bool Mkdir()
