@@ -1610,3 +1610,127 @@ BEGIN
 END$$
 
 DELIMITER ;
+
+-- Ledgers: a dealer's ledger of a date, the dealers to pick for it, a dealer's last transactions
+-- (from lt_pl_details, lt_dealer_balance and BMS_DealerAutoAccountCreditTrack_Mst as the declare writes them).
+
+DELIMITER $$
+
+-- How much each balance row changed its dealer's balance: the row's balance_amt less the one before
+-- it (by sno) of the same dealer; a dealer's first row changes it from 0. A P/L row changes it by
+-- the draw's P/L, an auto-credit row by minus the credit. Summing the changes of the rows dated before
+-- a day gives the balance before that day even when contests of different days were declared out of
+-- order (a later sno's balance_amt then holds days after its own).
+-- Fills tmpBalanceMoves (sno, dealer_sno, date_time, Amount, balance_amt) for one dealer, or for all
+-- when pDealerId is NULL.
+CREATE PROCEDURE FillBalanceMoves(IN pDealerId INT)
+BEGIN
+    DROP TEMPORARY TABLE IF EXISTS tmpBalanceMoves;
+    CREATE TEMPORARY TABLE tmpBalanceMoves (sno INT PRIMARY KEY, dealer_sno INT, date_time DATETIME,
+        Amount DECIMAL(18,2), balance_amt DECIMAL(18,2), KEY (dealer_sno));
+    INSERT INTO tmpBalanceMoves
+    SELECT sno, dealer_sno, date_time,
+           balance_amt - COALESCE(LAG(balance_amt) OVER (PARTITION BY dealer_sno ORDER BY sno), 0), balance_amt
+    FROM lt_dealer_balance WHERE pDealerId IS NULL OR dealer_sno = pDealerId;
+END$$
+
+-- A dealer's ledger of a date (dd/MM/yyyy; dd-MM-yyyy is taken too), by his name: the P/L rows
+-- that the declares of that date's contests wrote for him.
+-- T0 one row per contest, in the order the results came out: [0] DrawKey ("DrawName_dd/MM/yyyy"),
+--    [1] TotalBet int, [2] K and [3] H as "bet(pays)", [4] ProfitLoss decimal (the house's, as
+--    declared), [5] Basis tinyint (%), [6] RewardPoints int (what the declared number paid him: the
+--    pays of K and H), [7] Commission decimal (total bet x his commission %), Result tinyint (the
+--    declared number). No rows: nothing declared for him that date.
+-- T1 always one row: balanceAmount (his balance at the end of the date) and PreviousBalance (before
+--    it), decimal; 0 for a name that is no dealer.
+CREATE PROCEDURE DealerLedgerOfDate(IN pDealerName VARCHAR(100), IN pDrawDate VARCHAR(10))
+BEGIN
+    DECLARE vDrawDate VARCHAR(10) DEFAULT REPLACE(TRIM(pDrawDate), '-', '/');
+    DECLARE vDay DATE DEFAULT STR_TO_DATE(vDrawDate, '%d/%m/%Y');
+    DECLARE vDealerId INT;
+    DECLARE vPrevious, vFinal DECIMAL(18,2) DEFAULT 0;
+    SELECT PK_DealerId INTO vDealerId FROM BMS_DealerMaster WHERE DealerName = pDealerName LIMIT 1;
+
+    DROP TEMPORARY TABLE IF EXISTS tmpDealerLedger;
+    CREATE TEMPORARY TABLE tmpDealerLedger (sno INT, DrawKey VARCHAR(80), TotalBet INT, K VARCHAR(60), H VARCHAR(60),
+        ProfitLoss DECIMAL(18,2), Basis TINYINT UNSIGNED, RewardPoints INT, Commission DECIMAL(18,2), Result TINYINT UNSIGNED);
+    INSERT INTO tmpDealerLedger
+    SELECT p.sno, p.name, ROUND(p.total_amt), p.balance_amt, p.remarks, p.pl, ROUND(p.ClosingBalance),
+           ROUND(CAST(SUBSTRING_INDEX(SUBSTRING_INDEX(p.balance_amt, '(', -1), ')', 1) AS DECIMAL(18,2))
+                 + CAST(SUBSTRING_INDEX(SUBSTRING_INDEX(p.remarks, '(', -1), ')', 1) AS DECIMAL(18,2))),
+           ROUND(p.total_amt * CAST(p.Commission AS DECIMAL(9,2)) / 100, 2),
+           (SELECT CAST(w.number AS UNSIGNED) FROM lt_drawmaster w
+            WHERE w.name = p.name AND w.status = 0 AND NOT w.IsDeleted ORDER BY w.PK_DrawId DESC LIMIT 1)
+    FROM lt_pl_details p
+    WHERE p.dealer_name = pDealerName AND RIGHT(p.name, 11) = CONCAT('_', vDrawDate);
+    SELECT DrawKey, TotalBet, K, H, ProfitLoss, Basis, RewardPoints, Commission, Result
+    FROM tmpDealerLedger ORDER BY sno;
+    DROP TEMPORARY TABLE tmpDealerLedger;
+
+    IF vDealerId IS NOT NULL AND vDay IS NOT NULL THEN
+        CALL FillBalanceMoves(vDealerId);
+        SELECT COALESCE(SUM(IF(date_time < vDay, Amount, 0)), 0), COALESCE(SUM(IF(date_time < vDay + INTERVAL 1 DAY, Amount, 0)), 0)
+        INTO vPrevious, vFinal FROM tmpBalanceMoves;
+        DROP TEMPORARY TABLE tmpBalanceMoves;
+    END IF;
+    SELECT vFinal AS balanceAmount, vPrevious AS PreviousBalance;
+END$$
+
+-- The logged-in dealer's ledger (userName is his dealer name): as DealerLedgerOfDate.
+CREATE PROCEDURE BMS_GetDealerLedgerDateWiseAnd(IN pUserName VARCHAR(100), IN pDrawDate VARCHAR(10))
+BEGIN
+    CALL DealerLedgerOfDate(pUserName, pDrawDate);
+END$$
+
+-- The ledger of the dealer picked by name (admin and job user): as DealerLedgerOfDate.
+CREATE PROCEDURE GetDealerLedgerDateWiseByAdminAnd(IN pDealerName VARCHAR(100), IN pDrawDate VARCHAR(10))
+BEGIN
+    CALL DealerLedgerOfDate(pDealerName, pDrawDate);
+END$$
+
+-- The dealers an admin can pick for the ledger of a date (dd/MM/yyyy): DealerName of every dealer,
+-- and of the names under which the date's contests were declared that no dealer has now (a dealer
+-- deleted or renamed since).
+CREATE PROCEDURE GetAllDealersForLedgerAnd(IN pDrawDate VARCHAR(10))
+BEGIN
+    SELECT DealerName FROM BMS_DealerMaster
+    UNION
+    SELECT p.dealer_name FROM lt_pl_details p
+    WHERE RIGHT(p.name, 11) = CONCAT('_', REPLACE(TRIM(pDrawDate), '-', '/'))
+      AND NOT EXISTS (SELECT 1 FROM BMS_DealerMaster d WHERE d.DealerName = p.dealer_name)
+    ORDER BY DealerName;
+END$$
+
+-- The dealers a job user can pick for the ledger: DealerName of those mapped to him.
+CREATE PROCEDURE BMS_GetAllDealersForLedgerUserWiseAnd(IN pFK_Uid INT)
+BEGIN
+    SELECT d.DealerName FROM BMS_DealerMaster d
+    JOIN BMS_DealerUserMapping m ON m.FK_DealerId = d.PK_DealerId AND m.FK_UserId = pFK_Uid
+    ORDER BY d.DealerName;
+END$$
+
+-- The last 15 balance movements of the dealer pFK_Uid, newest first.
+-- DATETIME: the row's date dd/MM/yyyy (with hh:mm AM when it has a time); LenDen: how much it changed
+-- the balance (decimal; the draw's P/L, minus an auto credit); AccountBalance: the balance after it
+-- (decimal); remark: for a declare's rows "<DrawName> dd/MM/yyyy RESULT <number>" or "AUTO CREDIT
+-- <DrawName> dd/MM/yyyy", else the row's own remark.
+CREATE PROCEDURE GetTop15TransectionsAnd(IN pFK_Uid INT)
+BEGIN
+    CALL FillBalanceMoves(pFK_Uid);
+    SELECT IF(TIME(b.date_time) = '00:00:00', DATE_FORMAT(b.date_time, '%d/%m/%Y'),
+              DATE_FORMAT(b.date_time, '%d/%m/%Y %h:%i %p')) AS `DATETIME`,
+           t.Amount AS LenDen, t.balance_amt AS AccountBalance,
+           CASE WHEN w.name IS NULL THEN b.remark
+                WHEN b.total_amt <> b.balance_amt AND b.balance_wb = 0 AND EXISTS (
+                     SELECT 1 FROM BMS_DealerAutoAccountCreditTrack_Mst c
+                     WHERE c.FK_DealerId = b.dealer_sno AND c.FK_DrawId = b.FK_DrawId)
+                    THEN CONCAT('AUTO CREDIT ', w.DrawName, ' ', w.drawdate)
+                ELSE CONCAT(w.DrawName, ' ', w.drawdate, ' RESULT ', COALESCE(w.number, '--')) END AS remark
+    FROM tmpBalanceMoves t
+    JOIN lt_dealer_balance b ON b.sno = t.sno
+    LEFT JOIN lt_drawmaster w ON w.PK_DrawId = b.FK_DrawId
+    ORDER BY t.sno DESC LIMIT 15;
+    DROP TEMPORARY TABLE tmpBalanceMoves;
+END$$
+
+DELIMITER ;

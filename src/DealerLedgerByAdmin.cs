@@ -94,7 +94,7 @@ namespace AccountingContestManagementSystem
                 // entries. Otherwise the labels keep the bare captions set above.
                 if (dt.Rows.Count > 0 && DealerLedgerDrawWise.Count > 0)
                 {
-                    txtFinalBalanceAmt.Text = "Final Bal: " + dt.Rows[0]["PreviousBalance"].ToString();
+                    txtFinalBalanceAmt.Text = "Final Bal: " + dt.Rows[0]["balanceAmount"].ToString();
                     txtPreviousBalance.Text = "Previous Bal: " + dt.Rows[0]["PreviousBalance"].ToString();
                 }
                 // An empty ledger means the query returned no contest rows. The progress dialog
@@ -356,7 +356,7 @@ namespace AccountingContestManagementSystem
         /// <summary>
         /// This runs the query on a pool thread and appends one entry per contest, plus a final
         /// totals entry, to the caller's list. It returns the second result table, which holds the
-        /// PreviousBalance column. That table is returned even when the first table is empty, in
+        /// balanceAmount and PreviousBalance columns. That table is returned even when the first table is empty, in
         /// which case nothing is added to the list.
         /// </summary>
         public static Task<DataTable> GetDealerLedgerDateWiseAnd(string userName, String txtDate, List<DealerLedger> DealerLedgerDrawWise)

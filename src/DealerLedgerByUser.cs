@@ -97,9 +97,9 @@ namespace AccountingContestManagementSystem
                  DataTable dt = await GetDealerLedgerDateWiseAnd(sppinerDealer.SelectedItem.ToString(), txtDate.Text.Replace('-', '/'), DealerLedgerDrawWise);
                  if (dt.Rows.Count > 0 && DealerLedgerDrawWise.Count > 0)
                  {
-                     // Both labels show the same "PreviousBalance" value. They are set only when
-                     // the balance table has rows and ledger entries exist.
-                     txtFinalBalanceAmt.Text = "Final Bal: " + dt.Rows[0]["PreviousBalance"].ToString();
+                     // The final and previous balances are set only when the balance table has
+                     // rows and ledger entries exist.
+                     txtFinalBalanceAmt.Text = "Final Bal: " + dt.Rows[0]["balanceAmount"].ToString();
                      txtPreviousBalance.Text = "Previous Bal: " + dt.Rows[0]["PreviousBalance"].ToString();
                  }
                  // The list is empty only when table 0 returned no rows. In that case no totals
@@ -415,7 +415,7 @@ namespace AccountingContestManagementSystem
                     DealerLedgerDrawWise.Add(dealerLedger1);
                 }
                 // Table 1 holds the balance data, and it is returned even when table 0 is empty.
-                // The caller reads "PreviousBalance" from its first row.
+                // The caller reads "balanceAmount" and "PreviousBalance" from its first row.
                 return dsUser.Tables[1];
             });
         }

@@ -72,8 +72,14 @@ namespace AccountingContestManagementSystem
                     SetMenuSignedIn(false);
                     ShowScreen(new userLogin());
                     break;
+                case Resource.Id.nav_dealer_ledger:
+                    ShowScreen(isAdmin ? new DealerLedgerByAdmin() : IsJobUser ? new DealerLedgerByUser() : (Android.Support.V4.App.Fragment)new DealerLedgerFregment());
+                    break;
                 case Resource.Id.nav_account:
                     ShowScreen(new BalanceSheet());
+                    break;
+                case Resource.Id.nav_transaction_report:
+                    ShowScreen(new transectionReportFregment());
                     break;
                 case Resource.Id.nav_change_password:
                     ShowScreen(new changePasswordFregment());

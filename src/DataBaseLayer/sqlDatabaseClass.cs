@@ -665,5 +665,47 @@ namespace AccountingContestManagementSystem.DataBaseLayer
                 "@pXml", xmlCalculation, "@pBasis", Basis, "@pUserName", userName, "@pCommission", commission, "@pClientIds", ClientIds);
             return dt.Rows[0][0].ToString();
         }
+
+        // Ledgers: a dealer's ledger of a date, the dealers to pick for it, a dealer's last transactions.
+
+        /// <summary>
+        /// The logged-in dealer's ledger of a date (dd/MM/yyyy); userName is his dealer name.
+        /// T0 one row per contest declared that date: [0] draw key "DrawName_dd/MM/yyyy", [1] total bet int,
+        /// [2] K and [3] H as "bet(pays)", [4] P/L decimal, [5] basis byte, [6] reward points int (what the
+        /// number paid), [7] commission decimal, "Result" byte (the declared number).
+        /// T1 one row: balanceAmount (at the end of the date) and PreviousBalance (before it).
+        /// Synchronous: the screen runs it inside Task.Run.
+        /// </summary>
+        public static DataSet BMS_GetDealerLedgerDateWiseAnd(string userName, string DrawDate)
+        {
+            return Run("BMS_GetDealerLedgerDateWiseAnd", "@pUserName", userName, "@pDrawDate", DrawDate);
+        }
+
+        /// <summary>The ledger of the dealer picked by name, laid out as BMS_GetDealerLedgerDateWiseAnd's. Synchronous.</summary>
+        public static DataSet GetDealerLedgerDateWiseByAdminAnd(string DealerName, string DrawDate)
+        {
+            return Run("GetDealerLedgerDateWiseByAdminAnd", "@pDealerName", DealerName, "@pDrawDate", DrawDate);
+        }
+
+        /// <summary>DealerName of every dealer, with the names that the date's (dd/MM/yyyy) contests were declared under and no dealer has now.</summary>
+        public static Task<DataTable> GetAllDealersForLedgerAnd(string DrawDate)
+        {
+            return RunTable("GetAllDealersForLedgerAnd", "@pDrawDate", DrawDate);
+        }
+
+        /// <summary>DealerName of the dealers mapped to the job user FK_Uid.</summary>
+        public static Task<DataTable> BMS_GetAllDealersForLedgerUserWiseAnd(string DrawDate, int FK_Uid)
+        {
+            return RunTable("BMS_GetAllDealersForLedgerUserWiseAnd", "@pFK_Uid", FK_Uid);
+        }
+
+        /// <summary>
+        /// The last 15 balance movements of the dealer FK_Uid, newest first. T0: DATETIME, LenDen (the
+        /// change of the balance), AccountBalance, remark. Synchronous: the screen runs it inside Task.Run.
+        /// </summary>
+        public static DataSet GetTop15TransectionsAnd(int FK_Uid)
+        {
+            return Run("GetTop15TransectionsAnd", "@pFK_Uid", FK_Uid);
+        }
     }
 }
