@@ -144,27 +144,43 @@ namespace Android.App
     }
 
     /// <summary>What a builder has been told, for the dialog it creates.</summary>
-    internal sealed class DialogSpec
+    /// <summary>What both AlertDialog.Builders do: gather a dialog's parts, then make the dialog.</summary>
+    public abstract class DialogBuilder<TBuilder, TDialog> : Java.Lang.Object
+        where TBuilder : DialogBuilder<TBuilder, TDialog> where TDialog : Dialog
     {
-        public string Title, Message;
-        public View View;
-        public bool Cancelable = true;
-        public int Icon;
-        public readonly string[] ButtonText = new string[3];
-        public readonly EventHandler<DialogClickEventArgs>[] ButtonHandler = new EventHandler<DialogClickEventArgs>[3];
+        string title, message;
+        View view;
+        bool cancelable = true;
+        int icon;
+        readonly string[] buttonText = new string[3];
+        readonly EventHandler<DialogClickEventArgs>[] buttonHandler = new EventHandler<DialogClickEventArgs>[3];
 
-        public void Button(int which, string text, EventHandler<DialogClickEventArgs> handler)
-        {
-            ButtonText[which] = text ?? "";
-            ButtonHandler[which] = handler;
-        }
+        protected DialogBuilder(Context context) { Context = context; }
+        protected Context Context { get; }
+        protected abstract TDialog NewDialog();
 
-        public T ApplyTo<T>(T d) where T : Dialog
+        TBuilder Set(Action set) { set(); return (TBuilder)this; }
+        TBuilder Button(int which, string text, EventHandler<DialogClickEventArgs> handler) =>
+            Set(() => { buttonText[which] = text ?? ""; buttonHandler[which] = handler; });
+
+        public TBuilder SetTitle(string title) => Set(() => this.title = title);
+        public TBuilder SetMessage(string message) => Set(() => this.message = message);
+        public TBuilder SetView(View view) => Set(() => this.view = view);
+        public TBuilder SetIcon(int iconId) => Set(() => icon = iconId);
+        public TBuilder SetCancelable(bool cancelable) => Set(() => this.cancelable = cancelable);
+        public TBuilder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => Button(Dialog.Positive, text, handler);
+        public TBuilder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => Button(Dialog.Negative, text, handler);
+        public TBuilder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) => Button(Dialog.Neutral, text, handler);
+
+        public TDialog Create()
         {
-            d.Title = Title; d.Message = Message; d.ContentView = View; d.Cancelable = Cancelable; d.Icon = Icon;
-            for (int i = 0; i < 3; i++) { d.ButtonText[i] = ButtonText[i]; d.ButtonHandler[i] = ButtonHandler[i]; }
+            TDialog d = NewDialog();
+            d.Title = title; d.Message = message; d.ContentView = view; d.Cancelable = cancelable; d.Icon = icon;
+            for (int i = 0; i < 3; i++) { d.ButtonText[i] = buttonText[i]; d.ButtonHandler[i] = buttonHandler[i]; }
             return d;
         }
+
+        public TDialog Show() { var d = Create(); d.Show(); return d; }
     }
 
     public class AlertDialog : Dialog
@@ -174,21 +190,10 @@ namespace Android.App
         public void SetMessage(string message) => Message = message;
         public void SetIcon(int iconId) => Icon = iconId;
 
-        public class Builder : Java.Lang.Object
+        public class Builder : DialogBuilder<Builder, AlertDialog>
         {
-            readonly Context context;
-            readonly DialogSpec spec = new DialogSpec();
-            public Builder(Context context) { this.context = context; }
-            public Builder SetTitle(string title) { spec.Title = title; return this; }
-            public Builder SetMessage(string message) { spec.Message = message; return this; }
-            public Builder SetView(View view) { spec.View = view; return this; }
-            public Builder SetIcon(int iconId) { spec.Icon = iconId; return this; }
-            public Builder SetCancelable(bool cancelable) { spec.Cancelable = cancelable; return this; }
-            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { spec.Button(Positive, text, handler); return this; }
-            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { spec.Button(Negative, text, handler); return this; }
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { spec.Button(Neutral, text, handler); return this; }
-            public AlertDialog Create() => spec.ApplyTo(new AlertDialog(context));
-            public AlertDialog Show() { var d = Create(); d.Show(); return d; }
+            public Builder(Context context) : base(context) { }
+            protected override AlertDialog NewDialog() => new AlertDialog(Context);
         }
     }
 

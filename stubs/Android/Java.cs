@@ -177,10 +177,11 @@ namespace Java.Util
         }
     }
 
-    /// <summary>Keys in the order they were first put.</summary>
-    public class Hashtable : JObject, Java.IO.ISerializable, IJavaMap
+    /// <summary>What Hashtable and TreeMap share: a map of Java objects over a .NET dictionary.</summary>
+    public abstract class JavaMap : JObject, Java.IO.ISerializable, IJavaMap
     {
-        readonly Dictionary<JObject, JObject> map = new Dictionary<JObject, JObject>();
+        readonly IDictionary<JObject, JObject> map;
+        protected JavaMap(IDictionary<JObject, JObject> map) { this.map = map; }
         public JObject Put(JObject key, JObject value)
         {
             map.TryGetValue(key, out var old);
@@ -193,19 +194,16 @@ namespace Java.Util
         IEnumerable<KeyValuePair<JObject, JObject>> IJavaMap.Entries => map;
     }
 
-    /// <summary>Sorted by key (strings as Java compares them).</summary>
-    public class TreeMap : JObject, Java.IO.ISerializable, IJavaMap
+    /// <summary>Keys in the order they were first put.</summary>
+    public class Hashtable : JavaMap
     {
-        readonly SortedDictionary<JObject, JObject> map = new SortedDictionary<JObject, JObject>(new KeyOrder());
-        public JObject Put(JObject key, JObject value)
-        {
-            map.TryGetValue(key, out var old);
-            map[key] = value;
-            return old;
-        }
-        public JObject Get(JObject key) => key != null && map.TryGetValue(key, out var v) ? v : null;
-        public bool ContainsKey(JObject key) => key != null && map.ContainsKey(key);
-        IEnumerable<KeyValuePair<JObject, JObject>> IJavaMap.Entries => map;
+        public Hashtable() : base(new Dictionary<JObject, JObject>()) { }
+    }
+
+    /// <summary>Sorted by key (strings as Java compares them).</summary>
+    public class TreeMap : JavaMap
+    {
+        public TreeMap() : base(new SortedDictionary<JObject, JObject>(new KeyOrder())) { }
 
         sealed class KeyOrder : IComparer<JObject>
         {

@@ -154,21 +154,10 @@ namespace Android.Support.V7.App
     {
         internal AlertDialog(Context context) : base(context) { }
 
-        public class Builder : Java.Lang.Object
+        public class Builder : Android.App.DialogBuilder<Builder, AlertDialog>
         {
-            readonly Context context;
-            readonly DialogSpec spec = new DialogSpec();
-            public Builder(Context context) { this.context = context; }
-            public Builder SetTitle(string title) { spec.Title = title; return this; }
-            public Builder SetMessage(string message) { spec.Message = message; return this; }
-            public Builder SetView(View view) { spec.View = view; return this; }
-            public Builder SetIcon(int iconId) { spec.Icon = iconId; return this; }
-            public Builder SetCancelable(bool cancelable) { spec.Cancelable = cancelable; return this; }
-            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { spec.Button(Positive, text, handler); return this; }
-            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { spec.Button(Negative, text, handler); return this; }
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { spec.Button(Neutral, text, handler); return this; }
-            public AlertDialog Create() => spec.ApplyTo(new AlertDialog(context));
-            public AlertDialog Show() { var d = Create(); d.Show(); return d; }
+            public Builder(Context context) : base(context) { }
+            protected override AlertDialog NewDialog() => new AlertDialog(Context);
         }
     }
 }
