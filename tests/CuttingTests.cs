@@ -99,7 +99,6 @@ namespace AccountingContestManagementSystem.Tests
             Assert.Contains("| 07 | 50 | 50 |", Run("pick sppinerentrytype MAX 20 POINTS", "screen"));
             Assert.Contains("TOAST: No Record Found for selected date.", Run("tap btnCancelMax20Point", "pick sppinerentrytype CHANGE DATE", "date 01-01-2020"));
         }
-
     }
 
     public class JantriReportTests : ResultsTest

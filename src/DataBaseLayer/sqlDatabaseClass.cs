@@ -134,6 +134,11 @@ namespace AccountingContestManagementSystem.DataBaseLayer
             return Task.Run(() => Run(procedure, nameValues).Tables[0]);
         }
 
+        static Task<DataSet> RunSet(string procedure, params object[] nameValues)
+        {
+            return Task.Run(() => Run(procedure, nameValues));
+        }
+
         /// <summary>
         /// Runs a stored procedure and fills one T per row of its first result set, each column
         /// into the property of the same name.
@@ -443,7 +448,7 @@ namespace AccountingContestManagementSystem.DataBaseLayer
         /// </summary>
         public static Task<DataSet> ValidateContestDataExistanceAnd(string DrawKey)
         {
-            return Task.Run(() => Run("ValidateContestDataExistanceAnd", "@pDrawKey", DrawKey));
+            return RunSet("ValidateContestDataExistanceAnd", "@pDrawKey", DrawKey);
         }
 
         /// <summary>
@@ -479,7 +484,7 @@ namespace AccountingContestManagementSystem.DataBaseLayer
         /// </summary>
         public static Task<DataSet> LT_GetLedgerDetailsNewV2(string DrawName, string DrawDate, string WinningNumber)
         {
-            return Task.Run(() => Run("LT_GetLedgerDetailsNewV2", "@pDrawName", DrawName, "@pDrawDate", DrawDate, "@pWinningNumber", WinningNumber));
+            return RunSet("LT_GetLedgerDetailsNewV2", "@pDrawName", DrawName, "@pDrawDate", DrawDate, "@pWinningNumber", WinningNumber);
         }
 
         /// <summary>FK_DealerId and CreditAmount of the automatic credits active on the date (dd/MM/yyyy).</summary>
@@ -513,8 +518,8 @@ namespace AccountingContestManagementSystem.DataBaseLayer
         /// </summary>
         public static Task<DataSet> LT_GetProfitLossReportTemporaryResult(string DrawName, string DrawDate, string DeclaredNumber, int PK_DrawId)
         {
-            return Task.Run(() => Run("LT_GetProfitLossReportTemporaryResult", "@pDrawName", DrawName, "@pDrawDate", DrawDate,
-                "@pDeclaredNumber", DeclaredNumber, "@pPK_DrawId", PK_DrawId));
+            return RunSet("LT_GetProfitLossReportTemporaryResult", "@pDrawName", DrawName, "@pDrawDate", DrawDate,
+                "@pDeclaredNumber", DeclaredNumber, "@pPK_DrawId", PK_DrawId);
         }
 
         /// <summary>Declared results, newest date first.</summary>
@@ -535,7 +540,7 @@ namespace AccountingContestManagementSystem.DataBaseLayer
         /// </summary>
         public static Task<DataSet> GetLedgerDetailsReportNew_PL_V2_AND(string DrawName, string DrawDate)
         {
-            return Task.Run(() => Run("GetLedgerDetailsReportNew_PL_V2_AND", "@pDrawName", DrawName, "@pDrawDate", DrawDate));
+            return RunSet("GetLedgerDetailsReportNew_PL_V2_AND", "@pDrawName", DrawName, "@pDrawDate", DrawDate);
         }
 
         /// <summary>
@@ -550,8 +555,8 @@ namespace AccountingContestManagementSystem.DataBaseLayer
         /// <summary>One row per client of the dealer with entries in the contest, laid out as LT_GetLedgerDetailsNewV2's.</summary>
         public static Task<DataSet> BMSD_GetLedgerDetailsAnd(string DrawName, string DrawDate, string WinningNumber, int FK_DealerId)
         {
-            return Task.Run(() => Run("BMSD_GetLedgerDetailsAnd", "@pDrawName", DrawName, "@pDrawDate", DrawDate,
-                "@pWinningNumber", WinningNumber, "@pFK_DealerId", FK_DealerId));
+            return RunSet("BMSD_GetLedgerDetailsAnd", "@pDrawName", DrawName, "@pDrawDate", DrawDate,
+                "@pWinningNumber", WinningNumber, "@pFK_DealerId", FK_DealerId);
         }
 
         /// <summary>The number declared for the contest on the date (dd-MM-yyyy), "--" when none.</summary>
@@ -607,7 +612,7 @@ namespace AccountingContestManagementSystem.DataBaseLayer
         /// </summary>
         public static Task<DataSet> GetBetDetailsForCuttingSubmitAnd(int PK_DrawId, string DealerIds)
         {
-            return Task.Run(() => Run("GetBetDetailsForCuttingSubmitAnd", "@pPK_DrawId", PK_DrawId, "@pDealerIds", DealerIds));
+            return RunSet("GetBetDetailsForCuttingSubmitAnd", "@pPK_DrawId", PK_DrawId, "@pDealerIds", DealerIds);
         }
 
         /// <summary>
@@ -626,7 +631,7 @@ namespace AccountingContestManagementSystem.DataBaseLayer
         /// </summary>
         public static Task<DataSet> GetCutPointsDeatilsDrawOrCutDealerWise(int PK_DrawId, int PK_CutDealerId)
         {
-            return Task.Run(() => Run("GetCutPointsDeatilsDrawOrCutDealerWise", "@pPK_DrawId", PK_DrawId, "@pPK_CutDealerId", PK_CutDealerId));
+            return RunSet("GetCutPointsDeatilsDrawOrCutDealerWise", "@pPK_DrawId", PK_DrawId, "@pPK_CutDealerId", PK_CutDealerId);
         }
 
         /// <summary>
@@ -636,8 +641,8 @@ namespace AccountingContestManagementSystem.DataBaseLayer
         /// </summary>
         public static Task<DataSet> GetBetDetailsJantriReportAnd(int FK_DealerId, byte SheetNumber, string DrawKey, int FK_JobUserId)
         {
-            return Task.Run(() => Run("GetBetDetailsJantriReportAnd", "@pFK_DealerId", FK_DealerId, "@pSheetNumber", SheetNumber, "@pDrawKey", DrawKey,
-                "@pFK_JobUserId", FK_JobUserId));
+            return RunSet("GetBetDetailsJantriReportAnd", "@pFK_DealerId", FK_DealerId, "@pSheetNumber", SheetNumber, "@pDrawKey", DrawKey,
+                "@pFK_JobUserId", FK_JobUserId);
         }
 
         /// <summary>The dealer's clients with entries in the contest not submitted yet (PK_DealerId is the client id, DealerName his name).</summary>
@@ -652,7 +657,7 @@ namespace AccountingContestManagementSystem.DataBaseLayer
         /// </summary>
         public static Task<DataSet> BMSD_GetBetDetailsForSubmittingEntriesAnd(int PK_DrawId, int FK_DealerId, string ClientIds)
         {
-            return Task.Run(() => Run("BMSD_GetBetDetailsForSubmittingEntriesAnd", "@pPK_DrawId", PK_DrawId, "@pFK_DealerId", FK_DealerId, "@pClientIds", ClientIds));
+            return RunSet("BMSD_GetBetDetailsForSubmittingEntriesAnd", "@pPK_DrawId", PK_DrawId, "@pFK_DealerId", FK_DealerId, "@pClientIds", ClientIds);
         }
 
         /// <summary>
