@@ -327,13 +327,24 @@ namespace AccountingContestManagementSystem
                             byte winType = 0;
                             // The response is expected as "message|status". Status "1" means
                             // success. Any other status shows the message as an error.
-                            string[] insertUpdateResult = (await sqlDatabaseClass.BMSD_BetDetailsAndCalculationInsertUpdateAnd(FK_DrawId, MainActivity.FK_Uid, FK_ClientId, shitten, Basis, winType, true, commission, calculationDetailsParamModel.TotalBet))
-                              .Split('|');
+                            string[] insertUpdateResult;
+                            try
+                            {
+                                insertUpdateResult = (await sqlDatabaseClass.BMSD_BetDetailsAndCalculationInsertUpdateAnd(FK_DrawId, MainActivity.FK_Uid, FK_ClientId, shitten, Basis, winType, true, commission, calculationDetailsParamModel.TotalBet))
+                                  .Split('|');
+                            }
+                            catch (Exception ex)
+                            {
+                                progress.Hide();
+                                ES.DMoral.ToastyLib.Toasty.Error(Context, ex.Message.ToString(), ToastDuration).Show();
+                                return;
+                            }
                             progress.Hide();
 
-                            // ElementAt(1) throws if the response has no '|' separator.
-                            if (insertUpdateResult.ElementAt(1) == "1")
+                            // A response without the '|' separator is treated as a failure.
+                            if (insertUpdateResult.Length > 1 && insertUpdateResult.ElementAt(1) == "1")
                             {
+                                timer.Stop();
                                 ES.DMoral.ToastyLib.Toasty.Success(Context, insertUpdateResult.ElementAt(0), ToastDuration).Show();
 
                                 Android.Support.V4.App.Fragment clientGamerList = new ClientContestListForPlay();
@@ -502,7 +513,12 @@ namespace AccountingContestManagementSystem
         /// </summary>
         private void Timer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            ((Activity)((AppCompatActivity)this.Activity)).RunOnUiThread(() =>
+            var activity = this.Activity;
+            if (activity == null)
+            {
+                return;
+            }
+            ((Activity)((AppCompatActivity)activity)).RunOnUiThread(() =>
             {
                 time = time - new TimeSpan(0, 0, 1);
                 // At zero or below, the title shows "TIME UP" and the timer stops. Entries can
@@ -755,6 +771,12 @@ namespace AccountingContestManagementSystem
             }
             // The preview total is the number of pairs times the amount. For example, 3 andar and
             // 2 bahar digits at 10 give 60. This matches what saveCrossing will add.
+            int parsedAmount;
+            if (!int.TryParse(txtAmountCrossing.Text, out parsedAmount))
+            {
+                txtViewCalculatedAmount.Text = "Total: 0";
+                return;
+            }
             int total = 0;
             if (!chkIsJodiCut.Checked)
             {
