@@ -111,11 +111,12 @@ namespace AccountingContestManagementSystem
                 progress.SetProgressStyle(Android.App.ProgressDialogStyle.Spinner);
                 progress.SetMessage("Please wait...");
                 progress.SetIcon(Resource.Drawable.wait);
-                // The dialog cannot be cancelled. It only closes through one of the two Hide calls
-                // at the end of the handler. An exception from the query or the parsing leaves it
-                // on screen.
+                // The dialog cannot be cancelled. It closes through the Hide calls at the end of the
+                // handler, or through the finally block if the query or the parsing throws.
                 progress.SetCancelable(false);
                 progress.Show();
+                try
+                {
 
                 DataSet r = new DataSet();
 
@@ -432,6 +433,15 @@ namespace AccountingContestManagementSystem
                     Toasty.Error(Context, "No data found.", 4).Show();
                     progress.Hide();
                 }
+                }
+                catch (Exception)
+                {
+                    Toasty.Error(Context, "Unable to load report.", 4).Show();
+                }
+                finally
+                {
+                    progress.Hide();
+                }
             };
 
             txtDate.Click += (a, e) =>
@@ -489,6 +499,8 @@ namespace AccountingContestManagementSystem
             progress.SetIcon(Resource.Drawable.wait);
             progress.SetCancelable(false);
             progress.Show();
+            try
+            {
 
             // The contest list is fetched only on the first resume. Later resumes keep the
             // existing adapter and the user's selection.
@@ -515,7 +527,15 @@ namespace AccountingContestManagementSystem
             // This is set even if the fetch above returned nothing, so an empty list is not
             // retried on the next resume.
             IsContestPopulated = true;
-            progress.Hide();
+            }
+            catch (Exception)
+            {
+                Toasty.Error(Context, "Unable to load contests.", 4).Show();
+            }
+            finally
+            {
+                progress.Hide();
+            }
         }
 
         public async void OnDateSet(DatePicker view, int year, int monthOfYear, int dayOfMonth)
