@@ -944,6 +944,8 @@ namespace AccountingContestManagementSystem
                     var builder = new Android.Support.V7.App.AlertDialog.Builder(Context);
                     builder.SetPositiveButton("CONFIRM", async (sent, args) =>
                     {
+                        try
+                        {
                         // The demo account is checked by comparing case-insensitively against a
                         // fixed user id. It is refused before any database work starts.
                         if (MainActivity.UserId.ToUpper() == "DEMOVENDOR")
@@ -1024,6 +1026,7 @@ namespace AccountingContestManagementSystem
                             // On success the page is replaced by the contest list, so the entered
                             // fields are discarded.
                             Toasty.Success(Context, (result.Split('|').ElementAt(0)), 4).Show();
+                            this.timer.Stop();
                             var fragContestSelection = new ClientContestListForPlay();
                             var transmaster = FragmentManager.BeginTransaction();
                             transmaster.Replace(Resource.Id.container_frame, fragContestSelection);
@@ -1035,6 +1038,12 @@ namespace AccountingContestManagementSystem
                         }
 
                         GC.Collect();
+                        }
+                        catch (Exception ex)
+                        {
+                            progress?.Hide();
+                            Toasty.Error(Context, (ex.Message).ToString(), 4).Show();
+                        }
                     })
                 .SetNegativeButton("CANCEL", (sent, args) =>
                 {;
