@@ -122,6 +122,7 @@ namespace AccountingContestManagementSystem
 
                 // Checks run in order and stop at the first failure, which gets focus and an error
                 // toast.
+                byte commission;
                 if (string.IsNullOrEmpty(txtClientName.Text))
                 {
                     txtClientName.RequestFocus();
@@ -142,6 +143,11 @@ namespace AccountingContestManagementSystem
                     txtCommission.RequestFocus();
                     Toasty.Error(Context, "Please fill Commission.", 4).Show();
                 }
+                else if (!byte.TryParse(txtCommission.Text, out commission))
+                {
+                    txtCommission.RequestFocus();
+                    Toasty.Error(Context, "Commission should be a number from 0 to 255.", 4).Show();
+                }
                 else
                 {
                     progress = new ProgressDialog(Context);
@@ -151,10 +157,9 @@ namespace AccountingContestManagementSystem
                     progress.SetIcon(Resource.Drawable.user_group);
                     progress.SetCancelable(false);
                     progress.Show();
-                    // Convert.ToByte throws on input that is not numeric or is above 255, which
-                    // means an error escapes before the save runs. The client name is passed
+                    // The commission has already been parsed as a byte above. The client name is passed
                     // twice, and the constant password and trailing 0 are sent on every save.
-                    var saveInfo = await DataBaseLayer.sqlDatabaseClass.BMSD_InsertUpdateClientAnd(PK_ClientId, FK_DealerId, txtClientName.Text, txtClientName.Text, "12345", txtPhoneNumbers.Text, Convert.ToByte(txtCommission.Text), cbstatus.Checked, 0);
+                    var saveInfo = await DataBaseLayer.sqlDatabaseClass.BMSD_InsertUpdateClientAnd(PK_ClientId, FK_DealerId, txtClientName.Text, txtClientName.Text, "12345", txtPhoneNumbers.Text, commission, cbstatus.Checked, 0);
                     if (Convert.ToBoolean(saveInfo.Rows[0]["IsSuccess"]) == true)
                     {
                         progress.Hide();
