@@ -112,13 +112,14 @@ namespace AccountingContestManagementSystem
                     tblClientDetailsRow.AddView(btnEditClient);
                     tblClientDetails.AddView(tblClientDetailsRow);
 
-                    // The row is found again by comparing display names, so when two clients have
-                    // the same name the first match in ClientList is always opened.
+                    // The row is found again by its index in ClientList, so clients with the
+                    // same name each open their own entry.
+                    int clientIndex = a;
                     btnEditClient.Click += (sender, e) =>
                     {
                         for (int b = 0; b < ClientList.Count; b++)
                         {
-                            if (ClientList[b].ClientName == txtClientName.Text)
+                            if (b == clientIndex)
                             {
                                 Bundle bundle = new Bundle();
                                 bundle.PutInt("PK_ClientId", ClientList[b].PK_ClientId);
@@ -135,6 +136,27 @@ namespace AccountingContestManagementSystem
                                 // ClientMaster in edit mode, with the values of the selected
                                 // client.
                                 Fragment fragment = new ClientMaster();
+                                fragment.Arguments = bundle;
+                                var transaction = FragmentManager.BeginTransaction();
+                                transaction.Replace(Resource.Id.fragmentcontainer, fragment);
+                                transaction.Commit();
+
+                                break;
+                            }
+                        }
+                    };
+
+                    btnSetMultiplier.Click += (sender, e) =>
+                    {
+                        for (int b = 0; b < ClientList.Count; b++)
+                        {
+                            if (b == clientIndex)
+                            {
+                                Bundle bundle = new Bundle();
+                                bundle.PutInt("PK_ClientId", ClientList[b].PK_ClientId);
+                                bundle.PutString("ClientName", ClientList[b].ClientName);
+
+                                Fragment fragment = new ClientSetMultiplierMaster();
                                 fragment.Arguments = bundle;
                                 var transaction = FragmentManager.BeginTransaction();
                                 transaction.Replace(Resource.Id.fragmentcontainer, fragment);
@@ -284,13 +306,14 @@ namespace AccountingContestManagementSystem
                     tblClientDetailsRow.AddView(btnEditClient);
                     tblClientDetails.AddView(tblClientDetailsRow);
 
+                    int clientIndex = a;
                     // Unlike the search-built rows, this bundle also carries UserId and Password,
                     // so an edit opened after filtering receives fewer fields.
                     btnEditClient.Click += (sender, e) =>
                     {
                         for (int b = 0; b < ClientList.Count; b++)
                         {
-                            if (ClientList[b].ClientName == txtClientName.Text)
+                            if (b == clientIndex)
                             {
                                 Bundle bundle = new Bundle();
                                 bundle.PutInt("PK_ClientId", ClientList[b].PK_ClientId);
@@ -320,7 +343,7 @@ namespace AccountingContestManagementSystem
             {
                 for (int b = 0; b < ClientList.Count; b++)
                 {
-                    if (ClientList[b].ClientName == txtClientName.Text)
+                    if (b == clientIndex)
                     {
                         Bundle bundle = new Bundle();
                         bundle.PutInt("PK_ClientId", ClientList[b].PK_ClientId);
