@@ -283,6 +283,7 @@ namespace AccountingContestManagementSystem
                 txtMultiplier.Text = string.Empty;
                 txtBasis.Text = string.Empty;
                 txtMultiplierHaruf.Text = string.Empty;
+                cbstatus.Checked = true;
                 // Position 0 is the placeholder and never matches a row.
                 if (sppinerContest.SelectedItemPosition != 0)
                 {
@@ -296,8 +297,8 @@ namespace AccountingContestManagementSystem
                             txtMultiplier.Text = dt.Rows[i]["Multiplier"].ToString();
                             txtBasis.Text = dt.Rows[i]["Basis"].ToString();
                             txtMultiplierHaruf.Text = dt.Rows[i]["MultiplierHaruf"].ToString();
-                            // The status box is only set when a row matches. Otherwise it keeps
-                            // its previous value.
+                            // The status box takes the saved value when a row matches. Otherwise
+                            // it stays at the default active value.
                             cbstatus.Checked = Convert.ToBoolean(dt.Rows[i]["IsActive"]);
                             btnSave.Text = "UPDATE";
                             break;

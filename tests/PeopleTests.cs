@@ -95,6 +95,18 @@ namespace AccountingContestManagementSystem.Tests
             list = Run("tap MAP RATE", "pick sppinerContest EVENING", "type txtMultiplier 80", "type txtMultiplierHaruf 8",
                 "tap btnSave", "screen");
             Assert.Contains("| 1 | EVENING | 80 | 0 | 8 | ACTIVE |", list);
+
+            // A contest without a rate starts active, even after one saved inactive was shown.
+            AddContest("NIGHT");
+            list = Run("menu CLIENT MASTER", "type txtSearchClient C2", "tap MAP RATE", "pick sppinerContest EVENING", "check cbstatus",
+                "tap btnSave", "pick sppinerContest NIGHT", "type txtMultiplier 70", "tap btnSave", "screen");
+            Assert.Contains("| 1 | EVENING | 80 | 0 | 8 | INACTIVE |", list);
+            Assert.Contains("| 2 | NIGHT | 70 | 0 | 0 | ACTIVE |", list);
+
+            // Another dealer's client of the same name opens as itself.
+            Scalar("INSERT INTO BMSD_ClientMaster (FK_DealerId, ClientName, UserId, Password, PhoneNumbers, Commission, IsActive, AvailableCreditPoints) " +
+                   "VALUES (7, 'C2X', 'C2X', '12345', '9000000007', 0, 1, 0)");
+            Assert.Contains("edit txtPhoneNumbers: 9000000007", Run("menu CLIENT MASTER", "tap ✎EDIT#2", "screen"));
         }
     }
 }
