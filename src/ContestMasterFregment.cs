@@ -82,8 +82,8 @@ namespace AccountingContestManagementSystem
                 trwParams.Weight = 1f;
                 trwParams.LeftMargin = 3;
                 trwParams.TopMargin = 3;
-                // This row handler opens dealerList for any role. Taps on the name button go to
-                // its own Click handler, not this one.
+                // This row handler opens dealerList for non-dealer roles. Taps on the name button
+                // go to its own Click handler, not this one.
                 tblContestDetailsRow.Click += TblContestDetailsRow_Click;
                 Button txtDrawName = new Button(this.Context);
                 txtDrawName.Text = CurrentContestList[i].DrawName;
@@ -277,11 +277,15 @@ namespace AccountingContestManagementSystem
         }
 
         /// <summary>
-        /// Sends every role to dealerList for the matched contest, without the result or time
-        /// checks.
+        /// Sends non-dealer roles to dealerList for the matched contest, without the result or
+        /// time checks.
         /// </summary>
         private void TblContestDetailsRow_Click(object sender, EventArgs e)
         {
+            if (MainActivity.IsDealerUser)
+            {
+                return;
+            }
             TableRow b = (TableRow)sender;
             // Cast to TextView, which Button extends, so reading the first child's text works.
             TextView btn = (TextView)b.GetChildAt(0);
