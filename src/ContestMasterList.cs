@@ -74,8 +74,17 @@ namespace AccountingContestManagementSystem
                 progress.SetCancelable(false);
                 progress.Show();
                 // The dialog shown above stays up until every row is built. It is hidden after the
-                // loop.
-                ContestList = await sqlDatabaseClass.GetAllActiveDraw();
+                // loop, or as soon as loading fails.
+                try
+                {
+                    ContestList = await sqlDatabaseClass.GetAllActiveDraw();
+                }
+                catch (Exception ecp)
+                {
+                    progress.Hide();
+                    Toasty.Error(Context, ecp.Message, ToastLength.Long).Show();
+                    return;
+                }
 
                 for (int i = 0; i < ContestList.Count; i++)
                 {
@@ -89,6 +98,7 @@ namespace AccountingContestManagementSystem
 
                     Button txtDrawName = new Button(this.Context);
                     txtDrawName.Text = ContestList[i].DrawName;
+                    int rowDrawId = ContestList[i].PK_DrawId;
                     txtDrawName.SetWidth(500);
                     txtDrawName.SetHeight(50);
                     txtDrawName.TextSize = 15;
@@ -166,7 +176,7 @@ namespace AccountingContestManagementSystem
                              {
                                  for (int j = 0; j < ContestList.Count; j++)
                                  {
-                                     if (txtDrawName.Text == ContestList[j].DrawName)
+                                     if (rowDrawId == ContestList[j].PK_DrawId)
                                      {
                                          int PK_DrawId = ContestList[j].PK_DrawId;
                                          string DrawName = ContestList[j].DrawName;
