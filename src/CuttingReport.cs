@@ -82,8 +82,8 @@ namespace AccountingContestManagementSystem
                     IsContestPopulated = true;
                 }
 
-                // With an empty list, fillContestSpinner still runs, and its read of
-                // currentContests[0] throws.
+                // With an empty list, fillContestSpinner still runs and shows only the
+                // placeholder.
                 fillContestSpinner(currentContests);
             }
 
@@ -120,11 +120,14 @@ namespace AccountingContestManagementSystem
 
             IsDataLoad = false;
 
-            ((Android.Support.V7.App.AppCompatActivity)Activity).SupportActionBar.Title = "CUT RPT | " + currentContests[0].DrawDate;
+            if (currentContests.Count > 0)
+            {
+                ((Android.Support.V7.App.AppCompatActivity)Activity).SupportActionBar.Title = "CUT RPT | " + currentContests[0].DrawDate;
 
-            // Slashes become dashes so the text parses later with the "dd-MM-yyyy" pattern in the
-            // date click handler.
-            txtDate.Text = currentContests[0].DrawDate.Replace("/", "-");
+                // Slashes become dashes so the text parses later with the "dd-MM-yyyy" pattern in the
+                // date click handler.
+                txtDate.Text = currentContests[0].DrawDate.Replace("/", "-");
+            }
         }
 
         private void initializeItemchange()
@@ -230,7 +233,7 @@ namespace AccountingContestManagementSystem
             {
                 // The placeholder is ignored and leaves the grid as it is. This also covers the
                 // event that fires when a fresh one-item adapter is attached.
-                if (sppinerCutDealer.SelectedItemPosition == 0)
+                if (sppinerCutDealer.SelectedItemPosition == 0 || sppinerContest.SelectedItemPosition == 0)
                 {
                     return;
                 }
@@ -253,17 +256,25 @@ namespace AccountingContestManagementSystem
                 // Both spinners reserve position 0 for a placeholder, hence the -1. This relies on
                 // a contest being selected, because a dealer list exists only after a contest
                 // load.
-                var result = await sqlDatabaseClass.GetCutPointsDeatilsDrawOrCutDealerWise(
-                    currentContests[sppinerContest.SelectedItemPosition - 1].PK_DrawId,
-                    CutDealerDetailsList[sppinerCutDealer.SelectedItemPosition - 1].PK_CutDealerId);
+                try
+                {
+                    var result = await sqlDatabaseClass.GetCutPointsDeatilsDrawOrCutDealerWise(
+                        currentContests[sppinerContest.SelectedItemPosition - 1].PK_DrawId,
+                        CutDealerDetailsList[sppinerCutDealer.SelectedItemPosition - 1].PK_CutDealerId);
 
-                dsCutting = result;
-                //Get the Cutting Points and display to txt Fields
-                GetCutPointDetailsAndSetToTextFields(dsCutting.Tables[0]);
-
-                // Unlike the contest handler, this path has no try/finally, so a failed query
-                // leaves IsDataLoad true and the progress dialog shown.
-                IsDataLoad = false;
+                    dsCutting = result;
+                    //Get the Cutting Points and display to txt Fields
+                    GetCutPointDetailsAndSetToTextFields(dsCutting.Tables[0]);
+                }
+                catch (Exception ex)
+                {
+                    Toasty.Error(Context, ex.Message.ToString(), 4).Show();
+                }
+                finally
+                {
+                    // As in the contest handler, IsDataLoad is lowered even when the query fails.
+                    IsDataLoad = false;
+                }
 
                 progress.Hide();
 
