@@ -243,9 +243,9 @@ namespace AccountingContestManagementSystem.DataBaseLayer
                     {
                         num2 = (Convert.ToInt32(rem2) % 10).ToString();
                         string number = num1 + num2;
-                        // The amount is parsed back from its string with Convert.ToInt32, so a
-                        // fractional total throws a FormatException instead of being rounded.
-                        cal_value[Convert.ToInt32(number)] = Convert.ToDouble(cal_value[Convert.ToInt32(number)]) + Convert.ToInt32(amount == string.Empty ? "0" : amount);
+                        // The amount is parsed back from its string with Convert.ToDouble, so a
+                        // fractional total is kept as it is.
+                        cal_value[Convert.ToInt32(number)] = Convert.ToDouble(cal_value[Convert.ToInt32(number)]) + Convert.ToDouble(amount == string.Empty ? "0" : amount);
                         rem2 = (Convert.ToInt32(rem2) / 10).ToString();
                     }
                     rem = (Convert.ToInt32(rem) / 10).ToString();
@@ -279,7 +279,7 @@ namespace AccountingContestManagementSystem.DataBaseLayer
                         string number = num1 + num2;
                         if (num1 != num2)
                         {
-                            cal_value[Convert.ToInt32(number)] = Convert.ToDouble(cal_value[Convert.ToInt32(number)]) + Convert.ToInt32(amount == string.Empty ? "0" : amount);
+                            cal_value[Convert.ToInt32(number)] = Convert.ToDouble(cal_value[Convert.ToInt32(number)]) + Convert.ToDouble(amount == string.Empty ? "0" : amount);
                         }
                         rem2 = (Convert.ToInt32(rem2) / 10).ToString();
                     }
@@ -473,8 +473,8 @@ namespace AccountingContestManagementSystem.DataBaseLayer
 
                 if (obj.TypeID == 6 || obj.TypeID == 7)
                 {
-                    obj.Number = Convert.ToInt32(dRow["Number"].ToString().Split('X').ElementAt(0).Trim());
-                    obj.NumberC = Convert.ToInt32(dRow["Number"].ToString().Split('X').ElementAt(1).Trim());
+                    obj.Number = Convert.ToInt32(dRow["Number"].ToString().ToUpper().Split('X').ElementAt(0).Trim());
+                    obj.NumberC = Convert.ToInt32(dRow["Number"].ToString().ToUpper().Split('X').ElementAt(1).Trim());
                     obj.Bet = Convert.ToDouble(dRow["Amount"]);
                     obj.IsDenaWork = IsDenaWork;
                     BetDetailsList.Add(obj);
