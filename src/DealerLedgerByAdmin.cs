@@ -89,7 +89,17 @@ namespace AccountingContestManagementSystem
                 // The date goes to the query as "dd/MM/yyyy", for example "05-03-2024" becomes
                 // "05/03/2024". The list is filled inside the task and read only after the await,
                 // and its last entry is the totals row.
-                var dt = await GetDealerLedgerDateWiseAnd(sppinerDealer.SelectedItem.ToString(), txtDate.Text.Replace('-', '/'), DealerLedgerDrawWise);
+                DataTable dt;
+                try
+                {
+                    dt = await GetDealerLedgerDateWiseAnd(sppinerDealer.SelectedItem.ToString(), txtDate.Text.Replace('-', '/'), DealerLedgerDrawWise);
+                }
+                catch (Exception)
+                {
+                    progress.Hide();
+                    Toasty.Error(Context, "Unable to load ledger.", 4).Show();
+                    return;
+                }
                 // Balances are shown only when the balance table has a row and the ledger has
                 // entries. Otherwise the labels keep the bare captions set above.
                 if (dt.Rows.Count > 0 && DealerLedgerDrawWise.Count > 0)
