@@ -63,7 +63,7 @@ namespace AccountingContestManagementSystem
                 progress.SetMessage("Please wait...");
                 progress.SetIcon(Resource.Drawable.loader);
                 // Not cancelable, so the user cannot start a second search while one is running.
-                // The dialog is hidden on both exit paths below.
+                // The dialog is hidden on every exit path below.
                 progress.SetCancelable(false);
                 progress.Show();
                 // Clears the previous result before the new query, so a failed or empty search
@@ -73,6 +73,8 @@ namespace AccountingContestManagementSystem
                 // clears it.
                 DealerLedgerDrawWise = new List<DealerLedger>();
                 //Get dealerledger details for  given date
+                try
+                {
                 DataTable DealerLedger = await GetDealerLedgerDateWiseAnd(MainActivity.userName, txtDate.Text.Replace('-', '/'), DealerLedgerDrawWise);
                // Balances are read from the first row of Tables[1]. They are shown only when
                // ledger rows exist too, so a day with balances but no contests keeps the blank
@@ -82,9 +84,17 @@ namespace AccountingContestManagementSystem
                     txtFinalBalanceAmt.Text = "Final Bal: " +  DealerLedger.Rows[0]["balanceAmount"].ToString();
                     txtPreviousBalance.Text= "Previous Bal: " + DealerLedger.Rows[0]["PreviousBalance"].ToString();
                 }
+                }
+                catch (Exception)
+                {
+                    btnSearch.Enabled = true;
+                    progress.Hide();
+                    Toasty.Error(Context, "Could not load ledger.", 4).Show();
+                    return;
+                }
                 // Re-enabled before the empty check so the button works again after "No data
-                // found". An exception thrown by the query skips this and leaves the button
-                // disabled and the spinner showing.
+                // found". An exception thrown by the query is handled above, which also
+                // re-enables the button and hides the spinner.
                 btnSearch.Enabled = true;
                 if (DealerLedgerDrawWise.Count <= 0)
                 {
