@@ -65,8 +65,11 @@ namespace AccountingContestManagementSystem
             // 3 and not by position in the full list.
             Int32 SrNo = 0;
 
-            // Throws if text changes before OnResume has loaded DealerListDrawWise, because the
-            // list is still null then.
+            // Nothing is rebuilt if text changes before OnResume has loaded DealerListDrawWise,
+            // because the list is still null then.
+            if (DealerListDrawWise == null)
+                return;
+
             for (int i = 0; i < DealerListDrawWise.Count; i++)
             {
                 if(string.IsNullOrEmpty(txtSearchDealer.Text) || DealerListDrawWise[i].DealerName.ToUpper().Contains(txtSearchDealer.Text.ToUpper()))
@@ -102,7 +105,7 @@ namespace AccountingContestManagementSystem
                     txtDealerName.Click += async (sender, e) =>
                     {
                         RemainingTimeBasisMultipleHarufMultiple RemainingTimeBasisMultipleHarufMultiple = new RemainingTimeBasisMultipleHarufMultiple();
-                        TimeSpan ts;
+                        TimeSpan ts = TimeSpan.Zero;
                         for (int j = 0; j < DealerListDrawWise.Count; j++)
                         {
                             if (txtDealerName.Text == DealerListDrawWise[j].DealerName)
@@ -113,10 +116,10 @@ namespace AccountingContestManagementSystem
                             }
                         }
 
-                        // Parses the remaining time before the blocking check, so a non-parsable
-                        // value throws here even for admins; the OnResume handler parses only when
-                        // blocking applies.
-                        ts = TimeSpan.Parse(RemainingTimeBasisMultipleHarufMultiple.RemainingTime);
+                        // Parses the remaining time only when blocking applies, as the OnResume
+                        // handler does.
+                        if (RemainingTimeBasisMultipleHarufMultiple.IsBlockingActive && !MainActivity.isAdmin)
+                            ts = TimeSpan.Parse(RemainingTimeBasisMultipleHarufMultiple.RemainingTime);
 
                         // Non-admins are stopped once the time left is zero or negative, but only
                         // while blocking is active for the draw.
