@@ -182,6 +182,10 @@ namespace AccountingContestManagementSystem
         /// </summary>
         public void OnTextChanged(Java.Lang.ICharSequence s, int start, int before, int count)
         {
+            if (DealerListDrawWise == null)
+            {
+                return;
+            }
             tblDealerDetails.RemoveAllViews();
             int j = 0;
             for (int i = 0; i < DealerListDrawWise.Count; i++)
@@ -330,8 +334,8 @@ namespace AccountingContestManagementSystem
             for (int i = 0; i < DealerListDrawWise.Count; i++)
             {
 
-                // Every dealer whose name matches starts its own replace transaction. Duplicate
-                // names would therefore commit more than one.
+                // The first dealer whose name matches starts the replace transaction, matching
+                // the dealer whose time data was fetched.
                 if (btn.Text == DealerListDrawWise[i].DealerName)
                 {
                     Toasty.Success(Context, DealerListDrawWise[i].DealerName + "  ID: " + DealerListDrawWise[i].PK_DealerId.ToString(), 4).Show();
@@ -359,6 +363,7 @@ namespace AccountingContestManagementSystem
                     Android.Support.V4.App.FragmentTransaction transaction = FragmentManager.BeginTransaction();
                     transaction.Replace(Resource.Id.framelayout_createSale, fragment_BetWiseSheetList);
                     transaction.Commit();
+                    break;
                 }
             }
         }
