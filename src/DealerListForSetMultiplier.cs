@@ -45,10 +45,11 @@ namespace AccountingContestManagementSystem
 
         /// <summary>
         /// Clears the table and rebuilds only the dealers whose names contain the search text,
-        /// ignoring case. An empty search shows all. It needs DealerList to be loaded already.
+        /// ignoring case. An empty search shows all. It does nothing until DealerList is loaded.
         /// </summary>
         public void OnTextChanged(Java.Lang.ICharSequence s, int start, int before, int count)
         {
+            if (DealerList == null) return;
             tblDealerDetails.RemoveAllViews();
             for (int i = 0; i < DealerList.Count; i++)
             {
@@ -88,13 +89,13 @@ namespace AccountingContestManagementSystem
                     tblDealerDetailsRow.SetBackgroundColor(Android.Graphics.Color.Rgb(0, 172, 240));
                     tblDealerDetails.AddView(tblDealerDetailsRow);
 
+                    int dealerId = DealerList[i].PK_DealerId;
                     btnModify.Click += (sender, e) =>
                     {
-                        // The dealer is found by display name. With duplicate names, the first
-                        // match opens, and break stops any further transactions.
+                        // The dealer is found by id, and break stops any further transactions.
                         for (int j = 0; j < DealerList.Count; j++)
                         {
-                            if (txtDealerName.Text == DealerList[j].DealerName)
+                            if (DealerList[j].PK_DealerId == dealerId)
                             {
                                 Bundle bundle = new Bundle();
                                 bundle.PutInt("PK_DealerId", DealerList[j].PK_DealerId);
@@ -193,11 +194,12 @@ namespace AccountingContestManagementSystem
                     tblDealerDetailsRow.SetBackgroundColor(Android.Graphics.Color.Rgb(0, 172, 240));
                     tblDealerDetails.AddView(tblDealerDetailsRow);
 
+                    int dealerId = DealerList[i].PK_DealerId;
                     btnModify.Click += (sender, e) =>
                     {
                         for (int j = 0; j < DealerList.Count; j++)
                         {
-                            if (txtDealerName.Text == DealerList[j].DealerName)
+                            if (DealerList[j].PK_DealerId == dealerId)
                             {
                                 Bundle bundle = new Bundle();
                                 bundle.PutInt("PK_DealerId", DealerList[j].PK_DealerId);
