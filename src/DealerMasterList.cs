@@ -55,6 +55,8 @@ namespace AccountingContestManagementSystem
 
         public void OnTextChanged(ICharSequence s, int start, int before, int count)
         {
+            if (DealerList == null)
+                return;
             tblDealerDetails.RemoveAllViews();
             for (int i = 0; i < DealerList.Count; i++)
             {
@@ -274,7 +276,16 @@ namespace AccountingContestManagementSystem
                 progress.Show();
 
 
-                DealerList = await sqlDatabaseClass.GetAllDealerAnd();
+                try
+                {
+                    DealerList = await sqlDatabaseClass.GetAllDealerAnd();
+                }
+                catch (System.Exception ex)
+                {
+                    progress.Hide();
+                    Toasty.Error(this.Context, ex.Message, 4).Show();
+                    return;
+                }
 
                 for (int i = 0; i < DealerList.Count; i++)
                 {
