@@ -310,6 +310,7 @@ namespace AccountingContestManagementSystem
 
                     transaction.Replace(Resource.Id.container, fragment);
                     transaction.Commit();
+                    break;
                 }
             }
         }
