@@ -386,7 +386,7 @@ namespace AccountingContestManagementSystem
                                 else
                                 {
                                     string balanceDate = txtDate.Text.Split('-').ElementAt(2) + "-" + txtDate.Text.Split('-').ElementAt(1) + "-" + txtDate.Text.Split('-').ElementAt(0);
-                                    dt_dlrbalance.Rows.Add(sno, balanceDate, pl, pl, pl, "", 1, pl_calpoints, "wb", txtDate.Text, FK_DrawIdCurrent);
+                                    dt_dlrbalance.Rows.Add(sno, balanceDate, pl, pl, pl, "", 1, pl_calpoints, "wb", txtDate.Text.Replace('-', '/'), FK_DrawIdCurrent);
                                     query_ledger.Add(sppinerContest.SelectedItem.ToString() + "_" + txtDate.Text.Replace('-', '/') + "|" + dealer_name + "|" + total_amt + "|" + balance_amt + "|" + remarks + "|" + pl + "|" + ClosingBalance + "|" + pl_calpoints + "|" + IsBasisDealer + "|" + Commission);
                                     if (IsWalletUnlimited == false)
                                     {
@@ -406,9 +406,9 @@ namespace AccountingContestManagementSystem
                                         dt2.Rows.Add(dr);
                                         dt2.Rows[dt2.Rows.Count - 1]["FK_DrawId"] = FK_DrawIdCurrent;
                                         dt2.Rows[dt2.Rows.Count - 1]["dealer_sno"] = Convert.ToInt32(dt_dealersAutoAccountCreditSettings.Rows[k]["FK_DealerId"]);
-                                        dt2.Rows[dt2.Rows.Count - 1]["total_amt"] = Convert.ToInt32(dt_dlrbalance.Rows[j]["balance_amt"]);
+                                        dt2.Rows[dt2.Rows.Count - 1]["total_amt"] = Convert.ToDouble(dt_dlrbalance.Rows[j]["balance_amt"]);
                                         dt2.Rows[dt2.Rows.Count - 1]["balance_wb"] = 0;
-                                        dt2.Rows[dt2.Rows.Count - 1]["balance_amt"] = Convert.ToInt32(dt_dlrbalance.Rows[j]["balance_amt"]) - Convert.ToInt32(dt_dealersAutoAccountCreditSettings.Rows[k]["CreditAmount"]);
+                                        dt2.Rows[dt2.Rows.Count - 1]["balance_amt"] = Convert.ToDouble(dt_dlrbalance.Rows[j]["balance_amt"]) - Convert.ToInt32(dt_dealersAutoAccountCreditSettings.Rows[k]["CreditAmount"]);
                                         dt2.Rows[dt2.Rows.Count - 1]["updated"] = 1;
                                         dt2.Rows[dt2.Rows.Count - 1]["amt_received"] = Convert.ToInt32(dt_dealersAutoAccountCreditSettings.Rows[k]["CreditAmount"]);
                                         dt2.Rows[dt2.Rows.Count - 1]["date_time"] = txtDate.Text.Split('-').ElementAt(2) + "-" + txtDate.Text.Split('-').ElementAt(1) + "-" + txtDate.Text.Split('-').ElementAt(0);
@@ -557,7 +557,17 @@ namespace AccountingContestManagementSystem
                     progress.SetCancelable(false);
                     progress.Show();
                     DataSet ds1 = new DataSet();
-                    DataSet ds = await sqlDatabaseClass.LT_GetLedgerDetailsNewV2(sppinerContest.SelectedItem.ToString(), txtDate.Text.Replace('-', '/'), txtNumber.Text);
+                    DataSet ds;
+                    try
+                    {
+                        ds = await sqlDatabaseClass.LT_GetLedgerDetailsNewV2(sppinerContest.SelectedItem.ToString(), txtDate.Text.Replace('-', '/'), txtNumber.Text);
+                    }
+                    catch (Exception ex)
+                    {
+                        progress.Hide();
+                        Toasty.Error(this.Context, "Error: " + ex.Message, ToastLength.Short).Show();
+                        return;
+                    }
                     ds1 = ds;
                     string[] Names = ds1.Tables[0].AsEnumerable().Select(order => order.Field<string>(0)).Distinct().ToArray();
                     int bind = 0;

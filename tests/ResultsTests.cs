@@ -59,7 +59,7 @@ namespace AccountingContestManagementSystem.Tests
         public void AResultIsDeclaredRolledBackAndDeclaredAgain()
         {
             Scalar("INSERT INTO BMS_DealerAutoAccountCreditSettings (FK_DealerId, CreditAmount, StartDate, IsActive) " +
-                   "SELECT PK_DealerId, 500, CURDATE(), 1 FROM BMS_DealerMaster WHERE DealerName = 'ALPHA'");
+                   "SELECT PK_DealerId, 500, CURDATE(), 1 FROM BMS_DealerMaster WHERE DealerName IN ('ALPHA', 'BETA')");
             Assert.Contains("TOAST: Please Enter Number to declare.", Run("menu DECLARE CONTEST", "tap btnDeclareContest"));
 
             string declared = Declare("35");
@@ -68,7 +68,8 @@ namespace AccountingContestManagementSystem.Tests
             Assert.Contains("TOAST: Contest result declared successfully.", declared);
             const string ledger = "SELECT GROUP_CONCAT(d.DealerName, ':', b.amt_received, ':', b.balance_amt ORDER BY b.sno SEPARATOR ' ') " +
                                   "FROM lt_dealer_balance b JOIN BMS_DealerMaster d ON d.PK_DealerId = b.dealer_sno";
-            Assert.Equal("ALPHA:-198.00:-198.00 BETA:-1667.25:-1667.25 ALPHA:500.00:-698.00", Scalar(ledger));
+            Assert.Equal("ALPHA:-198.00:-198.00 BETA:-1667.25:-1667.25 ALPHA:500.00:-698.00 BETA:500.00:-2167.25", Scalar(ledger));
+            Assert.Equal(Today.Replace('-', '/'), Scalar("SELECT GROUP_CONCAT(DISTINCT drawdate) FROM lt_dealer_balance"));
             Assert.Equal("ALPHA:-198.00:-198.00 BETA:-1667.25:-1852.50", Scalar(
                 "SELECT GROUP_CONCAT(dealer_name, ':', pl, ':', pl_calpoints ORDER BY dealer_name SEPARATOR ' ') FROM lt_pl_details"));
             string tomorrow = DateTime.Now.AddDays(1).ToString("dd/MM/yyyy");
@@ -82,7 +83,7 @@ namespace AccountingContestManagementSystem.Tests
             Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM lt_drawmaster WHERE status = 1 AND number IS NULL"));
 
             Assert.Contains("| 2 | BETA | 50 | 20(1900) | 0(0) | -1667.25 |", Declare("35"));
-            Assert.Equal("ALPHA:-198.00:-198.00 BETA:-1667.25:-1667.25 ALPHA:500.00:-698.00", Scalar(ledger));
+            Assert.Equal("ALPHA:-198.00:-198.00 BETA:-1667.25:-1667.25 ALPHA:500.00:-698.00 BETA:500.00:-2167.25", Scalar(ledger));
         }
     }
 
