@@ -72,6 +72,12 @@ namespace AccountingContestManagementSystem
 
                 contests = await GetDrawWinningNumberHistory();
 
+                if (Context == null)
+                {
+                    progress.Hide();
+                    return;
+                }
+
                 var ListHeader = new List<string>();
 
                 // Header detection assumes results arrive grouped by date. If two dates
