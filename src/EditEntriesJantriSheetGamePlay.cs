@@ -846,6 +846,8 @@ namespace AccountingContestManagementSystem
                         progress.SetMessage("Your transection is being processed, please wait...");
                         progress.SetCancelable(false);
                         progress.Show();
+                        try
+                        {
 
                         // The entries are read from the boxes again instead of from a cached copy.
                         // The save therefore always matches what is on screen at confirm time.
@@ -905,6 +907,7 @@ namespace AccountingContestManagementSystem
                         // the list of sheets is shown.
                         if (LstSaveResult.Split('|').ElementAt(1) == "1")
                         {
+                            timer.Stop();
                             MainActivity.IsJantriFregment = false;
                             MainActivity.IsOpenSheetFregment = false;
                             Toasty.Success(this.Context, LstSaveResult.Split('|').ElementAt(0), ToastLength.Long).Show();
@@ -918,6 +921,12 @@ namespace AccountingContestManagementSystem
                             Toasty.Error(this.Context, LstSaveResult.Split('|').ElementAt(0), ToastLength.Long).Show();
                         }
                         System.GC.Collect();
+                        }
+                        catch (Exception ex)
+                        {
+                            progress.Hide();
+                            Toasty.Error(this.Context, ex.Message.ToString(), ToastLength.Long).Show();
+                        }
                     })
                     .SetNegativeButton("CANCEL", (sent, args) =>
                     {
