@@ -73,6 +73,17 @@ namespace AccountingContestManagementSystem
             base.OnCreate(savedInstanceState);
             // Create your fragment here
         }
+
+        public override void OnDestroyView()
+        {
+            if (timer != null)
+            {
+                timer.Stop();
+                timer.Elapsed -= Timer_Elapsed;
+                timer.Dispose();
+            }
+            base.OnDestroyView();
+        }
         private void HandleEditorAction(object sender, TextView.EditorActionEventArgs e)
         {
             // This is wired to the amount box's Done key. Handled is set to true on every
@@ -468,7 +479,12 @@ namespace AccountingContestManagementSystem
         /// </summary>
         private void Timer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            Activity.RunOnUiThread(() =>
+            var activity = Activity;
+            if (activity == null)
+            {
+                return;
+            }
+            activity.RunOnUiThread(() =>
             {
                 time = time - new TimeSpan(0, 0, 1);
 

@@ -40,6 +40,8 @@ namespace Android.Support.V4.App
                 Added.Remove(old);
                 old.Resumed = false;
                 if (old.RootView?.Parent is ViewGroup parent) parent.RemoveView(old.RootView);
+                old.OnDestroyView();
+                old.Activity = null;
             }
             fragment.Activity = Activity;
             fragment.FragmentManager = this;
@@ -96,6 +98,8 @@ namespace Android.Support.V4.App
         public virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual Android.Views.View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
         public virtual void OnResume() { }
+        /// <summary>Called when the fragment is replaced; after it, Activity and Context are null.</summary>
+        public virtual void OnDestroyView() { }
 
         internal void PerformResume()
         {
