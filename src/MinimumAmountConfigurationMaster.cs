@@ -48,10 +48,10 @@ namespace AccountingContestManagementSystem
             btnSave.Click += async (a, e) =>
             {
 
-                // The short-circuit keeps Convert.ToInt32 from running on empty text. Text that is
-                // not an integer, or is too large for an int, makes Convert.ToInt32 throw inside
-                // the click handler.
-                if (string.IsNullOrEmpty(txtWinningAmount.Text) || Convert.ToInt32(txtWinningAmount.Text) == 0)
+                // The short-circuit keeps the parse from running on empty text. Text that is
+                // not an integer, or is too large for an int, is treated like empty input
+                // in the click handler.
+                if (string.IsNullOrEmpty(txtWinningAmount.Text) || !int.TryParse(txtWinningAmount.Text, out int amount) || amount == 0)
                 {
                     ES.DMoral.ToastyLib.Toasty.Error(Context, "Please enter amount.").Show();
 
