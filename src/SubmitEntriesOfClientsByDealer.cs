@@ -182,9 +182,16 @@ namespace AccountingContestManagementSystem
         {
             base.OnCreate(savedInstanceState);
         }
+        public override void OnDestroyView()
+        {
+            this.timer.Stop();
+            this.timer.Elapsed -= new ElapsedEventHandler(this.Timer_Elapsed);
+            this.timer.Dispose();
+            base.OnDestroyView();
+        }
         /// <summary>
         /// Runs on every resume. The contest list and its spinner handler are set up once per
-        /// fragment after a non-empty load.
+        /// view after a non-empty load.
         /// </summary>
         async public override void OnResume()
         {
@@ -335,12 +342,15 @@ namespace AccountingContestManagementSystem
             this.EmptyAllTextBoxes();
             this.IsDataLoad = false;
 
-            (base.Activity as AppCompatActivity).SupportActionBar.Title = "CUT | " + this.currentContests[0].DrawDate;
+            if (this.currentContests.Count > 0)
+            {
+                (base.Activity as AppCompatActivity).SupportActionBar.Title = "CUT | " + this.currentContests[0].DrawDate;
+            }
         }
         private void Timer_Elapsed(object sender, ElapsedEventArgs e)
         {
 
-            base.Activity.RunOnUiThread(() =>
+            base.Activity?.RunOnUiThread(() =>
             {
 
                 // Timer.Elapsed fires on a pool thread. The countdown and the view updates are
@@ -392,6 +402,7 @@ namespace AccountingContestManagementSystem
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             var mine = Arguments;
+            this.IsContestPopulated = false;
             // The 1000 ms interval matches the one-second decrement in Timer_Elapsed.
             this.timer = new Timer();
             this.timer.Interval = 1000;
