@@ -57,7 +57,16 @@ namespace AccountingContestManagementSystem
 
                 // The spinner stays up while the list loads and is hidden only after all rows are
                 // built; it cannot be cancelled, so the wait cannot be dismissed early.
-                ContestList = await sqlDatabaseClass.BMS_GetContestListForTempResultDeclaration();
+                try
+                {
+                    ContestList = await sqlDatabaseClass.BMS_GetContestListForTempResultDeclaration();
+                }
+                catch (Exception ex)
+                {
+                    progress.Hide();
+                    Toasty.Error(Context, ex.Message, Android.Widget.ToastLength.Long).Show();
+                    return;
+                }
 
                 for (int i = 0; i < ContestList.Count; i++)
                 {
@@ -117,6 +126,7 @@ namespace AccountingContestManagementSystem
                         btnTempResultDeclare.SetBackgroundResource(Resource.Drawable.CloseButton);
                     }
                     btnTempResultDeclare.LayoutParameters = LayoutObj;
+                    int rowIndex = i;
 
                     btnTempResultDeclare.Click += delegate
                     {
@@ -124,12 +134,12 @@ namespace AccountingContestManagementSystem
                         // (cancel, failed validation, finally) re-enables it, so a second tap
                         // cannot queue another dialog or write.
                         btnTempResultDeclare.Enabled = false;
-                        int contestListIndex = 0;
-                        for (int a = 0; a < ContestList.Count; a++)
+                        int contestListIndex = rowIndex;
+                        for (int a = rowIndex; a < ContestList.Count; a++)
                         {
-                            // The row is matched back to the list by draw name, not by position;
-                            // if two draws share a name the first match wins, and if none matches
-                            // index 0 is used.
+                            // The row is matched back to the list by draw name, searching from this
+                            // row's own position; if two draws share a name this row's entry is
+                            // found first, and if none matches this row's position is used.
                             if (txtDrawName.Text == ContestList[a].DrawName)
                             {
                                 contestListIndex = a;
