@@ -104,7 +104,16 @@ namespace AccountingContestManagementSystem
                 // The selected spinner text is the contest name. The other arguments come from the
                 // matching DrawList entry, and the declared result is read back from txtNumber,
                 // which was filled just above.
-                reportData = await sqlDatabaseClass.LT_GetProfitLossReportTemporaryResult(sppinerContest.SelectedItem.ToString(), DrawList[sppinerContest.SelectedItemPosition - 1].DrawDate, txtNumber.Text, DrawList[sppinerContest.SelectedItemPosition - 1].PK_DrawId);
+                try
+                {
+                    reportData = await sqlDatabaseClass.LT_GetProfitLossReportTemporaryResult(sppinerContest.SelectedItem.ToString(), DrawList[sppinerContest.SelectedItemPosition - 1].DrawDate, txtNumber.Text, DrawList[sppinerContest.SelectedItemPosition - 1].PK_DrawId);
+                }
+                catch (Exception)
+                {
+                    progress.Hide();
+                    Toasty.Error(this.Context, "Unable to load report.", 4).Show();
+                    return;
+                }
                 // Column 0 of the result set is the dealer name. Each distinct dealer becomes one
                 // row of the report, in the order it first appears.
                 string[] dealerNames = reportData.Tables[0].AsEnumerable().Select(order => order.Field<string>(0)).Distinct().ToArray();
