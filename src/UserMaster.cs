@@ -122,6 +122,8 @@ namespace AccountingContestManagementSystem
                 progress.SetIcon(Resource.Drawable.calculator);
                 progress.SetCancelable(false);
                 progress.Show();
+                try
+                {
                 DataTable dt = await sqlDatabaseClass.InsertUpdateUserAnd(PK_UserId, txtUserName.Text, txtPassword.Text, cbIsActive.Checked, cbAllowBet.Checked, cvAllowBasis.Checked, cvIsAdminRights.Checked);
                 if(Convert.ToBoolean(dt.Rows[0]["IsSuccess"]))
                 {
@@ -135,6 +137,15 @@ namespace AccountingContestManagementSystem
                 else
                 {
                     Toasty.Error(Context, dt.Rows[0]["Msg"].ToString(), 4).Show();
+                    progress.Hide();
+                }
+                }
+                catch (Exception ex)
+                {
+                    Toasty.Error(Context, ex.Message, 4).Show();
+                }
+                finally
+                {
                     progress.Hide();
                 }
 
