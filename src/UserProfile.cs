@@ -33,6 +33,7 @@ namespace AccountingContestManagementSystem
         /// again on the next resume.
         /// </summary>
         bool IsContestPopulated;
+        bool isLoadingProfile;
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);  
@@ -55,13 +56,16 @@ namespace AccountingContestManagementSystem
             progress.SetCancelable(false);
             // The spinner is shown on every resume, even when the rows already exist and nothing
             // is fetched.
+            ProgressDialog shownProgress = progress;
             progress.Show();
             // Rows are only ever added, never cleared, so this flag is what keeps a later resume
             // from appending the same rows twice.
-            if (!IsContestPopulated)
+            if (!IsContestPopulated && !isLoadingProfile)
             {
+                isLoadingProfile = true;
                 List<UserProfileDetails> UserProfileDetails = new List<UserProfileDetails>();
                 UserProfileDetails = await GetUserProfileDetailsAsync(MainActivity.isAdmin, MainActivity.IsDealerUser, MainActivity.IsJobUser, MainActivity.FK_Uid);
+                isLoadingProfile = false;
                
                 for (int i = 0; i < UserProfileDetails.Count; i++)
                 {
@@ -112,7 +116,7 @@ namespace AccountingContestManagementSystem
                     IsContestPopulated = true;
                 }
             }
-            progress.Hide();    
+            shownProgress.Hide();    
         }      
     }
 }
