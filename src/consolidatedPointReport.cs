@@ -1128,7 +1128,16 @@ namespace AccountingContestManagementSystem
 
                 List<sqlDatabaseClass.DealerListForCutting> dealerListForCuttings = new List<sqlDatabaseClass.DealerListForCutting>();
                 //Get dealer list
-                dealerListForCuttings = await sqlDatabaseClass.GetDealerListForConsolidatedReport(currentContests[sppinerContest.SelectedItemPosition - 1].PK_DrawId);
+                try
+                {
+                    dealerListForCuttings = await sqlDatabaseClass.GetDealerListForConsolidatedReport(currentContests[sppinerContest.SelectedItemPosition - 1].PK_DrawId);
+                }
+                catch (Exception ex)
+                {
+                    Toasty.Error(Context, ex.Message.ToString(), ToastLength.Short).Show();
+                    progress.Hide();
+                    return;
+                }
 
                 // Get table layout view from the dealer list popup
                 tblDealerDetails = (TableLayout)ConsolidatedPointDealerList.FindViewById<TableLayout>(Resource.Id.tblDealerDetails);
@@ -1264,7 +1273,10 @@ namespace AccountingContestManagementSystem
                 case "CHANGE DATE":
                     // Parses the date that follows "|" in the action-bar title as dd/MM/yyyy to
                     // preset the picker. The result comes back through OnDateSet on this fragment.
-                    DatePickerDialogFragment frag = new DatePickerDialogFragment(this.Activity, DateTime.ParseExact(((Android.Support.V7.App.AppCompatActivity)Activity).SupportActionBar.Title.Split("|").ElementAt(1).Trim(), "dd/MM/yyyy", CultureInfo.InvariantCulture), this);
+                    // Without a date part in the title, the picker starts at today.
+                    string[] titleParts = (((Android.Support.V7.App.AppCompatActivity)Activity).SupportActionBar.Title ?? string.Empty).Split("|");
+                    DateTime pickerDate = titleParts.Length > 1 ? DateTime.ParseExact(titleParts[1].Trim(), "dd/MM/yyyy", CultureInfo.InvariantCulture) : DateTime.Today;
+                    DatePickerDialogFragment frag = new DatePickerDialogFragment(this.Activity, pickerDate, this);
                     frag.Show(base.FragmentManager, "date");
                     spinner.SetSelection(0);
                     break;
@@ -1424,14 +1436,15 @@ namespace AccountingContestManagementSystem
             progress.SetCancelable(false);
             progress.Show();
 
-            currentContests = new List<sqlDatabaseClass.CurrentContest>();
+            List<sqlDatabaseClass.CurrentContest> contestsByDate = new List<sqlDatabaseClass.CurrentContest>();
 
             // DatePicker months start at 0, hence the + 1. The query takes the date as dd-MM-yyyy,
             // while the title below uses dd/MM/yyyy because that is what "CHANGE DATE" parses.
-            currentContests = await sqlDatabaseClass.GetContestListByDate(new DateTime(year, month + 1, dayOfMonth).ToString("dd-MM-yyyy"));
+            contestsByDate = await sqlDatabaseClass.GetContestListByDate(new DateTime(year, month + 1, dayOfMonth).ToString("dd-MM-yyyy"));
 
-            if (currentContests.Count > 0)
+            if (contestsByDate.Count > 0)
             {
+                currentContests = contestsByDate;
                 // Set so the next OnResume keeps these date-specific contests instead of reloading
                 // the current ones.
                 IsContestPopulated = true;
