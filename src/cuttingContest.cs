@@ -134,7 +134,10 @@ namespace AccountingContestManagementSystem
             IsDataLoad = true;
             EmptyAllTextBoxes();
             IsDataLoad = false;
-            ((AppCompatActivity)base.Activity).SupportActionBar.Title = "CUT | " + currentContests[0].DrawDate;
+            if (currentContests.Count > 0)
+            {
+                ((AppCompatActivity)base.Activity).SupportActionBar.Title = "CUT | " + currentContests[0].DrawDate;
+            }
         }
 
         void EmptyCutDealerSpinner()

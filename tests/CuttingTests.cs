@@ -21,6 +21,16 @@ namespace AccountingContestManagementSystem.Tests
         }
     }
 
+    public class NoContestTests : AppTest
+    {
+        [Fact]
+        public void TheCuttingScreensOpenWithoutContests()
+        {
+            LogIn("admin", "admin");
+            Assert.DoesNotContain("ERROR:", Run("menu CUT", "menu CUT RPT", "menu CUT - CLIENTS' ENTRIES"));
+        }
+    }
+
     public class CuttingTests : CuttingTest
     {
         [Fact]
