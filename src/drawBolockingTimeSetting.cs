@@ -43,6 +43,7 @@ namespace AccountingContestManagementSystem
         public static TimeSpan currentTimeSet = new TimeSpan();
         Android.App.ProgressDialog progress;
         bool IsContestPopulated = false;
+        EventHandler<AdapterView.ItemSelectedEventArgs> contestSelectedHandler;
         /// <summary>
         /// Static because the static lookup method below searches it. It is shared by all instances
         /// and replaced after every successful save.
@@ -79,7 +80,7 @@ namespace AccountingContestManagementSystem
                 var frag = TimePickerFragment.NewInstance(
                 delegate (DateTime time)
                 {
-                    btnEndTimeWindow.Text = time.ToString("hh:mm tt");
+                    btnEndTimeWindow.Text = time.ToString("hh:mm tt", CultureInfo.InvariantCulture);
                 });
                 frag.Show(FragmentManager, TimePickerFragment.TAG);
             };
@@ -95,7 +96,7 @@ namespace AccountingContestManagementSystem
                 var frag = TimePickerFragment.NewInstance(
                 delegate (DateTime time)
                 {
-                    btnEndTimeAndroid.Text = time.ToString("hh:mm tt");
+                    btnEndTimeAndroid.Text = time.ToString("hh:mm tt", CultureInfo.InvariantCulture);
                 });
                 frag.Show(FragmentManager, TimePickerFragment.TAG);
             };
@@ -194,7 +195,9 @@ namespace AccountingContestManagementSystem
             // placeholder therefore never loads details, and returning to it later leaves the last
             // contest's values shown.
             int initialSpinnerPosition = sppinerContest.SelectedItemPosition;
-            sppinerContest.ItemSelected += async delegate (object sender, AdapterView.ItemSelectedEventArgs args)
+            if (contestSelectedHandler != null)
+                sppinerContest.ItemSelected -= contestSelectedHandler;
+            contestSelectedHandler = async delegate (object sender, AdapterView.ItemSelectedEventArgs args)
             {
                 if (args.Position != initialSpinnerPosition)
                 {
@@ -219,6 +222,7 @@ namespace AccountingContestManagementSystem
                     progress.Hide();
                 }
             };
+            sppinerContest.ItemSelected += contestSelectedHandler;
         }
 
         /// <summary>
