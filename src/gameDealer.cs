@@ -407,6 +407,8 @@ namespace AccountingContestManagementSystem
                         // a new sheet.
                         byte updatingDraw = 0;
 
+                        try
+                        {
                         string submittedResult = await sqlDatabaseClass.BetDetailsAndCalculationInsertUpdateAndroidAppWithCreditLimit(FK_DrawId, FK_DealerId, result, Basis, MainActivity.isAdmin, MainActivity.IsJobUser, MainActivity.IsDealerUser, MainActivity.FK_Uid, MainActivity.userName, updatingDraw, true, commission, calculationDetailsParamModel.TotalBet);
 
                         
@@ -419,6 +421,7 @@ namespace AccountingContestManagementSystem
                             Toasty.Success(Context, submittedResult.Split('|')[0], ToastLength.Short).Show();
                             MainActivity.IsJantriFregment = false;
                             MainActivity.IsOpenSheetFregment = false;
+                            timer.Stop();
 
                             Bundle prams = new Bundle();
                             Android.Support.V4.App.Fragment fragment;
@@ -447,6 +450,12 @@ namespace AccountingContestManagementSystem
                         {
                             //Show erroe message
                             Toasty.Error(Context, submittedResult.Split('|')[0], ToastLength.Short).Show();
+                        }
+                        }
+                        catch (Exception exc)
+                        {
+                            progress.Hide();
+                            Toasty.Error(Context, exc.Message.ToString(), ToastLength.Short).Show();
                         }
                         // A generation-0 collection runs first, then a full collection, after the
                         // DataTable and dictionaries are no longer needed.
