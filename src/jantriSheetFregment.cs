@@ -394,6 +394,8 @@ namespace AccountingContestManagementSystem
                             // point must hide it.
                             progress.SetCancelable(false);
                             progress.Show();
+                            try
+                            {
 
                             // The entry table is built on a background task. It reads
                             // EditText.Text off the UI thread.
@@ -450,6 +452,7 @@ namespace AccountingContestManagementSystem
                                 Toasty.Success(Context, Result.Split('|').ElementAt(0), ToastLength.Short).Show();
                                 MainActivity.IsJantriFregment = false;
                                 MainActivity.IsOpenSheetFregment = false;
+                                timer.Stop();
                                 Bundle bundleDealer = new Bundle();
                                 // After success, dealer users go to ContestMasterFregment and
                                 // other users go to dealerList.
@@ -476,6 +479,12 @@ namespace AccountingContestManagementSystem
                             else
                             {
                                 Toasty.Error(Context, Result.Split('|').ElementAt(0), ToastLength.Short).Show();
+                            }
+                            }
+                            catch (Exception exc)
+                            {
+                                progress.Hide();
+                                Toasty.Error(Context, exc.Message.ToString(), ToastLength.Short).Show();
                             }
                             // Runs after success or failure, but not after the early returns
                             // above.
@@ -1201,7 +1210,9 @@ namespace AccountingContestManagementSystem
         /// </summary>
         void Timer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            ((AppCompatActivity)Activity).RunOnUiThread(() => {
+            var activity = (AppCompatActivity)Activity;
+            if (activity == null) return;
+            activity.RunOnUiThread(() => {
                 time -= new TimeSpan(0, 0, 1);
                 if (time <= new TimeSpan(0, 0, 0))
                 {
