@@ -382,6 +382,10 @@ namespace AccountingContestManagementSystem
             dsInit = new DataSet();
             dsInit = await GetDealerLedgerDateWiseAnd(dsInit);
             progress.Hide();
+            if (!IsAdded || Context == null)
+            {
+                return;
+            }
             UpdateView(dsInit);
         }
 

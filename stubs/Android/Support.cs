@@ -94,6 +94,7 @@ namespace Android.Support.V4.App
         public FragmentManager FragmentManager { get; internal set; }
         public Bundle Arguments { get; set; }
         public LayoutInflater LayoutInflater => LayoutInflater.From(Activity);
+        public bool IsAdded => Activity != null;
 
         public virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual Android.Views.View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
