@@ -48,12 +48,13 @@ namespace AccountingContestManagementSystem
         }
 
         /// <summary>
-        /// Rebuilds every row from the cached ClientListDrawWise, so it needs OnResume to have
-        /// loaded the list first. A keystroke before the load finishes would find the list still
-        /// null.
+        /// Rebuilds every row from the cached ClientListDrawWise. A keystroke before OnResume has
+        /// loaded the list rebuilds nothing.
         /// </summary>
         public void OnTextChanged(Java.Lang.ICharSequence s, int start, int before, int count)
         {
+            if (ClientListDrawWise == null)
+                return;
             tblClientDetails.RemoveAllViews();
 
             // Serial numbers count only the matching rows. With the filter "AB" and matches at
