@@ -518,7 +518,7 @@ namespace AccountingContestManagementSystem
             {
                 return;
             }
-            ((Activity)((AppCompatActivity)activity)).RunOnUiThread(() =>
+            activity.RunOnUiThread(() =>
             {
                 time = time - new TimeSpan(0, 0, 1);
                 // At zero or below, the title shows "TIME UP" and the timer stops. Entries can
@@ -677,86 +677,86 @@ namespace AccountingContestManagementSystem
             // order of the andar string.
             if (((ColorDrawable)btnCrossingAndar1.Background).Color == ParseColor("#C30303"))
             {
-                txtAndarListMain += ((TextView)btnCrossingAndar1).Text;
+                txtAndarListMain += btnCrossingAndar1.Text;
             }
             if (((ColorDrawable)btnCrossingAndar2.Background).Color == ParseColor("#C30303"))
             {
-                txtAndarListMain += ((TextView)btnCrossingAndar2).Text;
+                txtAndarListMain += btnCrossingAndar2.Text;
             }
             if (((ColorDrawable)btnCrossingAndar3.Background).Color == ParseColor("#C30303"))
             {
-                txtAndarListMain += ((TextView)btnCrossingAndar3).Text;
+                txtAndarListMain += btnCrossingAndar3.Text;
             }
             if (((ColorDrawable)btnCrossingAndar4.Background).Color == ParseColor("#C30303"))
             {
-                txtAndarListMain += ((TextView)btnCrossingAndar4).Text;
+                txtAndarListMain += btnCrossingAndar4.Text;
             }
             if (((ColorDrawable)btnCrossingAndar5.Background).Color == ParseColor("#C30303"))
             {
-                txtAndarListMain += ((TextView)btnCrossingAndar5).Text;
+                txtAndarListMain += btnCrossingAndar5.Text;
             }
             if (((ColorDrawable)btnCrossingAndar6.Background).Color == ParseColor("#C30303"))
             {
-                txtAndarListMain += ((TextView)btnCrossingAndar6).Text;
+                txtAndarListMain += btnCrossingAndar6.Text;
             }
             if (((ColorDrawable)btnCrossingAndar7.Background).Color == ParseColor("#C30303"))
             {
-                txtAndarListMain += ((TextView)btnCrossingAndar7).Text;
+                txtAndarListMain += btnCrossingAndar7.Text;
             }
             if (((ColorDrawable)btnCrossingAndar8.Background).Color == ParseColor("#C30303"))
             {
-                txtAndarListMain += ((TextView)btnCrossingAndar8).Text;
+                txtAndarListMain += btnCrossingAndar8.Text;
             }
             if (((ColorDrawable)btnCrossingAndar9.Background).Color == ParseColor("#C30303"))
             {
-                txtAndarListMain += ((TextView)btnCrossingAndar9).Text;
+                txtAndarListMain += btnCrossingAndar9.Text;
             }
             if (((ColorDrawable)btnCrossingAndar0.Background).Color == ParseColor("#C30303"))
             {
-                txtAndarListMain += ((TextView)btnCrossingAndar0).Text;
+                txtAndarListMain += btnCrossingAndar0.Text;
             }
 
             string txtBaharListMain = string.Empty;
 
             if (((ColorDrawable)btnCrossingBahar1.Background).Color == ParseColor("#C30303"))
             {
-                txtBaharListMain += ((TextView)btnCrossingBahar1).Text;
+                txtBaharListMain += btnCrossingBahar1.Text;
             }
             if (((ColorDrawable)btnCrossingBahar2.Background).Color == ParseColor("#C30303"))
             {
-                txtBaharListMain += ((TextView)btnCrossingBahar2).Text;
+                txtBaharListMain += btnCrossingBahar2.Text;
             }
             if (((ColorDrawable)btnCrossingBahar3.Background).Color == ParseColor("#C30303"))
             {
-                txtBaharListMain += ((TextView)btnCrossingBahar3).Text;
+                txtBaharListMain += btnCrossingBahar3.Text;
             }
             if (((ColorDrawable)btnCrossingBahar4.Background).Color == ParseColor("#C30303"))
             {
-                txtBaharListMain += ((TextView)btnCrossingBahar4).Text;
+                txtBaharListMain += btnCrossingBahar4.Text;
             }
             if (((ColorDrawable)btnCrossingBahar5.Background).Color == ParseColor("#C30303"))
             {
-                txtBaharListMain += ((TextView)btnCrossingBahar5).Text;
+                txtBaharListMain += btnCrossingBahar5.Text;
             }
             if (((ColorDrawable)btnCrossingBahar6.Background).Color == ParseColor("#C30303"))
             {
-                txtBaharListMain += ((TextView)btnCrossingBahar6).Text;
+                txtBaharListMain += btnCrossingBahar6.Text;
             }
             if (((ColorDrawable)btnCrossingBahar7.Background).Color == ParseColor("#C30303"))
             {
-                txtBaharListMain += ((TextView)btnCrossingBahar7).Text;
+                txtBaharListMain += btnCrossingBahar7.Text;
             }
             if (((ColorDrawable)btnCrossingBahar8.Background).Color == ParseColor("#C30303"))
             {
-                txtBaharListMain += ((TextView)btnCrossingBahar8).Text;
+                txtBaharListMain += btnCrossingBahar8.Text;
             }
             if (((ColorDrawable)btnCrossingBahar9.Background).Color == ParseColor("#C30303"))
             {
-                txtBaharListMain += ((TextView)btnCrossingBahar9).Text;
+                txtBaharListMain += btnCrossingBahar9.Text;
             }
             if (((ColorDrawable)btnCrossingBahar0.Background).Color == ParseColor("#C30303"))
             {
-                txtBaharListMain += ((TextView)btnCrossingBahar0).Text;
+                txtBaharListMain += btnCrossingBahar0.Text;
             }
 
             txtViewAndar.Text = txtAndarListMain;

@@ -1749,7 +1749,7 @@ namespace AccountingContestManagementSystem
         /// </summary>
         private void Timer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            ((AppCompatActivity)base.Activity).RunOnUiThread(() =>
+            base.Activity.RunOnUiThread(() =>
             {
                 // The decrement happens on the UI thread, so it is not run concurrently with the
                 // "go back" handler that reads this.time.

@@ -1817,7 +1817,7 @@ namespace AccountingContestManagementSystem
         /// </summary>
         private void Timer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            ((AppCompatActivity)Activity).RunOnUiThread(() =>
+            Activity.RunOnUiThread(() =>
             {
                 time -= new System.TimeSpan(0, 0, 1);
                 // Stops at zero or below and shows CLOSED. The countdown is never shown as

@@ -1210,7 +1210,7 @@ namespace AccountingContestManagementSystem
         /// </summary>
         void Timer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            var activity = (AppCompatActivity)Activity;
+            var activity = Activity;
             if (activity == null) return;
             activity.RunOnUiThread(() => {
                 time -= new TimeSpan(0, 0, 1);
