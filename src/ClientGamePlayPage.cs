@@ -322,7 +322,7 @@ namespace AccountingContestManagementSystem
                             // the table. It is only correct if every add or remove path has
                             // refreshed that button first.
                             calculationDetailsParamModel.TotalBet = Convert.ToInt32(v.FindViewById<Button>(Resource.Id.textTotalAmount).Text);
-                            string shitten = CalculationClass.CalculationBetValuesOpenSheet(calculationDetailsParamModel, false);
+                            string xmlCalculation = CalculationClass.CalculationBetValuesOpenSheet(calculationDetailsParamModel, false);
 
                             byte winType = 0;
                             // The response is expected as "message|status". Status "1" means
@@ -330,7 +330,7 @@ namespace AccountingContestManagementSystem
                             string[] insertUpdateResult;
                             try
                             {
-                                insertUpdateResult = (await sqlDatabaseClass.BMSD_BetDetailsAndCalculationInsertUpdateAnd(FK_DrawId, MainActivity.FK_Uid, FK_ClientId, shitten, Basis, winType, true, commission, calculationDetailsParamModel.TotalBet))
+                                insertUpdateResult = (await sqlDatabaseClass.BMSD_BetDetailsAndCalculationInsertUpdateAnd(FK_DrawId, MainActivity.FK_Uid, FK_ClientId, xmlCalculation, Basis, winType, true, commission, calculationDetailsParamModel.TotalBet))
                                   .Split('|');
                             }
                             catch (Exception ex)
