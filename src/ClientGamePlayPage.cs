@@ -771,8 +771,7 @@ namespace AccountingContestManagementSystem
             }
             // The preview total is the number of pairs times the amount. For example, 3 andar and
             // 2 bahar digits at 10 give 60. This matches what saveCrossing will add.
-            int parsedAmount;
-            if (!int.TryParse(txtAmountCrossing.Text, out parsedAmount))
+            if (!int.TryParse(txtAmountCrossing.Text, out _))
             {
                 txtViewCalculatedAmount.Text = "Total: 0";
                 return;

@@ -1436,11 +1436,9 @@ namespace AccountingContestManagementSystem
             progress.SetCancelable(false);
             progress.Show();
 
-            List<sqlDatabaseClass.CurrentContest> contestsByDate = new List<sqlDatabaseClass.CurrentContest>();
-
             // DatePicker months start at 0, hence the + 1. The query takes the date as dd-MM-yyyy,
             // while the title below uses dd/MM/yyyy because that is what "CHANGE DATE" parses.
-            contestsByDate = await sqlDatabaseClass.GetContestListByDate(new DateTime(year, month + 1, dayOfMonth).ToString("dd-MM-yyyy"));
+            List<sqlDatabaseClass.CurrentContest> contestsByDate = await sqlDatabaseClass.GetContestListByDate(new DateTime(year, month + 1, dayOfMonth).ToString("dd-MM-yyyy"));
 
             if (contestsByDate.Count > 0)
             {
