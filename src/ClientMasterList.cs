@@ -117,55 +117,29 @@ namespace AccountingContestManagementSystem
                     int clientIndex = a;
                     btnEditClient.Click += (sender, e) =>
                     {
-                        for (int b = 0; b < ClientList.Count; b++)
-                        {
-                            if (b == clientIndex)
-                            {
-                                Bundle bundle = new Bundle();
-                                bundle.PutInt("PK_ClientId", ClientList[b].PK_ClientId);
-                                bundle.PutInt("FK_DealerId", ClientList[b].FK_DealerId);
-                                bundle.PutString("ClientName", ClientList[b].ClientName);
-                                bundle.PutString("PhoneNumbers", ClientList[b].PhoneNumbers);
-                                // Commission is stored as a single signed byte, so values above
-                                // 127 cannot be passed this way.
-                                bundle.PutByte("Commission", ClientList[b].Commission);
-                                bundle.PutBoolean("IsActive", ClientList[b].IsActive);
-                                bundle.PutInt("AvailableCreditPoints", ClientList[b].AvailableCreditPoints);
+                        int b = clientIndex;
+                        Bundle bundle = new Bundle();
+                        bundle.PutInt("PK_ClientId", ClientList[b].PK_ClientId);
+                        bundle.PutInt("FK_DealerId", ClientList[b].FK_DealerId);
+                        bundle.PutString("ClientName", ClientList[b].ClientName);
+                        bundle.PutString("PhoneNumbers", ClientList[b].PhoneNumbers);
+                        // Commission is stored as a single signed byte, so values above
+                        // 127 cannot be passed this way.
+                        bundle.PutByte("Commission", ClientList[b].Commission);
+                        bundle.PutBoolean("IsActive", ClientList[b].IsActive);
+                        bundle.PutInt("AvailableCreditPoints", ClientList[b].AvailableCreditPoints);
 
-                                // Replacing the fragment container switches the screen to
-                                // ClientMaster in edit mode, with the values of the selected
-                                // client.
-                                Fragment fragment = new ClientMaster();
-                                fragment.Arguments = bundle;
-                                var transaction = FragmentManager.BeginTransaction();
-                                transaction.Replace(Resource.Id.fragmentcontainer, fragment);
-                                transaction.Commit();
-
-                                break;
-                            }
-                        }
+                        // Replacing the fragment container switches the screen to
+                        // ClientMaster in edit mode, with the values of the selected
+                        // client.
+                        Fragment fragment = new ClientMaster();
+                        fragment.Arguments = bundle;
+                        var transaction = FragmentManager.BeginTransaction();
+                        transaction.Replace(Resource.Id.fragmentcontainer, fragment);
+                        transaction.Commit();
                     };
 
-                    btnSetMultiplier.Click += (sender, e) =>
-                    {
-                        for (int b = 0; b < ClientList.Count; b++)
-                        {
-                            if (b == clientIndex)
-                            {
-                                Bundle bundle = new Bundle();
-                                bundle.PutInt("PK_ClientId", ClientList[b].PK_ClientId);
-                                bundle.PutString("ClientName", ClientList[b].ClientName);
-
-                                Fragment fragment = new ClientSetMultiplierMaster();
-                                fragment.Arguments = bundle;
-                                var transaction = FragmentManager.BeginTransaction();
-                                transaction.Replace(Resource.Id.fragmentcontainer, fragment);
-                                transaction.Commit();
-
-                                break;
-                            }
-                        }
-                    };
+                    btnSetMultiplier.Click += (sender, e) => OpenClientSetMultiplier(clientIndex);
                 }
             }
         }
@@ -311,60 +285,49 @@ namespace AccountingContestManagementSystem
                     // so an edit opened after filtering receives fewer fields.
                     btnEditClient.Click += (sender, e) =>
                     {
-                        for (int b = 0; b < ClientList.Count; b++)
-                        {
-                            if (b == clientIndex)
-                            {
-                                Bundle bundle = new Bundle();
-                                bundle.PutInt("PK_ClientId", ClientList[b].PK_ClientId);
-                                bundle.PutInt("FK_DealerId", ClientList[b].FK_DealerId);
-                                bundle.PutString("ClientName", ClientList[b].ClientName);
-                                bundle.PutString("UserId", ClientList[b].UserId);
-                                bundle.PutString("Password", ClientList[b].Password);
-                                bundle.PutString("PhoneNumbers", ClientList[b].PhoneNumbers);
-                                bundle.PutByte("Commission", ClientList[b].Commission);
-                                bundle.PutBoolean("IsActive", ClientList[b].IsActive);
-                                bundle.PutInt("AvailableCreditPoints", ClientList[b].AvailableCreditPoints);
-
-                                Fragment fragment = new ClientMaster();
-                                fragment.Arguments = bundle;
-                                var transaction = FragmentManager.BeginTransaction();
-                                transaction.Replace(Resource.Id.fragmentcontainer, fragment);
-                                transaction.Commit();
-
-                                break;
-                            }
-                        }
-                    };
-
-            // Only ID and name are needed to map rates; ClientSetMultiplierMaster reads them from
-            // its arguments.
-            btnSetMultiplier.Click += (sender, e) =>
-            {
-                for (int b = 0; b < ClientList.Count; b++)
-                {
-                    if (b == clientIndex)
-                    {
+                        int b = clientIndex;
                         Bundle bundle = new Bundle();
                         bundle.PutInt("PK_ClientId", ClientList[b].PK_ClientId);
+                        bundle.PutInt("FK_DealerId", ClientList[b].FK_DealerId);
                         bundle.PutString("ClientName", ClientList[b].ClientName);
+                        bundle.PutString("UserId", ClientList[b].UserId);
+                        bundle.PutString("Password", ClientList[b].Password);
+                        bundle.PutString("PhoneNumbers", ClientList[b].PhoneNumbers);
+                        bundle.PutByte("Commission", ClientList[b].Commission);
+                        bundle.PutBoolean("IsActive", ClientList[b].IsActive);
+                        bundle.PutInt("AvailableCreditPoints", ClientList[b].AvailableCreditPoints);
 
-                        Fragment fragment = new ClientSetMultiplierMaster();
+                        Fragment fragment = new ClientMaster();
                         fragment.Arguments = bundle;
                         var transaction = FragmentManager.BeginTransaction();
                         transaction.Replace(Resource.Id.fragmentcontainer, fragment);
                         transaction.Commit();
+                    };
 
-                        break;
-                    }
-                }
-            };
+            btnSetMultiplier.Click += (sender, e) => OpenClientSetMultiplier(clientIndex);
         }
                 // Set only after every row is added, so a failed load leaves the flag false and
                 // the next resume tries again.
                 IsContestPopulated = true;
                 progress.Hide();
             }
+        }
+
+        /// <summary>
+        /// Opens the rate mapping of the client at that position in ClientList. Only ID and name
+        /// are needed to map rates; ClientSetMultiplierMaster reads them from its arguments.
+        /// </summary>
+        void OpenClientSetMultiplier(int clientIndex)
+        {
+            Bundle bundle = new Bundle();
+            bundle.PutInt("PK_ClientId", ClientList[clientIndex].PK_ClientId);
+            bundle.PutString("ClientName", ClientList[clientIndex].ClientName);
+
+            Fragment fragment = new ClientSetMultiplierMaster();
+            fragment.Arguments = bundle;
+            var transaction = FragmentManager.BeginTransaction();
+            transaction.Replace(Resource.Id.fragmentcontainer, fragment);
+            transaction.Commit();
         }
     }
 }
