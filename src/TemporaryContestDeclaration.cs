@@ -126,7 +126,9 @@ namespace AccountingContestManagementSystem
                         btnTempResultDeclare.SetBackgroundResource(Resource.Drawable.CloseButton);
                     }
                     btnTempResultDeclare.LayoutParameters = LayoutObj;
-                    int rowIndex = i;
+                    // The row keeps its own position in ContestList, so draws that share a name
+                    // each declare their own entry.
+                    int contestListIndex = i;
 
                     btnTempResultDeclare.Click += delegate
                     {
@@ -134,18 +136,6 @@ namespace AccountingContestManagementSystem
                         // (cancel, failed validation, finally) re-enables it, so a second tap
                         // cannot queue another dialog or write.
                         btnTempResultDeclare.Enabled = false;
-                        int contestListIndex = rowIndex;
-                        for (int a = rowIndex; a < ContestList.Count; a++)
-                        {
-                            // The row is matched back to the list by draw name, searching from this
-                            // row's own position; if two draws share a name this row's entry is
-                            // found first, and if none matches this row's position is used.
-                            if (txtDrawName.Text == ContestList[a].DrawName)
-                            {
-                                contestListIndex = a;
-                                break;
-                            }
-                        }
 
                         AlertDialog.Builder alert = new AlertDialog.Builder(Context);
                         alert.SetPositiveButton("CONFIRM", async (sent, args) =>
