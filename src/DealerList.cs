@@ -105,7 +105,6 @@ namespace AccountingContestManagementSystem
                     txtDealerName.Click += async (sender, e) =>
                     {
                         RemainingTimeBasisMultipleHarufMultiple RemainingTimeBasisMultipleHarufMultiple = new RemainingTimeBasisMultipleHarufMultiple();
-                        TimeSpan ts = TimeSpan.Zero;
                         for (int j = 0; j < DealerListDrawWise.Count; j++)
                         {
                             if (txtDealerName.Text == DealerListDrawWise[j].DealerName)
@@ -116,14 +115,10 @@ namespace AccountingContestManagementSystem
                             }
                         }
 
-                        // Parses the remaining time only when blocking applies, as the OnResume
-                        // handler does.
-                        if (RemainingTimeBasisMultipleHarufMultiple.IsBlockingActive && !MainActivity.isAdmin)
-                            ts = TimeSpan.Parse(RemainingTimeBasisMultipleHarufMultiple.RemainingTime);
-
                         // Non-admins are stopped once the time left is zero or negative, but only
-                        // while blocking is active for the draw.
-                        if(RemainingTimeBasisMultipleHarufMultiple.IsBlockingActive && !MainActivity.isAdmin && ts <= TimeSpan.Zero)
+                        // while blocking is active for the draw; the remaining time is parsed only
+                        // then, as the OnResume handler does.
+                        if(RemainingTimeBasisMultipleHarufMultiple.IsBlockingActive && !MainActivity.isAdmin && TimeSpan.Parse(RemainingTimeBasisMultipleHarufMultiple.RemainingTime) <= TimeSpan.Zero)
                         {
                             Toasty.Error(Context, "TIME UP FOR THIS CONTEST: " + DrawName, ToastLength.Long).Show();
                             // No progress dialog is shown in this handler; the one hidden here is
