@@ -164,7 +164,7 @@ namespace AccountingContestManagementSystem
             sppinerCutDealer.ItemSelected += (sender, args) =>
             {
                 // A fresh object is made on every selection, so choosing the placeholder leaves it
-                // with default values, which the submit formula then uses.
+                // with default values. CONFIRM refuses the placeholder.
                 cutDealerMultipleDtl = new CutDealerDetails();
                 if (sppinerCutDealer.SelectedItemPosition != 0)
                 {
@@ -1005,6 +1005,11 @@ namespace AccountingContestManagementSystem
             {
                 try
                 {
+                    if (sppinerCutDealer.SelectedItemPosition == 0)
+                    {
+                        Toasty.Error(Context, "Please select cut dealer.", 4).Show();
+                        return;
+                    }
                     Android.Support.V7.App.AlertDialog.Builder alert = new Android.Support.V7.App.AlertDialog.Builder(Context);
                     alert.SetPositiveButton("CONFIRM", async (sent, args) =>
                     {

@@ -36,7 +36,8 @@ namespace AccountingContestManagementSystem.Tests
         [Fact]
         public void EntriesAreCutToACutDealer()
         {
-            Assert.Contains("TOAST: Please search entries first.", Run("menu CUT", "pick sppinerContest MORNING",
+            Assert.Contains("TOAST: Please select cut dealer.", Run("menu CUT", "tap btnConfirm"));
+            Assert.Contains("TOAST: Please search entries first.", Run("pick sppinerContest MORNING",
                 "pick sppinerCutDealer CUTTER", "tap btnConfirm", "ok"));
             string points = SearchPoints();
             Assert.Contains("edit txtNumber07: 80", points);
