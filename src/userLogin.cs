@@ -101,7 +101,7 @@ namespace AccountingContestManagementSystem
             }
         }
 
-        private void btnVarifyUser_click()
+        private async void btnVarifyUser_click()
         {
             progress = new Android.App.ProgressDialog(v.Context);
             progress.Indeterminate = true;
@@ -114,7 +114,7 @@ namespace AccountingContestManagementSystem
             EditText txtUserId = v.FindViewById<EditText>(Resource.Id.editUserId);
             EditText txtPassword = v.FindViewById<EditText>(Resource.Id.editPassword);
 
-            sqlDatabaseClass.userVarification uV = sqlDatabaseClass.VarifyDealerOrAminUser(txtUserId.Text, txtPassword.Text);
+            sqlDatabaseClass.userVarification uV = await System.Threading.Tasks.Task.Run(() => sqlDatabaseClass.VarifyDealerOrAminUser(txtUserId.Text, txtPassword.Text));
 
             isAdmin = uV.IsAdmin;
             userName = uV.UserName;
