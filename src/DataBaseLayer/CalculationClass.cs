@@ -234,8 +234,9 @@ namespace AccountingContestManagementSystem.DataBaseLayer
                 string num1 = (Convert.ToInt32(_number) % 10).ToString();
                 string num2 = "";
                 int length = _number.Length;
-                // Walks the digits from right to left. A key of 0 skips the loop and adds nothing.
-                while (Convert.ToInt32(rem) != 0)
+                // Walks the digits from right to left. A key of 0 (the jodi "00") still runs once
+                // and adds to 00.
+                do
                 {
                     num1 = (Convert.ToInt32(rem) % 10).ToString();
                     string rem2 = _number;
@@ -249,7 +250,7 @@ namespace AccountingContestManagementSystem.DataBaseLayer
                         rem2 = (Convert.ToInt32(rem2) / 10).ToString();
                     }
                     rem = (Convert.ToInt32(rem) / 10).ToString();
-                }
+                } while (Convert.ToInt32(rem) != 0);
 
 
             }
